@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Collections.Generic;
 using Engine;
-using Engine.ComponentModel;
 
 
 public class NullObject : SpatialObject {

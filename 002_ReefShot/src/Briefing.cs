@@ -2,6 +2,7 @@ using System;
 using Engine;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Input;
 using Engine.Math;
 using Engine.UserInterface;

@@ -4,6 +4,7 @@ using System.IO;
 using Engine.Framework;
 using Engine.Audio;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Math;
 using ReefShot.ObjectSystem.ScreenEffects;
 

@@ -6,6 +6,7 @@ using Engine;
 using Engine.ObjectSystem;
 using Engine.UserInterface;
 using Engine.Graphics;
+using Engine.Imaging;
 
 namespace ReefShot
 {

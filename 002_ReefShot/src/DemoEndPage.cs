@@ -1,6 +1,7 @@
 using System;
 
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Framework;
 using Engine.Input;
 using Engine.Math;

@@ -5,6 +5,7 @@ using Engine.FileSystem;
 using Engine.Framework;
 using Engine.Audio;
 using Engine.Graphics;
+using Engine.Imaging;
 
 namespace ReefShot
 {

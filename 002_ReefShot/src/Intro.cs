@@ -5,12 +5,7 @@ using Engine.Framework;
 using Engine.Graphics;
 using Engine.Input;
 using Engine.Math;
-using Engine.Renderer;
 using Engine.UserInterface;
-using Engine.UserInterface.Animation;
-using Engine.UserInterface.Graphics;
-using Engine.UserInterface.Widgets;
-using ReefShot.UserInterface.Simple;
 
 namespace ReefShot
 {

@@ -3,6 +3,7 @@ using Engine;
 using Engine.Audio;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Input;
 using Engine.Math;
 using Engine.UserInterface;

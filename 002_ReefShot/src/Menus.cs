@@ -4,11 +4,10 @@ using System.Drawing;
 
 using Engine.Audio;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Framework;
 using Engine.Input;
 using Engine.Math;
-using Engine.Meta;
-using Engine.Persistence;
 using Engine.ObjectSystem;
 using Engine.UserInterface;
 

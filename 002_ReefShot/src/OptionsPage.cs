@@ -7,6 +7,7 @@ using Engine;
 using Engine.ObjectSystem;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.UserInterface;
 
 namespace ReefShot

@@ -2,20 +2,14 @@
 using System;
 using System.ComponentModel;
 using Engine;
-using Engine.Drawing;
 using Engine.Framework;
 using Engine.Graphics;
 using Engine.Input;
 using Engine.Math;
 using Engine.ObjectSystem;
 using Engine.Physics;
-using Engine.Renderer;
 using Engine.UserInterface;
-using Engine.UserInterface.Graphics;
-using Engine.UserInterface.Widgets;
 using ReefShot.ObjectSystem;
-using ReefShot.UserInterface;
-using ReefShot.UserInterface.Simple;
 
 namespace ReefShot
 {

@@ -2,6 +2,7 @@ using System;
 
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Math;
 using Engine.UserInterface;
 
@@ -43,8 +44,8 @@ namespace ReefShot {
 		private NullObject waveObject_;
 		private GeometricObject oceanObject_;
 		private Engine.Graphics.Shader oceanShader_;
-		private RenderableMap reflectionColorMap_;
-		private RenderableMap reflectionDepthMap_;
+		private RenderTargetMap reflectionColorMap_;
+		private RenderTargetMap reflectionDepthMap_;
 
 		private Button btnPlay_, btnOptions_, btnQuit_;
 		private Label lblQuit_;
@@ -191,8 +192,8 @@ namespace ReefShot {
 				scene_.Objects.Add(oceanObject_);
 
 				//Reflection buffer
-				reflectionColorMap_ = new RenderableMap(512, 512, Engine.Graphics.PixelFormat.R8G8B8);
-				reflectionDepthMap_ = new RenderableMap(512, 512, DepthStencilFormat.Depth);
+				reflectionColorMap_ = new RenderTargetMap(512, 512, Engine.Imaging.PixelFormat.R8G8B8);
+				reflectionDepthMap_ = new RenderTargetMap(512, 512, DepthStencilFormat.Depth);
 
 				//Set water parameters
 				oceanShader_.SetParameter("ReflectionMap", reflectionColorMap_, false);

@@ -4,13 +4,10 @@ using Engine.Framework;
 using Engine.FileSystem;
 using Engine.Graphics;
 using Engine.Math;
-using Engine.Animations;
-using Engine.Scripting;
 using Engine.Physics;
 using Engine.Audio;
 using Engine.ObjectSystem;
 using System.Drawing.Design;
-using Gde.Controls;
 
 namespace ReefShot.ObjectSystem
 {

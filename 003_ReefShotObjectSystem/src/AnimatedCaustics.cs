@@ -233,7 +233,7 @@ namespace ReefShot.ObjectSystem
 			// nothing is drawn for no effect.
 			if (e.Layer == RenderLayers.Top && visible_ && shader_ != null && !string.IsNullOrEmpty(colorMapPath_) && intensity_ > 0)
 			{
-				Fog fog = GameWorld.Scene.Fog;
+				Engine.Graphics.Fog fog = GameWorld.Scene.Fog;
 				// The last component is the inverse of the fog range, e.g. fog from 10 to 50 gives
 				// 1/40; equal distances would divide by zero.
 				shader_.SetParameter("FogParams", new Vector4(fog.Density, fog.MinDistance, fog.MaxDistance, 1 / (fog.MaxDistance - fog.MinDistance)));

@@ -4,6 +4,7 @@ using Engine;
 using Engine.ObjectSystem;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Math;
 using Engine.Generics;
 

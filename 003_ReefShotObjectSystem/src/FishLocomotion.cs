@@ -2,6 +2,7 @@ using System;
 using Engine;
 using Engine.ObjectSystem;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Math;
 using Engine.Framework;
 using System.ComponentModel;
@@ -89,7 +90,7 @@ namespace ReefShot.ObjectSystem
                     {
                         for (int i = 0; i < turnBoneNames_.Length; i++)
                         {
-                            Bone bone = riggedObject.Bones.FindByName(turnBoneNames_[i]);
+                            Joint bone = riggedObject.Joints.FindByName(turnBoneNames_[i]);
                             if (bone != null && boneLengths_[i] > 0.0f)
                             {
                                 // When curvature is near zero the turning radius is effectively
@@ -254,7 +255,7 @@ namespace ReefShot.ObjectSystem
                 // and determine bone lengths ...
                 for (int i = 0; i < turnBoneNames_.Length; i++)
                 {
-                    Bone bone = riggedObject.Bones.FindByName(turnBoneNames_[i]);
+                    Joint bone = riggedObject.Joints.FindByName(turnBoneNames_[i]);
                     if (bone != null)
                     {
                         if (baseBoneTransforms_ == null)
@@ -266,7 +267,7 @@ namespace ReefShot.ObjectSystem
                             boneLengths_ = new float[turnBoneNames_.Length];
                         }
 
-                        int boneIndex = riggedObject.Bones.IndexOf(bone);
+                        int boneIndex = riggedObject.Joints.IndexOf(bone);
 
                         bool boneAnimated = false;
                         // Only the first motion mixer and its first animation are checked.

@@ -5,6 +5,7 @@ using Engine;
 using Engine.Audio;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.ObjectSystem;
 using Engine.Math;
 

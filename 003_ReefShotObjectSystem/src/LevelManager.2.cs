@@ -7,6 +7,7 @@ using Engine;
 using Engine.Framework;
 using Engine.Generics;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Input;
 using Engine.Math;
 using Engine.ObjectSystem;

@@ -8,6 +8,7 @@ using Engine.FileSystem;
 using Engine.Framework;
 using Engine.Generics;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Input;
 using Engine.Math;
 using Engine.ObjectSystem;
@@ -999,7 +1000,7 @@ public class OnScreenDisplay : Component
 				image 		= LayeredImage.Load(imagePath_);
 				image.ConvertTo(PixelFormat.A8R8G8B8);
 				mipMap 		= image.Clone();
-				compressedImage = mipMap.PackToTexture(true, 1, PixelFormat.A8R8G8B8);
+				compressedImage = TextureAtlas.FromLayeredImage(mipMap, true, 1, PixelFormat.A8R8G8B8);
 				} // try
 			catch(System.IO.IOException exception)
 				{

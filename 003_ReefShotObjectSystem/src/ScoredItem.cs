@@ -6,6 +6,7 @@ using Engine.Physics;
 using Engine.Framework;
 using Engine.Math;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.ObjectSystem;
 
 namespace ReefShot.ObjectSystem

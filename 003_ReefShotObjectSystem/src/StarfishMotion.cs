@@ -5,6 +5,7 @@ using Engine.ObjectSystem;
 using Engine.Math;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 
 namespace ReefShot.ObjectSystem
 {

@@ -12,6 +12,7 @@ using Engine;
 using Engine.Audio;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Math;
 using Engine.ObjectSystem;
 using Math = System.Math;
@@ -667,7 +668,7 @@ namespace ReefShot.ObjectSystem
 
 			// The pixels are read before the main framebuffer is restored; after the switch the
 			// photo is no longer the bound color buffer.
-			Engine.Graphics.Image copiedColorBuffer = RecordMode ? renderer.ReadColorBuffer() : null;
+			Engine.Imaging.Image copiedColorBuffer = RecordMode ? renderer.ReadColorBuffer() : null;
 
 			renderer.SetFramebuffer(mainColorBuffer, mainDepthBuffer, mainStencilBuffer);
 			renderer.Viewport = savedViewport;
@@ -925,11 +926,11 @@ namespace ReefShot.ObjectSystem
 			}
 		}
 
-		private void SavePhoto(Engine.Graphics.Image image)
+		private void SavePhoto(Engine.Imaging.Image image)
 		{
 			DateTime dateTaken = DateTime.Now;
 			string directory = Project.StringTable.GetValueOrDefault("photos_folder", defaultPhotosDir_);
-			directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), directory);
+			directory = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures), directory);
 			// The sortable timestamp format contains ':' and 'T', which are swapped for '-' so the
 			// name is valid in a file path.
 			string name = string.Format("{0:s}.jpg", dateTaken).Replace(':', '-').Replace('T', '-');
@@ -941,7 +942,7 @@ namespace ReefShot.ObjectSystem
 			thread.Start();
 		}
 
-		private static void WriteJpegImage(Engine.Graphics.Image image, string directory, String name, DateTime dateTaken, float quality)
+		private static void WriteJpegImage(Engine.Imaging.Image image, string directory, String name, DateTime dateTaken, float quality)
 		{
 			try
 			{
@@ -986,7 +987,7 @@ namespace ReefShot.ObjectSystem
 				if (!saved)
 				{
 					// Fallback when GDI+ offers no JPEG encoder.
-					image.Save("file://" + filename, Engine.Graphics.ImageFormat.Jpeg, recordedImageQuality_);
+					image.Save("file://" + filename, Engine.Imaging.ImageFormat.Jpeg, recordedImageQuality_);
 				}
 			}
 			catch (Exception)

@@ -5,6 +5,7 @@ using Engine.Framework;
 using Engine.Math;
 using Engine.ObjectSystem;
 using Engine.Graphics;
+using Engine.Imaging;
 
 namespace ReefShot.ObjectSystem
 {

@@ -6,6 +6,7 @@ using Engine;
 using Engine.Audio;
 using Engine.Framework;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.ObjectSystem;
 using Engine.Math;
 using ReefShot.ObjectSystem.ScreenEffects;
@@ -383,7 +384,7 @@ namespace ReefShot.ObjectSystem
 					// A clone is packed into the texture while the unchanged layers are also
 					// passed to Apply, so both forms are needed.
 					processed = (LayeredImage)layers.Clone();
-					coalitionMap = processed.PackToTexture( true, 1, PixelFormat.B8G8R8A8 );
+					coalitionMap = TextureAtlas.FromLayeredImage( processed, true, 1, PixelFormat.B8G8R8A8 );
 				}
 				catch ( System.IO.IOException ex ) {
 					Console.Error.WriteLine( ex.Message );

@@ -8,7 +8,6 @@ using Engine.Framework;
 using System.ComponentModel;
 using Engine.FileSystem;
 using System.Drawing.Design;
-using Gde.Controls;
 
 namespace ReefShot.ObjectSystem
 {

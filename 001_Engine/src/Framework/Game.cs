@@ -1207,7 +1207,7 @@ namespace Engine.Framework
 			if(debugString.Length>0 || logString.Length>0) {
 				if(this.logFont_==null) {
 					// Windows NT 6 and later use Consolas, other systems use Courier New.
-					bool win32nt = Environment.OSVersion.Platform==PlatformID.Win32NT && Environment.OSVersion.Version.Major>=6;
+					bool win32nt = System.Environment.OSVersion.Platform==PlatformID.Win32NT && System.Environment.OSVersion.Version.Major>=6;
 					Font.RegisterSystemFontFile(win32nt ? "consola.ttf" : "cour.ttf");
 					this.logFont_ = new RenderableFont(win32nt ? "Consolas" : "Courier New", 11);
 					this.logFont_.GlyphOrigin = GlyphOrigin.Ascender;

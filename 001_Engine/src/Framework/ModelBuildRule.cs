@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Engine.Types;
 using Engine.Graphics;
 using Engine.Imaging;
 using Engine.Math;

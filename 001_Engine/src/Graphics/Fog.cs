@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using Engine.Graphics.Helpers;
 using Engine.Imaging;
 
 namespace Engine.Graphics

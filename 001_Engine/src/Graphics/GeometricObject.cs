@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
-using Gde.Editors;
 using Engine.Math;
 using Engine.Imaging;
 

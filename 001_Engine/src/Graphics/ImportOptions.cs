@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Engine.Design;
 
 namespace Engine.Graphics
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Engine.Framework;
-using Engine.Graphics.Helpers;
 
 namespace Engine.Graphics
 {

@@ -1,4 +1,3 @@
-using Engine.MathEx;
 using Engine.Graphics;
 using Engine.Imaging;
 using Engine.Framework;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Engine.Math;
-using Engine.Math.VectorExtensions;
 using Engine.Graphics;
 using Engine.Framework;
 

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Engine;
 using Engine.Framework;
-using Engine.Serialization;
 using Engine.ObjectSystem;
-using Engine.EditorFramework;
 using Engine.Graphics;
 using Engine.Math;
 using Engine.Imaging;
-using Engine.Collision;
-using Engine.Rendering;
 
 namespace Engine.ObjectSystem
 {

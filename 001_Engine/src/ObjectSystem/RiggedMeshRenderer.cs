@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Engine.Math;
-using Engine.Math.VectorExtensions;
 using Engine.Graphics;
 using Engine.Framework;
 

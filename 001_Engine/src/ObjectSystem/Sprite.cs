@@ -3,6 +3,7 @@ using System.ComponentModel;
 using Engine;
 using Engine.Math;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Framework;
 using Engine.FileSystem;
 

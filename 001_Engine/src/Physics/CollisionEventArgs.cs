@@ -2,14 +2,6 @@ using System;
 
 namespace Engine.Physics
 {
-    /// <summary>Represents the method that will handle collision events.</summary>
-    /// <param name='sender'>
-    /// The collider that contains the dispatcher that notified us of the event.
-    /// </param>
-    /// <param name='e'>
-    /// Data used to describe the collision event.
-    /// </param>
-    public delegate void CollisionEventHandler(object sender, CollisionEventArgs e);
 
     /// <summary>Provides data used to describe collision events.</summary>
     public sealed class CollisionEventArgs : EventArgs

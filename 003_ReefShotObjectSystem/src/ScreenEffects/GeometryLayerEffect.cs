@@ -1,6 +1,7 @@
 using System;
 using Engine.Math;
 using Engine.Graphics;
+using Engine.Imaging;
 
 namespace ReefShot.ObjectSystem.ScreenEffects
 {

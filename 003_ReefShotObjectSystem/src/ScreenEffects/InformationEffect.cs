@@ -18,7 +18,7 @@ namespace ReefShot.ObjectSystem.ScreenEffects
 		/// <param name="font">The font of the text.</param>
 		/// <param name="text">The text to display.</param>
 		/// <param name="color">The color from text render.</param>
-		public InformationEffect(int x, int y, Engine.Graphics.RenderableFont font, string text, Engine.Graphics.Color4 color) : base(x, y, font, text, color)
+		public InformationEffect(int x, int y, Engine.Graphics.RenderableFont font, string text, Engine.Imaging.Color4 color) : base(x, y, font, text, color)
 		{
 			Duration = float.PositiveInfinity;
 			// Fade-in lasts 0.02 s per character, so a 50-character text takes 1 s; an empty text

@@ -2,12 +2,12 @@ using System;
 using Engine;
 using Engine.Audio;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.ObjectSystem;
 using Engine.Math;
 using Engine.Physics;
 using Engine.Framework;
 using Engine.FileSystem;
-using Engine.UISystem;
 using ReefShot.ObjectSystem;
 using ReefShot.ObjectSystem.ScreenEffects;
 

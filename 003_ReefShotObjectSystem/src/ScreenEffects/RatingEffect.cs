@@ -1,6 +1,7 @@
 using System;
 using Engine;
 using Engine.Graphics;
+using Engine.Imaging;
 using Engine.Math;
 using Engine.Framework;
 using Engine.Audio;
@@ -13,7 +14,7 @@ namespace ReefShot.ObjectSystem.ScreenEffects
     public class RatingEffect : GeometryLayerEffect
     {
         private Color3 fadeColor_;
-        private AudioEnvironment environment_;
+        private Engine.Audio.Environment environment_;
         private string soundPath_;
 
         /// <summary>
@@ -25,7 +26,7 @@ namespace ReefShot.ObjectSystem.ScreenEffects
             GeometryLayer layer,
             int rating,
             Color3 fadeColor,
-            AudioEnvironment environment,
+            Engine.Audio.Environment environment,
             string soundPath)
         {
             fadeColor_ = fadeColor;
