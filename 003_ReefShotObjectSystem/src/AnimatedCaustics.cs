@@ -14,7 +14,7 @@ namespace ReefShot.ObjectSystem
 	/// shader.
 	/// </summary>
 	[GameWorldComponent]
-	public class AnimatedCaustics : Component
+	public class AnimatedCaustics : Engine.ObjectSystem.Component
 	{
 		string shaderPath_;
 		Shader shader_;

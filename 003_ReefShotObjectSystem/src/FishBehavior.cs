@@ -114,7 +114,7 @@ namespace ReefShot.ObjectSystem
 
 				foreach (string name in targets_)
 				{
-					GameObjectGroup group = GameWorld.GameObjectGroups.TryGetItem(name);
+					GameObjectGroup group = GameWorld.GameObjectGroups.TryGetNamedItem(name);
 
 					if (group != null)
 					{
@@ -153,7 +153,7 @@ namespace ReefShot.ObjectSystem
 			{
 				foreach (string name in targets_)
 				{
-					GameObjectGroup group = GameWorld.GameObjectGroups.TryGetItem(name);
+					GameObjectGroup group = GameWorld.GameObjectGroups.TryGetNamedItem(name);
 
 					if (group != null)
 						n += group.GameObjects.Count;

@@ -15,7 +15,7 @@ namespace ReefShot.ObjectSystem
 	/// Lässt ein GameObject wie eine flammenlose Taschenlampe leuchten.
 	/// </summary>
 	[GameObjectComponent]
-	public class Flashlight : Component
+	public class Flashlight : Engine.ObjectSystem.Component
 	{
 		private static readonly string flashlightOnSoundPath_ = "sounds\\flashlight_on.wav";
 		private static readonly string flashlightOffSoundPath_ = "sounds\\flashlight_off.wav";

@@ -19,7 +19,7 @@ namespace ReefShot.ObjectSystem
 	/// Level manager
 	/// </summary>
 	[GameWorldComponent()]
-	public class LevelManager : Component
+	public class LevelManager : Engine.ObjectSystem.Component
 	{
 		#region Private Fields
 

@@ -17,7 +17,7 @@ using ReefShot.ObjectSystem.ScreenEffects;
 namespace ReefShot.ObjectSystem
 {
 [GameWorldComponent]
-public class OnScreenDisplay : Component
+public class OnScreenDisplay : Engine.ObjectSystem.Component
 	{
 	#region Class Constructor
 	static OnScreenDisplay()

@@ -14,7 +14,7 @@ namespace ReefShot.ObjectSystem
 	/// Plankton emitter.
 	/// </summary>
 	[GameWorldComponent()]
-	public class PlanktonEmitter : Component
+	public class PlanktonEmitter : Engine.ObjectSystem.Component
 	{
 		private string emitterName_ = "plankton";
 		private Emitter emitter_;

@@ -20,7 +20,7 @@ namespace ReefShot.ObjectSystem
     /// Game object component controlling the player's avatar.
     /// </summary>
     [GameObjectComponent]
-    public class PlayerControl : Component
+    public class PlayerControl : Engine.ObjectSystem.Component
     {
         #region Constants
 

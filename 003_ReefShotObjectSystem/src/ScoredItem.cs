@@ -12,7 +12,7 @@ using Engine.ObjectSystem;
 namespace ReefShot.ObjectSystem
 {
     [GameObjectComponent]
-    public class ScoredItem : Component
+    public class ScoredItem : Engine.ObjectSystem.Component
     {
         private const CollisionCategories collisionCategory_ = CollisionCategories.Category4;
         private const CollisionCategories collisionMask_ = CollisionCategories.Category1;

@@ -13,7 +13,7 @@ namespace ReefShot.ObjectSystem
     /// Moves a <see cref="GameObject"/> in a circle.
     /// </summary>
     [GameObjectComponent]
-    public class StarfishMotion : Component
+    public class StarfishMotion : Engine.ObjectSystem.Component
     {
         /// <summary>
         /// Angular speed in radians per unit of update time, never negative because the setter

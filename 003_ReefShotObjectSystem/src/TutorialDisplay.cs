@@ -17,7 +17,7 @@ namespace ReefShot.ObjectSystem
 	/// Rendert predefinierte Bilder auf dem Bildschirm.
 	/// </summary>
 	[GameWorldComponent]
-	public class TutorialDisplay : Component
+	public class TutorialDisplay : Engine.ObjectSystem.Component
 	{
 		private const float textFontSize_ = 20;
 		private static readonly string textFontPath_ = "fonts\\CPMono_v07_Plain_0.otf";

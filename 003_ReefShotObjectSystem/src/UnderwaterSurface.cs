@@ -16,7 +16,7 @@ namespace ReefShot.ObjectSystem
 	/// object's model.
 	/// </summary>
 	[GameObjectComponent]
-	public class UnderwaterSurface : Component
+	public class UnderwaterSurface : Engine.ObjectSystem.Component
 	{
 		#region Public Properties
 

@@ -321,9 +321,9 @@ namespace Engine.ObjectSystem
 		/// Raises the <see cref="Object.Start"/> event.
 		/// </summary>
 		/// <param name="e">
-		/// A <see cref="StartEventArgs"/> that contains the event data.
+		/// A <see cref="EventArgs"/> that contains the event data.
 		/// </param>
-		protected override void OnStart( StartEventArgs e )
+		protected override void OnStart( EventArgs e )
 		{
 			base.OnStart( e );
 			// A missing voice or game world makes this call do nothing.

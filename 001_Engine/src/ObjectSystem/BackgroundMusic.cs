@@ -282,7 +282,7 @@ namespace Engine.ObjectSystem
 
 		#region Event handlers (protected)
 
-		protected override void OnStart(StartEventArgs e)
+		protected override void OnStart(EventArgs e)
 		{
 			base.OnStart(e);
 

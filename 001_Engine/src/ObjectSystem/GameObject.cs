@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
@@ -581,7 +582,7 @@ namespace Engine.ObjectSystem
         /// </para>
         /// </remarks>
         [DisplayName("Group")]
-        [TypeConverter(typeof(GameObjectGroupNameConverter))]
+        [TypeConverter(typeof(GameObjectGroupConverter))]
         [Category("Basic")]
         public string GroupName
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.IO;
 using Engine.Audio;
@@ -96,6 +97,11 @@ namespace Engine.ObjectSystem
 		/// The collection of game object groups.
 		/// </summary>
 		private GameObjectGroupCollection gameObjectGroups_;
+
+		/// <summary>
+		/// The tables of this game world.
+		/// </summary>
+		private System.Data.DataSet database_;
 
 		/// <summary>
 		/// The proximity database for this game world.
@@ -290,6 +296,10 @@ namespace Engine.ObjectSystem
 			}
 			xmlWriter.WriteEndElement();
 
+			if (database_ != null && database_.Tables.Count > 0) {
+				database_.WriteXml(xmlWriter, System.Data.XmlWriteMode.WriteSchema);
+			}
+
 			xmlWriter.WriteStartElement("GameObjects");
 			if (gameObjects_ != null) {
 				foreach (var gameObject in gameObjects_) {
@@ -356,6 +366,11 @@ namespace Engine.ObjectSystem
 									}
 								}
 							}
+							break;
+						case "Database":
+							// ReadXml leaves the reader on the node after the element.
+							Database.ReadXml(xmlReader, System.Data.XmlReadMode.ReadSchema);
+							skipRead = true;
 							break;
 						case "GameObjects":
 							if (!xmlReader.IsEmptyElement) {
@@ -768,6 +783,21 @@ namespace Engine.ObjectSystem
 		public Engine.Graphics.Heightfield Heightfield
 		{
 			get { return heightfieldRenderer_ != null ? heightfieldRenderer_.Heightfield : null; }
+		}
+
+		/// <summary>
+		/// Return the tables of the game world, saved with it. Created empty on first use.
+		/// </summary>
+		[NonSerializable]
+		[Browsable(false)]
+		public System.Data.DataSet Database
+		{
+			get {
+				if (database_ == null) {
+					database_ = new System.Data.DataSet("Database");
+				}
+				return database_;
+			}
 		}
 
 		/// <summary>

@@ -304,7 +304,7 @@ namespace Engine.ObjectSystem
 				Audio.SoundSystem.Current.PreloadSound( audioPath_ );
 		}
 
-		protected override void OnStart( StartEventArgs e )
+		protected override void OnStart( EventArgs e )
 		{
 			base.OnStart( e );
 			if( playOnStart_ )

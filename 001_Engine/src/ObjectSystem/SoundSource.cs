@@ -380,8 +380,8 @@ namespace Engine.ObjectSystem
 		/// <summary>
 		/// Called when the component has started execution.
 		/// </summary>
-		/// <param name="e">A <see cref="Engine.ObjectSystem.StartEventArgs"/> that contains the event data.</param>
-		protected override void OnStart( StartEventArgs e )
+		/// <param name="e">A <see cref="System.EventArgs"/> that contains the event data.</param>
+		protected override void OnStart( EventArgs e )
 		{
 			base.OnStart( e );
 

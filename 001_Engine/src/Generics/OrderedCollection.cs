@@ -14,7 +14,7 @@ namespace Engine.Generics
 	/// It takes care of event triggering when items are added or removed.
 	/// </summary>
 	/// <typeparam name="T"></typeparam>
-	public class Collection<T> : IList<T>, IList where T : class
+	public class OrderedCollection<T> : IList<T>, IList where T : class
 	{
 		/// <summary>
 		/// Items live in a private List so that every mutation has to go through this class and
