@@ -159,6 +159,25 @@ namespace Engine.UserInterface
 			set { visible_ = value; }
 		}
 
+		/// <summary>
+		/// Builds the cursor's texture atlas from image files; ImageIndex selects them in the
+		/// order given.
+		/// </summary>
+		public void LoadImages( string[] paths )
+		{
+			using ( LayeredImage layeredImage = new LayeredImage() )
+			{
+				foreach ( string path in paths )
+				{
+					ImageLayer layer = ImageLayer.Load( path );
+					layer.Name = System.IO.Path.GetFileNameWithoutExtension( path );
+					layer.ConvertTo( Imaging.PixelFormat.Argb );
+					layeredImage.Layers.Add( layer );
+				}
+				TextureAtlas = TextureAtlas.FromLayeredImage( layeredImage, false, 2, Imaging.PixelFormat.Argb );
+			}
+		}
+
 		public void SetHotspot( int x, int y )
 		{
 			hotspotX_ = x;

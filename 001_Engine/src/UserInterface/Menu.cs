@@ -35,6 +35,7 @@ namespace Engine.UserInterface
         private SoundPlayer clickPlayer_;
         private SoundPlayer secondaryClickPlayer_;
         private Cursor cursor_;
+        private int suspendCount_;
 
         #endregion
 
@@ -658,6 +659,46 @@ namespace Engine.UserInterface
         public void Reshape()
         {
             RaiseReshapeEvent();
+        }
+
+        /// <summary>
+        /// Suspends the music and the pages. Suspensions nest: only the first one suspends, and
+        /// each needs a matching Resume.
+        /// </summary>
+        public void Suspend()
+        {
+            suspendCount_++;
+            if (suspendCount_ == 1)
+            {
+                if (musicPlayer_ != null)
+                    musicPlayer_.Suspend();
+                foreach (Page page in Pages)
+                    page.RaiseSuspendedEvent();
+            }
+        }
+
+        /// <summary>
+        /// Resumes the pages and the music when the last suspension is released.
+        /// </summary>
+        public void Resume()
+        {
+            if (suspendCount_ == 1)
+            {
+                foreach (Page page in Pages)
+                    page.RaiseResumeEvent();
+                if (musicPlayer_ != null)
+                    musicPlayer_.Resume();
+            }
+            suspendCount_--;
+        }
+
+        /// <summary>
+        /// Gets whether the menu is suspended.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsSuspended
+        {
+            get { return suspendCount_ > 0; }
         }
 
         /// <summary>

@@ -477,6 +477,22 @@ namespace Engine.UserInterface
 		}
 
 		/// <summary>
+		/// Called when the page's menu has been suspended.
+		/// </summary>
+		/// <param name="e">An EventArgs that contains the event data.</param>
+		protected virtual void OnSuspended( System.EventArgs e )
+		{
+		}
+
+		/// <summary>
+		/// Called when the page's menu resumes.
+		/// </summary>
+		/// <param name="e">An EventArgs that contains the event data.</param>
+		protected virtual void OnResume( System.EventArgs e )
+		{
+		}
+
+		/// <summary>
 		/// Called when the menu page needs updating.
 		/// </summary>
 		/// <param name="e">An UpdateEventArgs that contains the event data.</param>
@@ -700,6 +716,24 @@ namespace Engine.UserInterface
 		{
 			if( !this.IsDisposed && !this.Disposing )
 				this.OnDeactivate( EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// Raises the Suspended event.
+		/// </summary>
+		internal void RaiseSuspendedEvent()
+		{
+			if( !this.IsDisposed && !this.Disposing )
+				this.OnSuspended( EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// Raises the Resume event.
+		/// </summary>
+		internal void RaiseResumeEvent()
+		{
+			if( !this.IsDisposed && !this.Disposing )
+				this.OnResume( EventArgs.Empty );
 		}
 
 		/// <summary>
@@ -1145,6 +1179,18 @@ namespace Engine.UserInterface
 			get
 			{
 				return this.menu_ != null && this.menu_.ActivePage == this;
+			}
+		}
+
+		/// <summary>
+		/// Gets a value indicating whether this page's menu is suspended.
+		/// </summary>
+		[Browsable( false )]
+		public bool IsSuspended
+		{
+			get
+			{
+				return this.menu_ != null && this.menu_.IsSuspended;
 			}
 		}
 		#endregion
