@@ -88,7 +88,7 @@ namespace ReefShot
 		{
 			// The value is read from the BuyUrl option at click time, so a changed configuration
 			// takes effect without rebuilding the page.
-			Program.BrowseOnEnd = Project.Configuration.GetOption<string>("BuyUrl");
+			Program.BrowseOnEnd = Project.Configuration.GetValue<string>("BuyUrl");
 		}
 
 		private void Quit()

@@ -717,7 +717,7 @@ namespace ReefShot
 			string languageCode = (languageIndex_ >= 0 ? languages_[languageIndex_] : Project.Configuration.DefaultLanguageCode);
 			// The language name is read from that language's own string table, so each entry shows
 			// in its own language; this loads a file on every step.
-			StringTable stringTable = StringTable.Load(Project.AppendLanguageCodeSuffix(Project.StringTableFileName, languageCode));
+			StringTable stringTable = StringTable.Load(Project.AppendLanguageCodeSuffix(StringTable.DefaultFileName, languageCode));
 			lblLanguage_.Text = stringTable.GetValue("language");
 			// The asterisk marks a language other than the one currently loaded, which needs a
 			// restart.

@@ -87,7 +87,7 @@ namespace ReefShot
 				// An explicit size wins over the windowed and fullscreen options; the window sits
 				// near the top-left corner.
 				mainForm_.Location = new System.Drawing.Point( 8, 8 );
-				mainForm_.ClientSize = CommandLine.Get<System.Drawing.Size>( "size" );
+				mainForm_.ClientSize = CommandLine.GetValue<System.Drawing.Size>( "size" );
 			}
 			else if( CommandLine.Contains( "windowed" ) )
 			{
@@ -101,7 +101,7 @@ namespace ReefShot
 			// Configure video codec
 			if( CommandLine.Contains( "codec" ) )
 			{
-				string codec = CommandLine.Get<string>( "codec" );
+				string codec = CommandLine.GetValue<string>( "codec" );
 				// A codec value of null means the option was given with no value, so the codec
 				// dialog is shown instead.
 				if( codec != null )

@@ -37,7 +37,7 @@ namespace ReefShot {
 			}
 
 			//Configuration
-			Configuration = options;
+			Options = options;
 
 			//Input
 			InputHandler = new InputHandler(windowHandle, windowHandle);
@@ -74,7 +74,7 @@ namespace ReefShot {
 			if (!Engine.Framework.Project.RetailMode &&
 				CommandLine.Count > 0) {
 				//Special titles are reserved
-				string name = CommandLine.Get<string>(0);
+				string name = CommandLine.GetValue<string>(0);
 				if (name == "title") {
 					GameState = new ReefShotMenuState(typeof(TitlePage));
 				}
@@ -120,7 +120,7 @@ namespace ReefShot {
 		/// Gets the current instance of the <see cref="ReefShotGame"/> class.
 		/// </summary>
 		public static ReefShotGame Current {
-			get { return Engine.Framework.Game.Current as ReefShotGame; }
+			get { return Engine.Framework.Game.Instance as ReefShotGame; }
 		}
 
 		/// <summary>

@@ -37,7 +37,7 @@ namespace Engine.Framework
 			sourcePath_ = path;
 		}
 
-		public static Engine.Generics.HashSet<Assembly> ReferencedAssemblies
+		public static HashSet<Assembly> ReferencedAssemblies
 		{
 			get { return Project.ReferencedAssemblies; }
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Engine.Generics;
@@ -213,6 +214,34 @@ namespace Engine.Framework
 		}
 
 		/// <summary>
+		/// Gets the project's database: the tables of the database file (a DataSet in XML with
+		/// its schema), or no tables if the file cannot be read.
+		/// </summary>
+		public static System.Data.DataSet Database
+		{
+			get
+			{
+				if (database_ == null)
+				{
+					try
+					{
+						var database = new System.Data.DataSet();
+						using (var stream = Engine.FileSystem.BufferedFileStream.OpenRead(databaseFileName_))
+							database.ReadXml(stream, System.Data.XmlReadMode.ReadSchema);
+						database_ = database;
+					}
+					catch (SystemException e)
+					{
+						Console.Error.WriteLine(e.Message);
+						database_ = new System.Data.DataSet();
+					}
+				}
+
+				return database_;
+			}
+		}
+
+		/// <summary>
 		/// Loads a shared project configuration.
 		/// </summary>
 		public static void LoadConfiguration()
@@ -314,6 +343,8 @@ namespace Engine.Framework
 		private static CultureInfo neutralCulture_;
 		private static CultureInfo specificCulture_;
 		private static StringTable stringTable_;
+		private static readonly string databaseFileName_ = "database.xml";
+		private static System.Data.DataSet database_;
 
 		#endregion
 	}

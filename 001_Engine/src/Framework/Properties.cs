@@ -276,7 +276,7 @@ namespace Engine.Framework
 		/// </summary>
 		public bool HasProperty( XmlElement xmlNode, string propertyName )
 		{
-			return ( xmlNode != null ) && Configuration.ContainsXmlValue( xmlNode, propertyName );
+			return ( xmlNode != null ) && XmlConverter.ContainsNamedElement( xmlNode, propertyName );
 		}
 
 		/// <summary>
@@ -286,7 +286,7 @@ namespace Engine.Framework
 		{
 			string nameString = System.IO.Path.GetFileName( fileName );
 			XmlElement xmlNode = null;
-			return this.fileNodes_.TryGetValue( nameString, out xmlNode ) && Configuration.ContainsXmlValue( xmlNode, propertyName );
+			return this.fileNodes_.TryGetValue( nameString, out xmlNode ) && XmlConverter.ContainsNamedElement( xmlNode, propertyName );
 		}
 
 		/// <summary>
@@ -295,7 +295,7 @@ namespace Engine.Framework
 		public object GetProperty( XmlElement xmlNode, string propertyName, Type type )
 		{
 			if( xmlNode != null )
-				return Configuration.GetXmlValue( xmlNode, propertyName, type );
+				return XmlConverter.GetNamedElementValue( xmlNode, propertyName, type );
 			else
 				return null;
 		}
@@ -309,7 +309,7 @@ namespace Engine.Framework
 			XmlElement xmlNode = null;
 			if( fileNodes_.TryGetValue( nameString, out xmlNode ) )
 			{
-				return Configuration.GetXmlValue( xmlNode, propertyName, type );
+				return XmlConverter.GetNamedElementValue( xmlNode, propertyName, type );
 			}
 			return null;
 		}
@@ -320,7 +320,7 @@ namespace Engine.Framework
 		public void SetProperty( XmlElement xmlNode, string propertyName, object value )
 		{
 			// Unlike GetProperty, a null node is passed on unchecked.
-			Configuration.SetXmlValue( xmlNode, propertyName, value );
+			XmlConverter.SetNamedElementValue( xmlNode, propertyName, value );
 		}
 
 		/// <summary>
@@ -332,7 +332,7 @@ namespace Engine.Framework
 			XmlElement xmlNode;
 			if( fileNodes_.TryGetValue( nameString, out xmlNode ) )
 			{
-				Configuration.SetXmlValue( xmlNode, propertyName, value );
+				XmlConverter.SetNamedElementValue( xmlNode, propertyName, value );
 			}
 			else
 			{
@@ -344,7 +344,7 @@ namespace Engine.Framework
 				xmlNode.Attributes.Append( attribute );
 				xmlDocument_.DocumentElement.AppendChild( xmlNode );
 				fileNodes_.Add( nameString, xmlNode );
-				Configuration.SetXmlValue( xmlNode, propertyName, value );
+				XmlConverter.SetNamedElementValue( xmlNode, propertyName, value );
 			}
 		}
 
@@ -353,7 +353,7 @@ namespace Engine.Framework
 		/// </summary>
 		public void ClearProperty( XmlElement xmlNode, string propertyName )
 		{
-			Configuration.ClearXmlValue( xmlNode, propertyName );
+			XmlConverter.RemoveNamedElement( xmlNode, propertyName );
 		}
 
 		/// <summary>
@@ -367,7 +367,7 @@ namespace Engine.Framework
 			XmlElement xmlNode = null;
 			if( fileNodes_.TryGetValue( nameString, out xmlNode ) )
 			{
-				Configuration.ClearXmlValue( xmlNode, propertyName );
+				XmlConverter.RemoveNamedElement( xmlNode, propertyName );
 			}
 		}
 		#endregion
