@@ -641,8 +641,8 @@ namespace Engine.UserInterface
             // Clamps a negative width or height to zero by pulling the far edge back to the near
             // one, so Right is never less than Left and Bottom never less than Top. Example:
             // Move(10, 0, 4, 5) stores right as 10, giving width 0.
-            right = left + Math.Max(right - left, 0);
-            bottom = top + Math.Max(bottom - top, 0);
+            right = left + System.Math.Max(right - left, 0);
+            bottom = top + System.Math.Max(bottom - top, 0);
             // BoundsChanged fires only when at least one edge actually changes, so assigning the
             // current value is a no-op.
             if ((left_ != left) || (top_ != top) ||
