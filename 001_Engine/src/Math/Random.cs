@@ -15,10 +15,13 @@ namespace Engine.Math
 		/// </summary>
 		public Random(int seed)
 		{
-			// A zero state would stay zero forever, so the seed is mixed with a non-zero constant.
-			state_ = (uint)seed ^ 0x9E3779B9u;
-			if (state_ == 0)
-				state_ = 0x9E3779B9u;
+			// The seed is scrambled (MurmurHash3's finalizer) so that nearby seeds start far apart;
+			// a zero state would stay zero forever.
+			uint z = (uint)seed + 0x9E3779B9u;
+			z = (z ^ (z >> 16)) * 0x85EBCA6Bu;
+			z = (z ^ (z >> 13)) * 0xC2B2AE35u;
+			z ^= z >> 16;
+			state_ = z != 0 ? z : 1;
 		}
 
 		private uint Next()

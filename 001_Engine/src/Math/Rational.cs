@@ -68,6 +68,15 @@ namespace Engine.Math
 		}
 
 		/// <summary>
+		/// Reads "numerator/denominator" in the current culture; the Serializer reads value
+		/// types through a Parse(string) method.
+		/// </summary>
+		public static Rational Parse(string str)
+		{
+			return Parse(str, CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>
 		/// Reads "numerator/denominator".
 		/// </summary>
 		public static Rational Parse(string str, IFormatProvider provider)
