@@ -325,14 +325,17 @@ namespace Engine.ObjectSystem
 		}
 
 		/// <summary>
-		/// Attaches a component: the component sees its world change around the change of owner,
-		/// and is loaded when the owner is already loaded.
+		/// Attaches a component: a component that joins a world sees its world change around the
+		/// change of owner. It is loaded when the owner is already loaded.
 		/// </summary>
 		private void HandleComponentAdded(Component component)
 		{
-			component.RaiseGameWorldChangingEvent();
+			bool inWorld = IsInWorld;
+			if (inWorld)
+				component.RaiseGameWorldChangingEvent();
 			component.SetOwner(this);
-			component.RaiseGameWorldChangedEvent();
+			if (inWorld)
+				component.RaiseGameWorldChangedEvent();
 			OnComponentAdded(new ComponentEventArgs(component));
 			if (IsLoaded && !component.IsLoaded)
 				component.RaiseLoadEvent(new LoadEventArgs(DesignMode, preloadResources_));
@@ -340,10 +343,21 @@ namespace Engine.ObjectSystem
 
 		private void HandleComponentRemoved(Component component)
 		{
-			component.RaiseGameWorldChangingEvent();
+			bool inWorld = IsInWorld;
+			if (inWorld)
+				component.RaiseGameWorldChangingEvent();
 			component.SetOwner(null);
-			component.RaiseGameWorldChangedEvent();
+			if (inWorld)
+				component.RaiseGameWorldChangedEvent();
 			OnComponentRemoved(new ComponentEventArgs(component));
+		}
+
+		/// <summary>
+		/// Gets whether the components of this object belong to a game world.
+		/// </summary>
+		private bool IsInWorld
+		{
+			get { return this is GameWorld || (this is GameObject && ((GameObject)this).GameWorld != null); }
 		}
 
 		#endregion

@@ -46,6 +46,7 @@ namespace Engine.ObjectSystem
 		private DepthMask depthMask_ = DepthMask.Auto;
 		private bool affectedByFog_ = true;
 		private bool lighting_ = true;
+		private string shaderPath_;
 		private MeshMaterialCollection materials_ = null;
 
 		// Materials are only accessible by the MaterialMixer,
@@ -452,6 +453,23 @@ namespace Engine.ObjectSystem
 			}
 		}
 
+		/// <summary>
+		/// Gets or sets the path of a shader given to every material of the model; null keeps
+		/// the model's own shaders.
+		/// </summary>
+		[FileSystem.ShaderPath]
+		[System.ComponentModel.DefaultValue((string)null)]
+		[System.ComponentModel.Category("Appearance")]
+		public string ShaderPath
+		{
+			get { return shaderPath_; }
+			set
+			{
+				shaderPath_ = value;
+				UpdateShader(model_);
+			}
+		}
+
 		#endregion
 
 		#region Methods
@@ -598,6 +616,7 @@ namespace Engine.ObjectSystem
 				UpdateAffectedByFog(model_);
 				UpdateLighting(model_);
 				UpdateDissolve(model_);
+				UpdateShader(model_);
 			}
 		}
 
@@ -678,6 +697,20 @@ namespace Engine.ObjectSystem
 			{
 				foreach (NullObject child in ((Aggregate)obj).Objects)
 					UpdateLighting(child);
+			}
+		}
+
+		private void UpdateShader(NullObject obj)
+		{
+			if (obj is GeometricObject && !string.IsNullOrEmpty(shaderPath_))
+			{
+				foreach (Material material in ((GeometricObject)obj).Materials)
+					material.Shader = new Shader(shaderPath_);
+			}
+			else if (obj is Aggregate)
+			{
+				foreach (NullObject child in ((Aggregate)obj).Objects)
+					UpdateShader(child);
 			}
 		}
 
