@@ -1382,6 +1382,28 @@ namespace Engine.ObjectSystem
         }
 
         /// <summary>
+        /// Gets or sets the local rotation as yaw, pitch and roll; the same rotation as
+        /// <see cref="P:Engine.ObjectSystem.GameObject.LocalRotation"/>.
+        /// </summary>
+        [NonSerializable]
+        [Browsable(false)]
+        public YawPitchRoll Rotation
+        {
+            get { return new YawPitchRoll(localRotation_.y_, localRotation_.x_, localRotation_.z_); }
+            set { LocalRotation = new Euler(value.Pitch, value.Yaw, value.Roll, EulerOrder.ZXY); }
+        }
+
+        /// <summary>
+        /// Gets the local scale; the same as <see cref="P:Engine.ObjectSystem.GameObject.LocalScale"/>.
+        /// </summary>
+        [NonSerializable]
+        [Browsable(false)]
+        public Vector3 Scale
+        {
+            get { return localScale_; }
+        }
+
+        /// <summary>
         /// Gets or sets the local orientation, which is the basis vectors that represent the
         /// scale and rotation relative to parent object. If parent is null, then the world serves as the parent.
         /// </summary>
