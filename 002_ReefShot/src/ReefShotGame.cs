@@ -43,7 +43,7 @@ namespace ReefShot {
 			InputHandler = new InputHandler(windowHandle, windowHandle);
 
 			//Graphics
-			Renderer = new GLRenderer(windowHandle, Engine.Graphics.PixelFormat.R8G8B8,
+			Renderer = new GLRenderer(windowHandle, Engine.Imaging.PixelFormat.R8G8B8,
 				DepthStencilFormat.Depth24Stencil8, (int)options.AntialiasingMode, (GLFeatureFlags)0x500300);
 
 			//Sound

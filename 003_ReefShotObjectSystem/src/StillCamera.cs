@@ -93,9 +93,9 @@ namespace ReefShot.ObjectSystem
 		/// </summary>
 		public StillCamera()
 		{
-			colorBuffer_ = new RenderBuffer(framebufferWidth_, framebufferHeight_, Engine.Graphics.PixelFormat.UByte4);
+			colorBuffer_ = new RenderBuffer(framebufferWidth_, framebufferHeight_, Engine.Imaging.PixelFormat.UByte4);
 			depthBuffer_ = new RenderBuffer(framebufferWidth_, framebufferHeight_, DepthStencilFormat.Float1);
-			map_ = new Map("StillCamera.Map", AccessMode.ReadWrite, textureWidth_, textureHeight_, Engine.Graphics.PixelFormat.UByte4);
+			map_ = new Map("StillCamera.Map", AccessMode.ReadWrite, textureWidth_, textureHeight_, Engine.Imaging.PixelFormat.UByte4);
 			map_.MinificationFilter = ImageFilter.Linear;
 			map_.MagnificationFilter = ImageFilter.Linear;
 			map_.MipmapFilter = ImageFilter.None;

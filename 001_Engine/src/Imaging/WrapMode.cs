@@ -21,6 +21,16 @@ namespace Engine.Imaging
 		/// <summary>
 		/// Mirrored repeat.
 		/// </summary>
-		MirroredRepeat
+		MirroredRepeat,
+
+		/// <summary>
+		/// Clamp to the border colour.
+		/// </summary>
+		ClampToBorder,
+
+		/// <summary>
+		/// No wrapping.
+		/// </summary>
+		None
 	}
 }

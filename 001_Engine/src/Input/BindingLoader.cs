@@ -56,9 +56,12 @@ namespace Engine.Input
                                 // found, the search stops, so each entry adds at most one keyboard
                                 // binding.
                                 bool foundKeyCode = false;
-                                foreach (KeyCode keyCode in keyCodes)
+                                // Names are walked rather than values: members that name the
+                                // same key (LControl, LeftControl) share one value, and GetName
+                                // would give only one of them.
+                                foreach (string keyCodeName in System.Enum.GetNames (typeof(KeyCode)))
                                 {
-                                    string keyCodeName = System.Enum.GetName (typeof(KeyCode), keyCode);
+                                    KeyCode keyCode = (KeyCode)System.Enum.Parse (typeof(KeyCode), keyCodeName);
                                     if (string.Equals (triggerAttribute.Value, keyCodeName, System.StringComparison.OrdinalIgnoreCase))
                                     {
                                         inputHandler.AddKeyboardBinding (idAttribute.Value, keyCode);

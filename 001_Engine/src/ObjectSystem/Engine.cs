@@ -484,7 +484,7 @@ namespace Engine.ObjectSystem
 
             // These statistics are gathered only when the debug category is ParticleRenderer, so
             // normal updates skip the loop over emitters.
-            if (Debug.Category == DebugCategories.ParticleRenderer && particleSystem_ != null)
+            if (Debug.Category == DebugCategory.ParticleRenderer && particleSystem_ != null)
             {
                 int maxParticlesPerEmitter = 0;
 

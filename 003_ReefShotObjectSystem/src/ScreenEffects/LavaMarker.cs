@@ -189,7 +189,7 @@ namespace ReefShot.ObjectSystem.ScreenEffects
 			: base( x, y, font, text, color )
 		{
 			player_ = new SoundPlayer( System.IO.Path.Combine( Project.AppendLanguageCodeSuffix( "voices" ), id + ".wav" ), 0.0f );
-			player_.Category = AudioCategory.Speech;
+			player_.Category = SoundCategory.Speech;
 			Duration = 4.0f;
 			// The typing runs one second shorter than the clip but at least one second; with no
 			// clip it takes 0.02 seconds per character, so 50 characters take 1 second.

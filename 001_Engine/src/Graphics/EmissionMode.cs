@@ -1,0 +1,9 @@
+namespace Engine.Graphics
+{
+	/// <summary>
+	/// Specifies how an emitter emits particles.
+	/// </summary>
+	public enum EmissionMode : int
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Engine.Graphics
+{
+	/// <summary>
+	/// Specifies the type of a shader parameter.
+	/// </summary>
+	public enum ShaderParameterType : int
+	{
+	}
+}

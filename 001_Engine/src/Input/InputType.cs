@@ -1,0 +1,9 @@
+namespace Engine.Input
+{
+	/// <summary>
+	/// Identifies the kind of device an input came from.
+	/// </summary>
+	public enum InputType : int
+	{
+	}
+}

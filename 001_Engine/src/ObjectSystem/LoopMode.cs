@@ -1,0 +1,9 @@
+namespace Engine.ObjectSystem
+{
+	/// <summary>
+	/// Specifies how an animation loops.
+	/// </summary>
+	public enum LoopMode : int
+	{
+	}
+}
