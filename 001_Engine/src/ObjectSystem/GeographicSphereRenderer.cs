@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Engine.Math;
 using Engine.Graphics;
+using Engine.Framework;
 
 namespace Engine.ObjectSystem
 {
