@@ -920,7 +920,7 @@ namespace ReefShot.ObjectSystem
 			{
 				// The still camera is parented to the main camera and aimed through
 				// ScreenLocation, which is always zero, so it looks down the main view's centre.
-				Matrix3 rotation = Matrix3.FromForward(Vector3.Normalize(perspectiveCamera.Frustum.Unproject(ScreenLocation)));
+				Matrix3 rotation = Matrix3.FromForward(Vector3.Normalize(perspectiveCamera.ViewFrustum.Unproject(ScreenLocation)));
 				if (camera_.Parent != perspectiveCamera.Camera) { camera_.Parent = perspectiveCamera.Camera; }
 				camera_.Transformation = new AffineTransform(rotation, Vector3.Zero);
 			}

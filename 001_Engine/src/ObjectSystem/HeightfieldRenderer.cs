@@ -59,14 +59,14 @@ namespace Engine.ObjectSystem
 		{
 			base.OnGameWorldChanging(e);
 			if (GameWorld != null && terrain_ != null)
-				GameWorld.Scene.Objects.Remove(terrain_);
+				GameWorld.Scene.Modifiers.Remove(terrain_);
 		}
 
 		protected override void OnGameWorldChanged(EventArgs e)
 		{
 			base.OnGameWorldChanged(e);
 			if (GameWorld != null && terrain_ != null)
-				GameWorld.Scene.Objects.Add(terrain_);
+				GameWorld.Scene.Modifiers.Add(terrain_);
 		}
 
 		private void UpdateTerrain()
@@ -84,7 +84,7 @@ namespace Engine.ObjectSystem
 					return;
 				}
 				if (GameWorld != null)
-					GameWorld.Scene.Objects.Add(terrain_);
+					GameWorld.Scene.Modifiers.Add(terrain_);
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace Engine.ObjectSystem
 			if (terrain_ != null)
 			{
 				if (GameWorld != null)
-					GameWorld.Scene.Objects.Remove(terrain_);
+					GameWorld.Scene.Modifiers.Remove(terrain_);
 				terrain_.Dispose();
 				terrain_ = null;
 			}
