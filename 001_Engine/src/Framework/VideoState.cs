@@ -242,7 +242,7 @@ namespace Engine.Framework
 				VideoUpdateResult result = videoPlayer_.Update();
 				// A finished result may be reported on several updates; Finish guards against
 				// repeats only through the disposal check below.
-				if (result == VideoUpdateResult.Finished) {
+				if (result == VideoUpdateResult.End) {
 					RaiseVideoFinishedEvent();
 				}
 			}

@@ -158,7 +158,7 @@ namespace Engine.ObjectSystem
 				{
 					// BestFit chooses a convex hull over a bounding box; surface depth is passed
 					// through in both cases.
-					Collider = Collider.FromGeometryOf(GameObject.Model, bestFit_ ? ShapeType.ConvexHull : ShapeType.BoundingBox, surfaceLayerDepth_);
+					Collider = Collider.FromGeometryOf(GameObject.Model, bestFit_ ? ShapeType.ConvexPolyhedron : ShapeType.Box, surfaceLayerDepth_);
 				}
 				else
 				{
