@@ -94,7 +94,7 @@ public class MultipleFileSystem : VirtualFileSystem {
     // A null array throws here. An empty one passes a count of zero to the native call.
     nint[] swigFileSystems = new nint[fileSystems.Length];
     for (int i = 0; i < fileSystems.Length; i++) {
-      swigFileSystems[i] = VirtualFileSystem.GetCPtrAndDisownCMemory(fileSystems[i]);
+      swigFileSystems[i] = VirtualFileSystem.GetCPtrAndDisownCMemory(fileSystems[i]).Handle;
     }
     nint cPtr = Intermediary.new_MultipleFileSystem(name, swigFileSystems, fileSystems.Length);
     // This constructor does not chain to the internal one, so the base is set up here with the

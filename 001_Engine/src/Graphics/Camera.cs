@@ -196,7 +196,7 @@ public class Camera : Projector {
     IntPtr ownerPtr = Intermediary.Camera_GetOwner(swigCPtr);
     Aggregate owner = null;
     if(ownerPtr != IntPtr.Zero)
-      switch(TypeId.GetAggregateTypeId(ownerPtr)) {
+      switch(TypeId.GetSpatialObjectTypeId(ownerPtr)) {
         case TypeId.ScenegraphAggregate:  owner = Aggregate.GetProxy(ownerPtr, false);  break;
         case TypeId.Scene:  owner = Scene.GetProxy(ownerPtr, false);  break;
       }

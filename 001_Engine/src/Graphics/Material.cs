@@ -1307,7 +1307,7 @@ namespace Engine.Graphics
 			{
 				// Only plain geometric objects and rigged objects get a wrapper. Any other type id
 				// leaves the result null.
-				switch (TypeId.GetGeometricObjectTypeId (cPtr))
+				switch (TypeId.GetSpatialObjectTypeId (cPtr))
 				{
 				case TypeId.Object:			ret = GeometricObject.GetProxy (cPtr, false); break;
 				case TypeId.RiggedObject:	ret = RiggedObject.GetProxy (cPtr, false); break;

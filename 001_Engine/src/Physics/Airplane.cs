@@ -143,7 +143,7 @@ namespace Engine.Physics
 			// A null shapes array throws here, before any shape has given up ownership.
 			IntPtr[] shapePtrs = new IntPtr[shapes.Length];
 			for (int i = 0; i < shapes.Length; ++i)
-				shapePtrs[i] = Shape.GetCPtrAndDisownCMemory(shapes[i]);
+				shapePtrs[i] = Shape.GetCPtrAndDisownCMemory(shapes[i]).Handle;
 			// The count is passed separately because the native side receives a bare pointer
 			// array.
 			IntPtr cPtr = Intermediary.new_Airplane__SWIG_3(name, shapePtrs, shapes.Length);

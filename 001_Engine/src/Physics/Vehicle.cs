@@ -345,7 +345,7 @@ namespace Engine.Physics
             IntPtr[] shapePointers = new IntPtr[shapes.Length];
             // The pointer array is filled in the same order as the arguments. An empty params list
             // produces an empty array and a shape count of zero.
-            for (int i = 0; i < shapes.Length; ++i) shapePointers[i] = Shape.GetCPtrAndDisownCMemory(shapes[i]);
+            for (int i = 0; i < shapes.Length; ++i) shapePointers[i] = Shape.GetCPtrAndDisownCMemory(shapes[i]).Handle;
             IntPtr cPtr = Intermediary.new_Vehicle__SWIG_4(name, nWheels, shapePointers, shapes.Length);
             this.swigCMemOwn = true;
             this.swigCPtr = new HandleRef(this, cPtr);
