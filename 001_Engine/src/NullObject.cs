@@ -181,6 +181,20 @@ public class NullObject : SpatialObject {
       get { return this.GetOwner(); }
   }
 
+  private static NullObject instance_;
+
+  /// <summary>
+  /// A shared empty object that stands for "no model".
+  /// </summary>
+  [Browsable(false)]
+  public static NullObject Instance {
+      get {
+        if((object)instance_ == null)
+          instance_ = new NullObject("NullObject.Instance");
+        return instance_;
+      }
+  }
+
   public ModifierCollection Modifiers {
     get {
       // Built lazily and cached. The collection stores only the owner, so every member reads live

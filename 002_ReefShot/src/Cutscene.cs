@@ -629,7 +629,7 @@ namespace ReefShot
             if (animation_ != null)
             {
                 animation_.PlayMode = AnimationPlayMode.Looping;
-                animation_.TimeScale = animationSpeed_;
+                animation_.TimeScaleFactor = animationSpeed_;
                 animation_.TimeOffset = -time + animation_.EndTime;
             }
         }
@@ -682,7 +682,7 @@ namespace ReefShot
             if (animation_ != null)
             {
                 animation_.PlayMode = AnimationPlayMode.Looping;
-                animation_.TimeScale = animationSpeed_;
+                animation_.TimeScaleFactor = animationSpeed_;
                 // Offsetting by the current time makes the clip start from its beginning at the
                 // moment of the flip.
                 animation_.TimeOffset = -time;

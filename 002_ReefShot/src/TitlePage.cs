@@ -393,8 +393,8 @@ namespace ReefShot {
 			//Render scene
 			RenderOptions renderOptionsElements = RenderOptions.Default;
 			renderOptionsElements.RenderMask = 8;
-			renderOptionsElements.EnableShaders = false;
-			renderOptionsElements.RenderPreprocesses = false;
+			renderOptionsElements.ShadersEnabled = false;
+			renderOptionsElements.PreProcessEnabled = false;
 			// The clip plane at y = 0.1 drops geometry below the waterline from the reflection.
 			scene_.Render(null, new Plane(0, 1, 0, 0.1f), null, renderOptionsElements);
 

@@ -241,11 +241,11 @@ namespace ReefShot.ObjectSystem
 				RenderOptions options = RenderOptions.Default;
 				// Pre- and postprocesses are off because this is an extra pass over geometry
 				// already rendered.
-				options.RenderPreprocesses = false;
-				options.RenderPostprocesses = false;
+				options.PreProcessEnabled = false;
+				options.PostProcessEnabled = false;
 				options.LayerMask = (int)RenderLayers.Top;
 				options.RenderMask = (int)renderCategories_;
-				GameWorld.Scene.Render(shader_, options);
+				GameWorld.Scene.Render(null, null, shader_, options);
 			}
 		}
 	}

@@ -125,6 +125,13 @@ public class Camera : Projector {
   }  }
 
   /// <summary>
+  /// The camera's view frustum (its Projector.ViewFrustum).
+  /// </summary>
+  [System.ComponentModel.Browsable(false)]public ViewFrustum Frustum { get {
+    return ViewFrustum;
+  }  }
+
+  /// <summary>
   /// RefreshProperties.All makes the property grid re-read every property after this set, so any
   /// other value the native setter altered is shown.
   /// </summary>

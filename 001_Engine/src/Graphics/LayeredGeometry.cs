@@ -422,6 +422,16 @@ public void ImportLayers(LayeredImage layeredImage, TextureAtlas textureAtlas)
 {
     Intermediary.LayeredGeometry_ImportLayers(swigCPtr, LayeredImage.GetCPtr( layeredImage ), TextureAtlas.GetCPtr( textureAtlas ));
 }
+
+/// <summary>
+/// Gives the geometry's layers the places of the layered image's layers of the same names, with
+/// texture coordinates in the texture image; with addLayers the image's layers are added as new
+/// geometry layers after the existing ones.
+/// </summary>
+public void Apply(LayeredImage layeredImage, LayeredImage textureImage, bool addLayers)
+{
+    Intermediary.LayeredGeometry_Apply(swigCPtr, LayeredImage.GetCPtr( layeredImage ), LayeredImage.GetCPtr( textureImage ), addLayers);
+}
 #endregion
 #region Parameters methods
 

@@ -175,6 +175,11 @@ public class RenderableFont : Engine.Imaging.Font {
   [System.ComponentModel.Browsable(false)]
   public float ShadowOpacity { get { return GetShadowOpacity(); } set { SetShadowOpacity(value); } }
 
+  /// <summary>Gets or sets the shadow offset in pixels (ShadowOffsetX and ShadowOffsetY).
+  /// </summary>
+  [System.ComponentModel.Browsable(false)]
+  public Engine.Math.Vector2 ShadowOffset { get { return new Engine.Math.Vector2(ShadowOffsetX, ShadowOffsetY); } set { SetShadowOffset((int)value.X, (int)value.Y); } }
+
   
   
   /// <summary>Gets glyph map.

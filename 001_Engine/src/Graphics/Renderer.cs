@@ -731,5 +731,161 @@ namespace Engine.Graphics
 		public string GetDebugLog() {
 			return Intermediary.Renderer_GetDebugLog__SWIG_1(swigCPtr);
 		}
+
+		/// <summary>
+		/// The color, depth and stencil buffers rendered into, as set by
+		/// <see cref="SetFramebuffer(RenderBuffer,RenderBuffer,RenderBuffer)"/>; null for the window's.
+		/// </summary>
+		[Browsable(false)]
+		public RenderBuffer ColorBuffer { get { return WrapRenderBuffer(Intermediary.Renderer_GetColorBuffer(swigCPtr)); } }
+
+		[Browsable(false)]
+		public RenderBuffer DepthBuffer { get { return WrapRenderBuffer(Intermediary.Renderer_GetDepthBuffer(swigCPtr)); } }
+
+		[Browsable(false)]
+		public RenderBuffer StencilBuffer { get { return WrapRenderBuffer(Intermediary.Renderer_GetStencilBuffer(swigCPtr)); } }
+
+		private static RenderBuffer WrapRenderBuffer(IntPtr cPtr) {
+			// The wrapper class follows the native type id; the buffers stay owned elsewhere.
+			if (cPtr == IntPtr.Zero) return null;
+			switch (TypeId.GetRenderBufferTypeId(cPtr)) {
+				case 1: return RenderBuffer.GetProxy(cPtr, false);
+				case 2: return RenderTargetMap.GetProxy(cPtr, false);
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Renders into the given buffers; null buffers select the window's own.
+		/// </summary>
+		public void SetFramebuffer(RenderBuffer colorBuffer, RenderBuffer depthBuffer, RenderBuffer stencilBuffer) {
+			Intermediary.Renderer_SetRenderBuffers(swigCPtr, RenderBuffer.GetCPtr(colorBuffer), RenderBuffer.GetCPtr(depthBuffer), RenderBuffer.GetCPtr(stencilBuffer));
+		}
+
+		/// <summary>
+		/// Clears the color buffer to a color and, when asked, the depth buffer.
+		/// </summary>
+		public void ClearFramebuffer(ColorMask colorMask, float red, float green, float blue, float alpha, bool clearDepth) {
+			ClearBuffers(colorMask, new Color4(red, green, blue, alpha), clearDepth);
+		}
+
+		public void ClearFramebuffer(ColorMask colorMask, Color3 color, float alpha, bool clearDepth) {
+			ClearBuffers(colorMask, new Color4(color, alpha), clearDepth);
+		}
+
+		/// <summary>
+		/// Copies the color buffer into a map at (x, y); the second form copies only a rectangle.
+		/// </summary>
+		public void CopyColorBufferTo(Map map, int x, int y) {
+			Intermediary.Renderer_CopyColorBufferTo__SWIG_0(swigCPtr, Map.GetCPtr(map), x, y);
+		}
+
+		public void CopyColorBufferTo(Map map, int x, int y, int left, int top, int width, int height) {
+			Intermediary.Renderer_CopyColorBufferTo__SWIG_1(swigCPtr, Map.GetCPtr(map), x, y, left, top, width, height);
+		}
+
+		/// <summary>
+		/// A new image with the pixels of the color buffer; the caller owns it.
+		/// </summary>
+		public Engine.Imaging.Image ReadColorBuffer() {
+			IntPtr cPtr = Intermediary.Renderer_ReadColorBuffer(swigCPtr);
+			return (cPtr == IntPtr.Zero) ? null : Engine.Imaging.Image.GetProxy(cPtr, true);
+		}
+
+		/// <summary>
+		/// Loads the map of a texture file into the renderer's cache ahead of its use.
+		/// </summary>
+		public void PreloadMap(string path) {
+			Intermediary.Renderer_PreloadMap(swigCPtr, path);
+		}
+
+		public void DrawFullscreenQuad(Color3 color, float opacity, BlendMode blendMode) {
+			Intermediary.Renderer_DrawFullscreenQuad__SWIG_0(swigCPtr, ref color, opacity, (int)blendMode);
+		}
+
+		public void DrawFullscreenQuad(Shader shader) {
+			Intermediary.Renderer_DrawFullscreenQuad__SWIG_1(swigCPtr, Shader.GetCPtr(shader));
+		}
+
+		public void DrawGeometry(Geometry geometry, AffineTransform transformation, Matrix4 viewProjectionMatrix, Material material) {
+			Intermediary.Renderer_DrawGeometry__SWIG_0(swigCPtr, Geometry.GetCPtr(geometry), ref transformation, ref viewProjectionMatrix, Material.GetCPtr(material));
+		}
+
+		public void DrawGeometry(Geometry geometry, AffineTransform transformation, Matrix4 viewProjectionMatrix, Material material, Shader shader, bool depthTest, DepthMask depthMask) {
+			Intermediary.Renderer_DrawGeometry__SWIG_1(swigCPtr, Geometry.GetCPtr(geometry), ref transformation, ref viewProjectionMatrix, Material.GetCPtr(material), Shader.GetCPtr(shader), depthTest, (int)depthMask);
+		}
+
+		/// <summary>
+		/// Draws a line seen by a projector.
+		/// </summary>
+		public void DrawLine(Vector3 v0, Vector3 v1, Projector projector, Color4 color) {
+			DrawLine(v0, v1, projector.ViewProjectionMatrix, color);
+		}
+
+		public void DrawTriangle(Vector3 v0, Vector3 v1, Vector3 v2, Projector projector, bool depthTest, Color3 color, float opacity) {
+			Intermediary.Renderer_DrawTriangle__SWIG_4(swigCPtr, ref v0, ref v1, ref v2, Projector.GetCPtr(projector), depthTest, ref color, opacity);
+		}
+
+		public void DrawTriangle(Vector3 v0, Vector3 v1, Vector3 v2, Projector projector, bool depthTest, Color4 color) {
+			DrawTriangle(v0, v1, v2, projector, depthTest, (Color3)color, color.A);
+		}
+
+		public void DrawTriangleOutline(Vector3 v0, Vector3 v1, Vector3 v2, Projector projector, Color3 color, float opacity) {
+			Intermediary.Renderer_DrawTriangleOutline(swigCPtr, ref v0, ref v1, ref v2, Projector.GetCPtr(projector), ref color, opacity);
+		}
+
+		public void DrawQuad(Vector3 v0, Vector3 v1, Vector3 v2, Vector3 v3, Projector projector, bool depthTest, Color3 color, float opacity) {
+			Intermediary.Renderer_DrawQuad__SWIG_4(swigCPtr, ref v0, ref v1, ref v2, ref v3, Projector.GetCPtr(projector), depthTest, ref color, opacity);
+		}
+
+		public void DrawQuad(Vector3 v0, Vector3 v1, Vector3 v2, Vector3 v3, Projector projector, bool depthTest, Shader shader) {
+			Intermediary.Renderer_DrawQuad__SWIG_5(swigCPtr, ref v0, ref v1, ref v2, ref v3, Projector.GetCPtr(projector), depthTest, Shader.GetCPtr(shader));
+		}
+
+		/// <summary>
+		/// Draws a textured quad; t0 to t3 are the texture coordinates of its corners.
+		/// </summary>
+		public void DrawQuad(Vector3 v0, Vector3 v1, Vector3 v2, Vector3 v3, Vector2 t0, Vector2 t1, Vector2 t2, Vector2 t3, Projector projector, bool depthTest, Color4 color, Map map, BlendMode blendMode) {
+			Intermediary.Renderer_DrawQuad__SWIG_6(swigCPtr, ref v0, ref v1, ref v2, ref v3, ref t0, ref t1, ref t2, ref t3, Projector.GetCPtr(projector), depthTest, ref color, Map.GetCPtr(map), (int)blendMode);
+		}
+
+		public void DrawQuad(Vector3 v0, Vector3 v1, Vector3 v2, Vector3 v3, Vector2 t0, Vector2 t1, Vector2 t2, Vector2 t3, Matrix4 viewProjectionMatrix, bool depthTest, Color4 color, Map map, BlendMode blendMode, float alphaThreshold, bool doubleSided, DepthMask depthMask) {
+			Intermediary.Renderer_DrawQuad__SWIG_7(swigCPtr, ref v0, ref v1, ref v2, ref v3, ref t0, ref t1, ref t2, ref t3, ref viewProjectionMatrix, depthTest, ref color, Map.GetCPtr(map), (int)blendMode, alphaThreshold, doubleSided, (int)depthMask);
+		}
+
+		public void DrawQuadOutline(Vector3 v0, Vector3 v1, Vector3 v2, Vector3 v3, Projector projector, Color3 color, float opacity) {
+			Intermediary.Renderer_DrawQuadOutline(swigCPtr, ref v0, ref v1, ref v2, ref v3, Projector.GetCPtr(projector), ref color, opacity);
+		}
+
+		/// <summary>
+		/// Draws a rectangle of the given place and size, textured with a map.
+		/// </summary>
+		public void DrawRectangle(int x, int y, int width, int height, Color3 color, float opacity, Map map, BlendMode blendMode) {
+			Intermediary.Renderer_DrawRectangle__SWIG_4(swigCPtr, x, y, width, height, ref color, opacity, Map.GetCPtr(map), (int)blendMode);
+		}
+
+		public void DrawSphere(Vector3 center, float radius, int nSlices, int nStacks, Projector projector, bool depthTest, Color4 color) {
+			Intermediary.Renderer_DrawSphere__SWIG_0(swigCPtr, ref center, radius, nSlices, nStacks, Projector.GetCPtr(projector), depthTest, ref color);
+		}
+
+		public void DrawSphere(Matrix3 basis, Vector3 center, float radius, int nSlices, int nStacks, Projector projector, bool depthTest, Color4 color) {
+			Intermediary.Renderer_DrawSphere__SWIG_1(swigCPtr, ref basis, ref center, radius, nSlices, nStacks, Projector.GetCPtr(projector), depthTest, ref color);
+		}
+
+		public void DrawBox(Vector3 minimum, Vector3 maximum, Projector projector, bool depthTest, Color4 color) {
+			Intermediary.Renderer_DrawBox__SWIG_0(swigCPtr, ref minimum, ref maximum, Projector.GetCPtr(projector), depthTest, ref color);
+		}
+
+		public void DrawBox(Matrix3 basis, Vector3 center, Vector3 halfDimensions, Projector projector, bool depthTest, Color4 color) {
+			Intermediary.Renderer_DrawBox__SWIG_1(swigCPtr, ref basis, ref center, ref halfDimensions, Projector.GetCPtr(projector), depthTest, ref color);
+		}
+
+		public void DrawBoxOutline(Vector3 minimum, Vector3 maximum, Projector projector, Color4 color) {
+			Intermediary.Renderer_DrawBoxOutline__SWIG_0(swigCPtr, ref minimum, ref maximum, Projector.GetCPtr(projector), ref color);
+		}
+
+		public void DrawBoxOutline(Matrix3 basis, Vector3 center, Vector3 halfDimensions, Projector projector, Color4 color) {
+			Intermediary.Renderer_DrawBoxOutline__SWIG_1(swigCPtr, ref basis, ref center, ref halfDimensions, Projector.GetCPtr(projector), ref color);
+		}
 	}
 }

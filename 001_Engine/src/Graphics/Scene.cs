@@ -973,6 +973,13 @@ public class Scene : Aggregate {
     Intermediary.Scene_Render__SWIG_3(swigCPtr, Renderer.GetCPtr(renderer), ref options);
   }
 
+  /// <summary>
+  /// Renders with a renderer from a projector (the active camera when null), without clip planes.
+  /// </summary>
+  public void Render(Renderer renderer, Projector projector, RenderOptions options) {
+    Render(renderer, projector, (Engine.Math.Plane[])null, null, options);
+  }
+
   /// <include file='Doc/Scene.xml' path='doc/method[@name="Render(Engine.Graphics.Projector,Engine.Math.Plane)"]/*' />
   public void Render(Projector projector, Engine.Math.Plane clipPlane) {
     Intermediary.Scene_Render__SWIG_4(swigCPtr, Projector.GetCPtr(projector), ref clipPlane);

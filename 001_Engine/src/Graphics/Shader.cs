@@ -365,6 +365,18 @@ namespace Engine.Graphics
 				throw new InvalidOperationException();
 			SetParameterMap_(name, map, takeOwnership);
 		}
+		/// <summary>
+		/// Sets a parameter by the type of its value; the typed setters above do the work.
+		/// </summary>
+		public void SetParameter(string name, float value) { SetParameterSingle(name, value); }
+		public void SetParameter(string name, Vector2 vector) { SetParameterVector2(name, vector); }
+		public void SetParameter(string name, Vector4 vector) { SetParameterVector4(name, vector); }
+		public void SetParameter(string name, Map map) { SetParameterMap(name, map); }
+		public void SetParameter(string name, Map map, bool takeOwnership) { SetParameterMap(name, map, takeOwnership); }
+		/// <summary>
+		/// Sets a map parameter to the map of a texture file.
+		/// </summary>
+		public void SetMap(string name, string path) { SetParameterMap(name, path); }
 
 		/// <summary>
 		/// Compiler options specific to a particular platform and a graphics API. Defaults to "" (empty string).

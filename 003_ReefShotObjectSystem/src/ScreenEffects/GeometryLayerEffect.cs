@@ -152,7 +152,7 @@ namespace ReefShot.ObjectSystem.ScreenEffects
 
                     // A rotated layer has its texture coordinates turned a quarter turn. Texture
                     // bounds are given in pixels and are scaled to 0–1 by the texture size.
-                    if (layer.RotateTexture)
+                    if (layer.TextureRotated)
                     {
                         topLeftTex = new Vector2(rect.Maximum.X / textureWidth, rect.Minimum.Y / textureHeight);
                         topRightTex = new Vector2(rect.Maximum.X / textureWidth, rect.Maximum.Y / textureHeight);

@@ -47,6 +47,15 @@ namespace Engine.FileSystem
 		}
 
 		/// <summary>
+		/// A game archive. Its format is not known, so the stand-in keeps dpk archives as zip
+		/// archives: what it writes it reads back.
+		/// </summary>
+		public static IntPtr new_DpkFileSystem(string name, string archivePath, int mode)
+		{
+			return FileSystems.Register("DpkFileSystem", name, ArchiveFileSystem.OpenFile(archivePath, (FileAccess)mode, CompressionLevel.Optimal));
+		}
+
+		/// <summary>
 		/// An archive image in memory, read only. The bytes are copied, so the caller may free them.
 		/// </summary>
 		public static IntPtr new_MemoryFileSystem(string name, IntPtr data, int size)

@@ -135,7 +135,7 @@ namespace Engine.Graphics
 		public static bool FCurve_ReduceKeys__SWIG_1(HandleRef self, float tolerance) { return Native.Get(self, "ReduceKeys", default(bool)); }
 		public static bool FCurve_ReduceKeys__SWIG_2(HandleRef self, float tolerance, bool trimStart, bool trimEnd) { return Native.Get(self, "ReduceKeys", default(bool)); }
 		public static void FCurve_Trim(HandleRef self, float minTime, float maxTime) { }
-		public static void FCurve_AppendComponents(HandleRef self, HandleRef fCurve) => Native.Add(self, "Component", fCurve, false);
+		public static void FCurve_AppendComponents(HandleRef self, HandleRef curve) => Native.Add(self, "Component", curve, false);
 		public static int FCurve_GetExtrapolationBeforeStart(HandleRef self) => Native.Get(self, "ExtrapolationBeforeStart", default(int));
 		public static int FCurve_GetExtrapolationAfterEnd(HandleRef self) => Native.Get(self, "ExtrapolationAfterEnd", default(int));
 		public static void FCurve_SetExtrapolationBeforeStart(HandleRef self, int extrapolation) => Native.Set(self, "ExtrapolationBeforeStart", extrapolation);

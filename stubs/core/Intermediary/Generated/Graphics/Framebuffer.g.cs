@@ -29,7 +29,7 @@ namespace Engine.Graphics
 		public static int Framebuffer_GetDepthStencilFormat(HandleRef self) => Native.Get(self, "DepthStencilFormat", default(int));
 		public static int Framebuffer_GetNumberOfSamples(HandleRef self) => Native.Get(self, "NumberOfSamples", default(int));
 		public static int Framebuffer_GetColorBufferCount(HandleRef self) => Native.Count(self, "ColorBuffer");
-		public static int Framebuffer_GetIndexOfColorBuffer(HandleRef self, HandleRef renderBuffer) => Native.IndexOf(self, "ColorBuffer", renderBuffer);
+		public static int Framebuffer_GetIndexOfColorBuffer(HandleRef self, HandleRef buffer) => Native.IndexOf(self, "ColorBuffer", buffer);
 		public static IntPtr Framebuffer_GetColorBuffer__SWIG_0(HandleRef self) => Native.GetRef(self, "ColorBuffer");
 		public static IntPtr Framebuffer_GetColorBuffer__SWIG_1(HandleRef self, int index) => Native.Item(self, "ColorBuffer", index);
 		public static void Framebuffer_SetColorBuffer___SWIG_0(HandleRef self, HandleRef renderBuffer) => Native.SetRef(self, "ColorBuffer", renderBuffer, true);
@@ -49,7 +49,7 @@ namespace Engine.Graphics
 		public static IntPtr Framebuffer_GetStencilBuffer(HandleRef self) => Native.GetRef(self, "StencilBuffer");
 		public static void Framebuffer_SetStencilBuffer___SWIG_0(HandleRef self, HandleRef renderBuffer) => Native.SetRef(self, "StencilBuffer", renderBuffer, true);
 		public static void Framebuffer_SetStencilBuffer___SWIG_1(HandleRef self, HandleRef map, bool takeOwnership) => Native.SetRef(self, "StencilBuffer", map, true);
-		public static bool Framebuffer_IsOwnerOf(HandleRef self, HandleRef renderBuffer) => Native.IsOwnerOf(self, renderBuffer);
+		public static bool Framebuffer_IsOwnerOf(HandleRef self, HandleRef buffer) => Native.IsOwnerOf(self, buffer);
 		public static float Framebuffer_GetPixelAspectRatio(HandleRef self) => Native.Get(self, "PixelAspectRatio", default(float));
 		public static void Framebuffer_SetPixelAspectRatio(HandleRef self, float aspectRatio) => Native.Set(self, "PixelAspectRatio", aspectRatio);
 		public static global::Engine.Graphics.Viewport Framebuffer_GetViewport(HandleRef self) => Native.Get(self, "Viewport", default(global::Engine.Graphics.Viewport));

@@ -15,7 +15,7 @@ namespace Engine.Graphics
 		public static IntPtr new_GeometryLayer__SWIG_1() => Native.New("GeometryLayer");
 		public static IntPtr new_GeometryLayer__SWIG_2(string name, int left, int top, int right, int bottom) => Native.New("GeometryLayer", "Name", name, "Left", left, "Top", top, "Right", right, "Bottom", bottom);
 		public static IntPtr GeometryLayer_FromImageLayer__SWIG_0(HandleRef imageLayer) { return Native.Produce("GeometryLayer", imageLayer); }
-		public static IntPtr GeometryLayer_FromImageLayer__SWIG_1(HandleRef imageLayer, HandleRef imageLayer1) { return Native.Produce("GeometryLayer", imageLayer); }
+		public static IntPtr GeometryLayer_FromImageLayer__SWIG_1(HandleRef imageLayer, HandleRef textureImageLayer) { return Native.Produce("GeometryLayer", imageLayer); }
 		public static IntPtr GeometryLayer_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr GeometryLayer_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static void GeometryLayer_SetName(HandleRef self, string name) => Native.Set(self, "Name", name);

@@ -23,7 +23,7 @@ namespace Engine.Graphics
 		public static void Gradient_SetColorCurve(HandleRef self, HandleRef fCurve) => Native.SetRef(self, "ColorCurve", fCurve, true);
 		public static IntPtr Gradient_GetOpacityCurve(HandleRef self) => Native.GetRef(self, "OpacityCurve");
 		public static void Gradient_SetOpacityCurve(HandleRef self, HandleRef fCurve) => Native.SetRef(self, "OpacityCurve", fCurve, true);
-		public static bool Gradient_IsOwnerOf(HandleRef self, HandleRef fCurve) => Native.IsOwnerOf(self, fCurve);
+		public static bool Gradient_IsOwnerOf(HandleRef self, HandleRef curve) => Native.IsOwnerOf(self, curve);
 		public static global::Engine.Imaging.Color4 Gradient_Interpolate(HandleRef self, float arg1) { return Native.Get(self, "Interpolate", Defaults.White4); }
 	}
 }

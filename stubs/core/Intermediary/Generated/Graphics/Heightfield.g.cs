@@ -29,7 +29,7 @@ namespace Engine.Graphics
 		public static int Heightfield_GetSize(HandleRef self) => Native.Get(self, "Size", 128);
 		public static void Heightfield_SetSize(HandleRef self, int size) => Native.Set(self, "Size", size);
 		public static bool Heightfield_ScaleDown(HandleRef self) { return Native.Get(self, "ScaleDown", default(bool)); }
-		public static bool Heightfield_Subdivide(HandleRef self, HandleRef heightfield, HandleRef heightfield2, HandleRef heightfield3, HandleRef heightfield4) { return Native.Get(self, "Subdivide", default(bool)); }
+		public static bool Heightfield_Subdivide(HandleRef self, HandleRef frontLeft, HandleRef frontRight, HandleRef backLeft, HandleRef backRight) { return Native.Get(self, "Subdivide", default(bool)); }
 		public static IntPtr Heightfield_GenerateHeightTextureImage(HandleRef self) { return Native.Produce("TextureImage", default(HandleRef)); }
 		public static IntPtr Heightfield_GenerateNormalTextureImage(HandleRef self) { return Native.Produce("TextureImage", default(HandleRef)); }
 		public static IntPtr Heightfield_GenerateShadowTextureImage__SWIG_0(HandleRef self, ref global::Engine.Math.Vector3 lightDir, float ambientIntensity, float bluriness) { return Native.Produce("TextureImage", default(HandleRef), "LightDir", lightDir, "AmbientIntensity", ambientIntensity, "Bluriness", bluriness); }

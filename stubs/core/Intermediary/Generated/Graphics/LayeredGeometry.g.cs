@@ -23,9 +23,9 @@ namespace Engine.Graphics
 		public static IntPtr LayeredGeometry_Import__SWIG_2(string path) { return Native.Load("LayeredGeometry", path); }
 		public static IntPtr LayeredGeometry_Clone(HandleRef self) => Native.Clone(self);
 		public static int LayeredGeometry_GetLayerCount(HandleRef self) => Native.Count(self, "Layer");
-		public static int LayeredGeometry_GetIndexOfLayer(HandleRef self, HandleRef geometryLayer) => Native.IndexOf(self, "Layer", geometryLayer);
+		public static int LayeredGeometry_GetIndexOfLayer(HandleRef self, HandleRef layer) => Native.IndexOf(self, "Layer", layer);
 		public static IntPtr LayeredGeometry_GetLayer__SWIG_0(HandleRef self, int index) => Native.Item(self, "Layer", index);
-		public static IntPtr LayeredGeometry_GetLayer__SWIG_1(HandleRef self, string name) => Native.GetRef(self, "Layer");
+		public static IntPtr LayeredGeometry_GetLayer__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "Layer", name);
 		public static IntPtr LayeredGeometry_GetLayerAt(HandleRef self, int x, int y) => Native.GetRef(self, "LayerAt");
 		public static void LayeredGeometry_AddLayer(HandleRef self, HandleRef geometryLayer) => Native.Add(self, "Layer", geometryLayer, true);
 		public static void LayeredGeometry_InsertLayer(HandleRef self, int index, HandleRef geometryLayer) => Native.Insert(self, "Layer", index, geometryLayer, true);
@@ -33,6 +33,7 @@ namespace Engine.Graphics
 		public static void LayeredGeometry_RemoveLayerAt(HandleRef self, int index) => Native.RemoveAt(self, "Layer", index);
 		public static void LayeredGeometry_ClearLayers(HandleRef self) => Native.Clear(self, "Layer");
 		public static void LayeredGeometry_ImportLayers(HandleRef self, HandleRef layeredImage, HandleRef textureAtlas) { }
+		public static void LayeredGeometry_Apply(HandleRef self, HandleRef layeredImage, HandleRef textureImage, bool addLayers) { }
 		public static global::Engine.Math.AffineTransform LayeredGeometry_GetTransformation(HandleRef self) => Native.Get(self, "Transformation", Defaults.Identity);
 		public static void LayeredGeometry_SetTransformation(HandleRef self, ref global::Engine.Math.AffineTransform transformation) => Native.Set(self, "Transformation", transformation);
 		public static global::Engine.Math.Matrix4 LayeredGeometry_GetProjectionMatrix(HandleRef self) => Native.Get(self, "ProjectionMatrix", Defaults.Identity4);

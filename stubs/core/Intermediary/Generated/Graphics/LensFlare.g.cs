@@ -27,7 +27,7 @@ namespace Engine.Graphics
 		public static bool LensFlare_GetFadeOffScreen(HandleRef self) => Native.Get(self, "FadeOffScreen", default(bool));
 		public static void LensFlare_SetFadeOffScreen(HandleRef self, bool fade) => Native.Set(self, "FadeOffScreen", fade);
 		public static int LensFlare_GetElementCount(HandleRef self) => Native.Count(self, "Element");
-		public static int LensFlare_GetIndexOfElement(HandleRef self, HandleRef lensFlareElement) => Native.IndexOf(self, "Element", lensFlareElement);
+		public static int LensFlare_GetIndexOfElement(HandleRef self, HandleRef element) => Native.IndexOf(self, "Element", element);
 		public static IntPtr LensFlare_GetElement(HandleRef self, int index) => Native.Item(self, "Element", index);
 		public static IntPtr LensFlare_FindElement(HandleRef self, string name) => Native.FindItem(self, "Element", name);
 		public static void LensFlare_AddElement(HandleRef self, HandleRef lensFlareElement) => Native.Add(self, "Element", lensFlareElement, true);

@@ -88,7 +88,7 @@ namespace Engine.Graphics
 		public static int Light_GetShadowRenderMask(HandleRef self) => Native.Get(self, "ShadowRenderMask", default(int));
 		public static void Light_SetShadowRenderMask(HandleRef self, int mask) => Native.Set(self, "ShadowRenderMask", mask);
 		public static IntPtr Light_ComputeShadowRegion__SWIG_0(HandleRef self, ref global::Engine.Graphics.ViewFrustum cameraFrustum) { return Native.Produce("ConvexPolyhedron", default(HandleRef), "CameraFrustum", cameraFrustum); }
-		public static void Light_ComputeShadowRegion__SWIG_1(HandleRef self, ref global::Engine.Graphics.ViewFrustum cameraFrustum, HandleRef convexPolyhedron) { }
+		public static void Light_ComputeShadowRegion__SWIG_1(HandleRef self, ref global::Engine.Graphics.ViewFrustum cameraFrustum, HandleRef polyhedron) { }
 		public static int Light_GetRenderMask(HandleRef self) => Native.Get(self, "RenderMask", 0xFFFF);
 		public static void Light_SetRenderMask(HandleRef self, int mask) => Native.Set(self, "RenderMask", mask);
 		public static int Light_GetLayerMask(HandleRef self) => Native.Get(self, "LayerMask", 0xFFFF);

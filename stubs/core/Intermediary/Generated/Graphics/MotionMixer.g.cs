@@ -17,7 +17,7 @@ namespace Engine.Graphics
 		public static int MotionMixer_GetAnimationCount(HandleRef self) => Native.Count(self, "Animation");
 		public static int MotionMixer_GetIndexOfAnimation(HandleRef self, HandleRef animation) => Native.IndexOf(self, "Animation", animation);
 		public static IntPtr MotionMixer_GetAnimation__SWIG_0(HandleRef self, int index) => Native.Item(self, "Animation", index);
-		public static IntPtr MotionMixer_GetAnimation__SWIG_1(HandleRef self, string name) => Native.GetRef(self, "Animation");
+		public static IntPtr MotionMixer_GetAnimation__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "Animation", name);
 		public static void MotionMixer_AddAnimation(HandleRef self, HandleRef animation) => Native.Add(self, "Animation", animation, true);
 		public static bool MotionMixer_RemoveAnimation(HandleRef self, HandleRef animation) => Native.Remove(self, "Animation", animation, true);
 		public static void MotionMixer_RemoveAnimationAt(HandleRef self, int index) => Native.RemoveAt(self, "Animation", index);

@@ -17,15 +17,15 @@ namespace Engine.Graphics
 		public static int ParticleSystem_GetEmitterCount(HandleRef self) => Native.Count(self, "Emitter");
 		public static int ParticleSystem_GetIndexOfEmitter(HandleRef self, HandleRef emitter) => Native.IndexOf(self, "Emitter", emitter);
 		public static IntPtr ParticleSystem_GetEmitter__SWIG_0(HandleRef self, int index) => Native.Item(self, "Emitter", index);
-		public static IntPtr ParticleSystem_GetEmitter__SWIG_1(HandleRef self, string name) => Native.GetRef(self, "Emitter");
+		public static IntPtr ParticleSystem_GetEmitter__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "Emitter", name);
 		public static void ParticleSystem_AddEmitter(HandleRef self, HandleRef emitter) => Native.Add(self, "Emitter", emitter, true);
 		public static bool ParticleSystem_RemoveEmitter(HandleRef self, HandleRef emitter) => Native.Remove(self, "Emitter", emitter, true);
 		public static void ParticleSystem_RemoveEmitterAt(HandleRef self, int index) => Native.RemoveAt(self, "Emitter", index);
 		public static void ParticleSystem_ClearEmitters(HandleRef self) => Native.Clear(self, "Emitter");
 		public static int ParticleSystem_GetEmitterGroupCount(HandleRef self) => Native.Count(self, "EmitterGroup");
-		public static int ParticleSystem_GetIndexOfEmitterGroup(HandleRef self, HandleRef emitterGroup) => Native.IndexOf(self, "EmitterGroup", emitterGroup);
+		public static int ParticleSystem_GetIndexOfEmitterGroup(HandleRef self, HandleRef group) => Native.IndexOf(self, "EmitterGroup", group);
 		public static IntPtr ParticleSystem_GetEmitterGroup__SWIG_0(HandleRef self, int index) => Native.Item(self, "EmitterGroup", index);
-		public static IntPtr ParticleSystem_GetEmitterGroup__SWIG_1(HandleRef self, string name) => Native.GetRef(self, "EmitterGroup");
+		public static IntPtr ParticleSystem_GetEmitterGroup__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "EmitterGroup", name);
 		public static bool ParticleSystem_Emit__SWIG_0(HandleRef self, string name, ref global::Engine.Math.AffineTransform transformation) { return Native.Get(self, "Emit", default(bool)); }
 		public static bool ParticleSystem_Emit__SWIG_1(HandleRef self, string name, ref global::Engine.Math.AffineTransform transformation, float delay) { return Native.Get(self, "Emit", default(bool)); }
 		public static bool ParticleSystem_Emit__SWIG_2(HandleRef self, string name, ref global::Engine.Math.AffineTransform transformation, float delay, float timespan) { return Native.Get(self, "Emit", default(bool)); }

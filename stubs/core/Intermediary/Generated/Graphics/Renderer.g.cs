@@ -37,7 +37,7 @@ namespace Engine.Graphics
 		public static void Renderer_SetDefaultFramebuffer(HandleRef self) { }
 		public static int Renderer_GetFramebufferWidth(HandleRef self) => Native.Get(self, "FramebufferWidth", default(int));
 		public static int Renderer_GetFramebufferHeight(HandleRef self) => Native.Get(self, "FramebufferHeight", default(int));
-		public static bool Renderer_Blit(HandleRef self, HandleRef renderBuffer, int sourceLeft, int sourceTop, int sourceRight, int sourceBottom, HandleRef renderBuffer6, int destinationLeft, int destinationTop, int destinationRight, int destinationBottom, int filter) { return Native.Get(self, "Blit", default(bool)); }
+		public static bool Renderer_Blit(HandleRef self, HandleRef sourceBuffer, int sourceLeft, int sourceTop, int sourceRight, int sourceBottom, HandleRef destinationBuffer, int destinationLeft, int destinationTop, int destinationRight, int destinationBottom, int filter) { return Native.Get(self, "Blit", default(bool)); }
 		public static void Renderer_CopyColorTo(HandleRef self, HandleRef image, int x, int y) { }
 		public static void Renderer_CopyDepthTo(HandleRef self, HandleRef image, int x, int y) { }
 		public static void Renderer_CopyStencilTo(HandleRef self, HandleRef image, int x, int y) { }
@@ -91,5 +91,31 @@ namespace Engine.Graphics
 		public static void Renderer_DrawQuad__SWIG_3(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, ref global::Engine.Math.Matrix4 viewProjectionMatrix, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode, int flags) { }
 		public static string Renderer_GetDebugLog__SWIG_0(HandleRef self, bool verbose) => Native.Get(self, "DebugLog", default(string));
 		public static string Renderer_GetDebugLog__SWIG_1(HandleRef self) => Native.Get(self, "DebugLog", default(string));
+		public static IntPtr Renderer_GetColorBuffer(HandleRef self) => Native.GetRef(self, "ColorBuffer");
+		public static IntPtr Renderer_GetDepthBuffer(HandleRef self) => Native.GetRef(self, "DepthBuffer");
+		public static IntPtr Renderer_GetStencilBuffer(HandleRef self) => Native.GetRef(self, "StencilBuffer");
+		public static void Renderer_SetRenderBuffers(HandleRef self, HandleRef colorBuffer, HandleRef depthBuffer, HandleRef stencilBuffer) => Native.SetMany(self, "ColorBuffer", colorBuffer, "DepthBuffer", depthBuffer, "StencilBuffer", stencilBuffer);
+		public static void Renderer_CopyColorBufferTo__SWIG_0(HandleRef self, HandleRef map, int x, int y) { }
+		public static void Renderer_CopyColorBufferTo__SWIG_1(HandleRef self, HandleRef map, int x, int y, int left, int top, int width, int height) { }
+		public static IntPtr Renderer_ReadColorBuffer(HandleRef self) { return Native.Produce("Image", default(HandleRef)); }
+		public static void Renderer_PreloadMap(HandleRef self, string path) { }
+		public static void Renderer_DrawFullscreenQuad__SWIG_0(HandleRef self, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
+		public static void Renderer_DrawFullscreenQuad__SWIG_1(HandleRef self, HandleRef shader) { }
+		public static void Renderer_DrawGeometry__SWIG_0(HandleRef self, HandleRef geometry, ref global::Engine.Math.AffineTransform transformation, ref global::Engine.Math.Matrix4 viewProjectionMatrix, HandleRef material) { }
+		public static void Renderer_DrawGeometry__SWIG_1(HandleRef self, HandleRef geometry, ref global::Engine.Math.AffineTransform transformation, ref global::Engine.Math.Matrix4 viewProjectionMatrix, HandleRef material, HandleRef shader, bool depthTest, int depthMask) { }
+		public static void Renderer_DrawTriangle__SWIG_4(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color3 color, float opacity) { }
+		public static void Renderer_DrawTriangleOutline(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, HandleRef projector, ref global::Engine.Imaging.Color3 color, float opacity) { }
+		public static void Renderer_DrawQuad__SWIG_4(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color3 color, float opacity) { }
+		public static void Renderer_DrawQuad__SWIG_5(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, HandleRef projector, bool depthTest, HandleRef shader) { }
+		public static void Renderer_DrawQuad__SWIG_6(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, ref global::Engine.Math.Vector2 t0, ref global::Engine.Math.Vector2 t1, ref global::Engine.Math.Vector2 t2, ref global::Engine.Math.Vector2 t3, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color4 color, HandleRef map, int blendMode) { }
+		public static void Renderer_DrawQuad__SWIG_7(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, ref global::Engine.Math.Vector2 t0, ref global::Engine.Math.Vector2 t1, ref global::Engine.Math.Vector2 t2, ref global::Engine.Math.Vector2 t3, ref global::Engine.Math.Matrix4 viewProjectionMatrix, bool depthTest, ref global::Engine.Imaging.Color4 color, HandleRef map, int blendMode, float alphaThreshold, bool doubleSided, int depthMask) { }
+		public static void Renderer_DrawQuadOutline(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, HandleRef projector, ref global::Engine.Imaging.Color3 color, float opacity) { }
+		public static void Renderer_DrawRectangle__SWIG_4(HandleRef self, int x, int y, int width, int height, ref global::Engine.Imaging.Color3 color, float opacity, HandleRef map, int blendMode) { }
+		public static void Renderer_DrawSphere__SWIG_0(HandleRef self, ref global::Engine.Math.Vector3 center, float radius, int nSlices, int nStacks, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color4 color) { }
+		public static void Renderer_DrawSphere__SWIG_1(HandleRef self, ref global::Engine.Math.Matrix3 basis, ref global::Engine.Math.Vector3 center, float radius, int nSlices, int nStacks, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color4 color) { }
+		public static void Renderer_DrawBox__SWIG_0(HandleRef self, ref global::Engine.Math.Vector3 minimum, ref global::Engine.Math.Vector3 maximum, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color4 color) { }
+		public static void Renderer_DrawBox__SWIG_1(HandleRef self, ref global::Engine.Math.Matrix3 basis, ref global::Engine.Math.Vector3 center, ref global::Engine.Math.Vector3 halfDimensions, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color4 color) { }
+		public static void Renderer_DrawBoxOutline__SWIG_0(HandleRef self, ref global::Engine.Math.Vector3 minimum, ref global::Engine.Math.Vector3 maximum, HandleRef projector, ref global::Engine.Imaging.Color4 color) { }
+		public static void Renderer_DrawBoxOutline__SWIG_1(HandleRef self, ref global::Engine.Math.Matrix3 basis, ref global::Engine.Math.Vector3 center, ref global::Engine.Math.Vector3 halfDimensions, HandleRef projector, ref global::Engine.Imaging.Color4 color) { }
 	}
 }

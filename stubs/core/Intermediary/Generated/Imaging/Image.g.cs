@@ -15,8 +15,8 @@ namespace Engine.Imaging
 		public static IntPtr Image_CreateSpot(int size, float exponent) { return Native.Produce("Image", default(HandleRef), "Size", size, "Exponent", exponent); }
 		public static IntPtr Image_CreateCheckerboard__SWIG_0(int width, int height, int format) { return Native.Produce("Image", default(HandleRef), "Width", width, "Height", height, "Format", format); }
 		public static IntPtr Image_CreateCheckerboard__SWIG_1(int width, int height, int format, int evenArgb, int oddArgb) { return Native.Produce("Image", default(HandleRef), "Width", width, "Height", height, "Format", format, "EvenArgb", evenArgb, "OddArgb", oddArgb); }
-		public static IntPtr Image_CreateLightProbe__SWIG_0(HandleRef textureImage, int width, int height, int backArgb) { return Native.Produce("Image", textureImage, "Width", width, "Height", height, "BackArgb", backArgb); }
-		public static IntPtr Image_CreateLightProbe__SWIG_1(HandleRef textureImage, int width, int height) { return Native.Produce("Image", textureImage, "Width", width, "Height", height); }
+		public static IntPtr Image_CreateLightProbe__SWIG_0(HandleRef cubemapImage, int width, int height, int backArgb) { return Native.Produce("Image", cubemapImage, "Width", width, "Height", height, "BackArgb", backArgb); }
+		public static IntPtr Image_CreateLightProbe__SWIG_1(HandleRef cubemapImage, int width, int height) { return Native.Produce("Image", cubemapImage, "Width", width, "Height", height); }
 		public static IntPtr Image_View(HandleRef image, int x, int y, int width, int height) { return Native.Produce("Image", image, "X", x, "Y", y, "Width", width, "Height", height); }
 		public static IntPtr Image_Load__SWIG_0(string path) { return Native.Load("Image", path); }
 		public static IntPtr Image_Load__SWIG_1(string path, out global::Engine.Imaging.ImageFormat format) { format = default; return Native.Load("Image", path); }

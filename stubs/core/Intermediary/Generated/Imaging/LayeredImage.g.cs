@@ -12,14 +12,14 @@ namespace Engine.Imaging
 		public static void delete_LayeredImage(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_LayeredImage__SWIG_0() => Native.New("LayeredImage");
 		public static IntPtr new_LayeredImage__SWIG_1(int width, int height) => Native.New("LayeredImage", "Width", width, "Height", height);
-		public static IntPtr LayeredImage_FromTextureAtlas(HandleRef textureAtlas) { return Native.Produce("LayeredImage", textureAtlas); }
+		public static IntPtr LayeredImage_FromTextureAtlas(HandleRef atlas) { return Native.Produce("LayeredImage", atlas); }
 		public static IntPtr LayeredImage_Load__SWIG_0(string path) { return Native.Load("LayeredImage", path); }
 		public static IntPtr LayeredImage_Load__SWIG_1(string path, out global::Engine.Imaging.ImageFormat format) { format = default; return Native.Load("LayeredImage", path); }
 		public static IntPtr LayeredImage_Clone(HandleRef self) => Native.Clone(self);
 		public static int LayeredImage_GetLayerCount(HandleRef self) => Native.Count(self, "Layer");
-		public static int LayeredImage_GetIndexOfLayer(HandleRef self, HandleRef imageLayer) => Native.IndexOf(self, "Layer", imageLayer);
+		public static int LayeredImage_GetIndexOfLayer(HandleRef self, HandleRef layer) => Native.IndexOf(self, "Layer", layer);
 		public static IntPtr LayeredImage_GetLayer__SWIG_0(HandleRef self, int index) => Native.Item(self, "Layer", index);
-		public static IntPtr LayeredImage_GetLayer__SWIG_1(HandleRef self, string name) => Native.GetRef(self, "Layer");
+		public static IntPtr LayeredImage_GetLayer__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "Layer", name);
 		public static IntPtr LayeredImage_GetLayerAt(HandleRef self, int x, int y) => Native.GetRef(self, "LayerAt");
 		public static void LayeredImage_AddLayer(HandleRef self, HandleRef imageLayer) => Native.Add(self, "Layer", imageLayer, true);
 		public static void LayeredImage_InsertLayer(HandleRef self, int index, HandleRef imageLayer) => Native.Insert(self, "Layer", index, imageLayer, true);

@@ -14,11 +14,11 @@ namespace Engine.Imaging
 		public static IntPtr new_TextureImage__SWIG_1(int width, int height, int format, bool mipmapped) => Native.New("TextureImage", "Width", width, "Height", height, "Format", format, "Mipmapped", mipmapped);
 		public static IntPtr new_TextureImage__SWIG_2(int width, int height, int format) => Native.New("TextureImage", "Width", width, "Height", height, "Format", format);
 		public static IntPtr TextureImage_FromImage(HandleRef image) { return Native.Produce("TextureImage", image); }
-		public static IntPtr TextureImage_CreateDome__SWIG_0(HandleRef image, int width, int height, int backArgb) { return Native.Produce("TextureImage", image, "Width", width, "Height", height, "BackArgb", backArgb); }
-		public static IntPtr TextureImage_CreateDome__SWIG_1(HandleRef image, int width, int height) { return Native.Produce("TextureImage", image, "Width", width, "Height", height); }
-		public static IntPtr TextureImage_CreateCubemap__SWIG_0(HandleRef image, int width, int height, bool hemisphere, int backArgb) { return Native.Produce("TextureImage", image, "Width", width, "Height", height, "Hemisphere", hemisphere, "BackArgb", backArgb); }
-		public static IntPtr TextureImage_CreateCubemap__SWIG_1(HandleRef image, int width, int height, bool hemisphere) { return Native.Produce("TextureImage", image, "Width", width, "Height", height, "Hemisphere", hemisphere); }
-		public static IntPtr TextureImage_CreateCubemap__SWIG_2(HandleRef image, int width, int height) { return Native.Produce("TextureImage", image, "Width", width, "Height", height); }
+		public static IntPtr TextureImage_CreateDome__SWIG_0(HandleRef latLongImage, int width, int height, int backArgb) { return Native.Produce("TextureImage", latLongImage, "Width", width, "Height", height, "BackArgb", backArgb); }
+		public static IntPtr TextureImage_CreateDome__SWIG_1(HandleRef latLongImage, int width, int height) { return Native.Produce("TextureImage", latLongImage, "Width", width, "Height", height); }
+		public static IntPtr TextureImage_CreateCubemap__SWIG_0(HandleRef latLongImage, int width, int height, bool hemisphere, int backArgb) { return Native.Produce("TextureImage", latLongImage, "Width", width, "Height", height, "Hemisphere", hemisphere, "BackArgb", backArgb); }
+		public static IntPtr TextureImage_CreateCubemap__SWIG_1(HandleRef latLongImage, int width, int height, bool hemisphere) { return Native.Produce("TextureImage", latLongImage, "Width", width, "Height", height, "Hemisphere", hemisphere); }
+		public static IntPtr TextureImage_CreateCubemap__SWIG_2(HandleRef latLongImage, int width, int height) { return Native.Produce("TextureImage", latLongImage, "Width", width, "Height", height); }
 		public static IntPtr TextureImage_Load__SWIG_0(string path) { return Native.Load("TextureImage", path); }
 		public static IntPtr TextureImage_Load__SWIG_1(string path, out global::Engine.Imaging.ImageFormat format) { format = default; return Native.Load("TextureImage", path); }
 		public static void TextureImage_Save__SWIG_0(HandleRef self, string path) => Native.Save(self, path);
@@ -67,7 +67,7 @@ namespace Engine.Imaging
 		public static void TextureImage_Blend__SWIG_1(HandleRef self, int mode, int argb) { }
 		public static void TextureImage_Blend__SWIG_2(HandleRef self, int mode, ref global::Engine.Imaging.Color4 color, float amount) { }
 		public static void TextureImage_Blend__SWIG_3(HandleRef self, int mode, ref global::Engine.Imaging.Color4 color) { }
-		public static void TextureImage_Blend__SWIG_4(HandleRef self, int mode, HandleRef textureImage, float amount) { }
-		public static void TextureImage_Blend__SWIG_5(HandleRef self, int mode, HandleRef textureImage) { }
+		public static void TextureImage_Blend__SWIG_4(HandleRef self, int mode, HandleRef image, float amount) { }
+		public static void TextureImage_Blend__SWIG_5(HandleRef self, int mode, HandleRef image) { }
 	}
 }

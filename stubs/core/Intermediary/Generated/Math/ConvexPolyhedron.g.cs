@@ -13,7 +13,7 @@ namespace Engine.Math
 		public static void delete_ConvexPolyhedron(HandleRef self) => Native.Delete(self);
 		public static bool ConvexPolyhedron_IsEmpty_(HandleRef self) => Native.Get(self, "Empty", default(bool));
 		public static void ConvexPolyhedron_Clear(HandleRef self) => Native.ClearAll(self);
-		public static void ConvexPolyhedron_Assign(HandleRef self, HandleRef convexPolyhedron) { }
+		public static void ConvexPolyhedron_Assign(HandleRef self, HandleRef polyhedron) { }
 		public static void ConvexPolyhedron_Transform__SWIG_0(HandleRef self, ref global::Engine.Math.Matrix3 matrix) { }
 		public static void ConvexPolyhedron_Transform__SWIG_1(HandleRef self, ref global::Engine.Math.AffineTransform transformation) { }
 		public static global::Engine.Math.AxisAlignedBox ConvexPolyhedron_ComputeAxisAlignedBoundingBox(HandleRef self) { return Native.Get(self, "ComputeAxisAlignedBoundingBox", default(global::Engine.Math.AxisAlignedBox)); }

@@ -15,14 +15,14 @@ namespace Engine.Physics
 		public static IntPtr new_Airplane__SWIG_0(string name) => Native.New("Airplane", "Name", name);
 		public static IntPtr new_Airplane__SWIG_1() => Native.New("Airplane");
 		public static IntPtr new_Airplane__SWIG_2(string name, HandleRef shape) => Native.New("Airplane", "Name", name, "Shape", Native.Own(shape));
-		public static IntPtr Airplane_FromRigidBody(HandleRef rigidBody) { return Native.Produce("Airplane", rigidBody); }
+		public static IntPtr Airplane_FromRigidBody(HandleRef body) { return Native.Produce("Airplane", body); }
 		public static IntPtr Airplane_FromCollider(HandleRef collider) { return Native.Produce("Airplane", collider); }
-		public static IntPtr Airplane_FromGeometryOf__SWIG_0(HandleRef nullObject, int shapeType) { return Native.Produce("Airplane", nullObject, "ShapeType", shapeType); }
-		public static IntPtr Airplane_FromGeometryOf__SWIG_1(HandleRef nullObject, int shapeType, float surfaceLayerDepth) { return Native.Produce("Airplane", nullObject, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth); }
-		public static IntPtr Airplane_FromGeometryOf__SWIG_2(HandleRef nullObject, int shapeType, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Airplane", nullObject, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
-		public static IntPtr Airplane_FromGeometryOf__SWIG_3(HandleRef nullObject, int flags, int renderMask, int shapeType) { return Native.Produce("Airplane", nullObject, "Flags", flags, "RenderMask", renderMask, "ShapeType", shapeType); }
-		public static IntPtr Airplane_FromGeometryOf__SWIG_4(HandleRef nullObject, int flags, int renderMask, int shapeType, float surfaceLayerDepth) { return Native.Produce("Airplane", nullObject, "Flags", flags, "RenderMask", renderMask, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth); }
-		public static IntPtr Airplane_FromGeometryOf__SWIG_5(HandleRef nullObject, int flags, int renderMask, int shapeType, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Airplane", nullObject, "Flags", flags, "RenderMask", renderMask, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
+		public static IntPtr Airplane_FromGeometryOf__SWIG_0(HandleRef arg0, int shapeType) { return Native.Produce("Airplane", arg0, "ShapeType", shapeType); }
+		public static IntPtr Airplane_FromGeometryOf__SWIG_1(HandleRef arg0, int shapeType, float surfaceLayerDepth) { return Native.Produce("Airplane", arg0, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth); }
+		public static IntPtr Airplane_FromGeometryOf__SWIG_2(HandleRef arg0, int shapeType, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Airplane", arg0, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
+		public static IntPtr Airplane_FromGeometryOf__SWIG_3(HandleRef arg0, int flags, int renderMask, int shapeType) { return Native.Produce("Airplane", arg0, "Flags", flags, "RenderMask", renderMask, "ShapeType", shapeType); }
+		public static IntPtr Airplane_FromGeometryOf__SWIG_4(HandleRef arg0, int flags, int renderMask, int shapeType, float surfaceLayerDepth) { return Native.Produce("Airplane", arg0, "Flags", flags, "RenderMask", renderMask, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth); }
+		public static IntPtr Airplane_FromGeometryOf__SWIG_5(HandleRef arg0, int flags, int renderMask, int shapeType, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Airplane", arg0, "Flags", flags, "RenderMask", renderMask, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
 		public static IntPtr Airplane_Clone(HandleRef self) => Native.Clone(self);
 		public static float Airplane_GetPartMass(HandleRef self, int part) => Native.Get(self, Native.Key("PartMass", part), default(float));
 		public static void Airplane_SetPartMass(HandleRef self, int part, float mass) => Native.Set(self, Native.Key("PartMass", part), mass);

@@ -13,10 +13,10 @@ namespace Engine.Physics
 		public static void delete_DynamicsWorld(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_DynamicsWorld__SWIG_0(string name) => Native.New("DynamicsWorld", "Name", name);
 		public static IntPtr new_DynamicsWorld__SWIG_1() => Native.New("DynamicsWorld");
-		public static IntPtr DynamicsWorld_FromCollisionSpace(HandleRef collisionSpace) { return Native.Produce("DynamicsWorld", collisionSpace); }
+		public static IntPtr DynamicsWorld_FromCollisionSpace(HandleRef space) { return Native.Produce("DynamicsWorld", space); }
 		public static IntPtr DynamicsWorld_Clone(HandleRef self) => Native.Clone(self);
 		public static int DynamicsWorld_GetRigidBodyCount(HandleRef self) => Native.Count(self, "RigidBody");
-		public static int DynamicsWorld_GetIndexOfRigidBody(HandleRef self, HandleRef rigidBody) => Native.IndexOf(self, "RigidBody", rigidBody);
+		public static int DynamicsWorld_GetIndexOfRigidBody(HandleRef self, HandleRef body) => Native.IndexOf(self, "RigidBody", body);
 		public static IntPtr DynamicsWorld_GetRigidBody(HandleRef self, int index) => Native.Item(self, "RigidBody", index);
 		public static IntPtr DynamicsWorld_FindRigidBody(HandleRef self, string name) => Native.FindItem(self, "RigidBody", name);
 		public static void DynamicsWorld_AddRigidBody(HandleRef self, HandleRef rigidBody) => Native.Add(self, "RigidBody", rigidBody, true);

@@ -12,16 +12,16 @@ namespace Engine.Physics
 		public static IntPtr Vehicle_SWIGUpcast(IntPtr cPtr) => cPtr;
 		public static void delete_Vehicle(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_Vehicle__SWIG_4(string name, int nWheels, IntPtr[] shapePointers, int arg3) => Native.New("Vehicle", "Name", name, "NWheels", nWheels, Native.List("Shape", shapePointers, arg3));
-		public static IntPtr Vehicle_FromRigidBody__SWIG_0(HandleRef rigidBody) { return Native.Produce("Vehicle", rigidBody); }
-		public static IntPtr Vehicle_FromRigidBody__SWIG_1(HandleRef rigidBody, int nWheels) { return Native.Produce("Vehicle", rigidBody, "NWheels", nWheels); }
+		public static IntPtr Vehicle_FromRigidBody__SWIG_0(HandleRef body) { return Native.Produce("Vehicle", body); }
+		public static IntPtr Vehicle_FromRigidBody__SWIG_1(HandleRef body, int nWheels) { return Native.Produce("Vehicle", body, "NWheels", nWheels); }
 		public static IntPtr Vehicle_FromCollider__SWIG_0(HandleRef collider) { return Native.Produce("Vehicle", collider); }
 		public static IntPtr Vehicle_FromCollider__SWIG_1(HandleRef collider, int nWheels) { return Native.Produce("Vehicle", collider, "NWheels", nWheels); }
-		public static IntPtr Vehicle_FromGeometryOf__SWIG_0(HandleRef nullObject, int nWheels, int @int) { return Native.Produce("Vehicle", nullObject, "NWheels", nWheels, "Int", @int); }
-		public static IntPtr Vehicle_FromGeometryOf__SWIG_1(HandleRef nullObject, int nWheels, int @int, float surfaceLayerDepth) { return Native.Produce("Vehicle", nullObject, "NWheels", nWheels, "Int", @int, "SurfaceLayerDepth", surfaceLayerDepth); }
-		public static IntPtr Vehicle_FromGeometryOf__SWIG_2(HandleRef nullObject, int nWheels, int @int, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Vehicle", nullObject, "NWheels", nWheels, "Int", @int, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
-		public static IntPtr Vehicle_FromGeometryOf__SWIG_3(HandleRef nullObject, int @int, int renderMask, int nWheels, int int4) { return Native.Produce("Vehicle", nullObject, "Int", @int, "RenderMask", renderMask, "NWheels", nWheels, "Int4", int4); }
-		public static IntPtr Vehicle_FromGeometryOf__SWIG_4(HandleRef nullObject, int @int, int renderMask, int nWheels, int int4, float surfaceLayerDepth) { return Native.Produce("Vehicle", nullObject, "Int", @int, "RenderMask", renderMask, "NWheels", nWheels, "Int4", int4, "SurfaceLayerDepth", surfaceLayerDepth); }
-		public static IntPtr Vehicle_FromGeometryOf__SWIG_5(HandleRef nullObject, int @int, int renderMask, int nWheels, int int4, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Vehicle", nullObject, "Int", @int, "RenderMask", renderMask, "NWheels", nWheels, "Int4", int4, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
+		public static IntPtr Vehicle_FromGeometryOf__SWIG_0(HandleRef arg0, int nWheels, int @int) { return Native.Produce("Vehicle", arg0, "NWheels", nWheels, "Int", @int); }
+		public static IntPtr Vehicle_FromGeometryOf__SWIG_1(HandleRef arg0, int nWheels, int @int, float surfaceLayerDepth) { return Native.Produce("Vehicle", arg0, "NWheels", nWheels, "Int", @int, "SurfaceLayerDepth", surfaceLayerDepth); }
+		public static IntPtr Vehicle_FromGeometryOf__SWIG_2(HandleRef arg0, int nWheels, int @int, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Vehicle", arg0, "NWheels", nWheels, "Int", @int, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
+		public static IntPtr Vehicle_FromGeometryOf__SWIG_3(HandleRef arg0, int @int, int renderMask, int nWheels, int int4) { return Native.Produce("Vehicle", arg0, "Int", @int, "RenderMask", renderMask, "NWheels", nWheels, "Int4", int4); }
+		public static IntPtr Vehicle_FromGeometryOf__SWIG_4(HandleRef arg0, int @int, int renderMask, int nWheels, int int4, float surfaceLayerDepth) { return Native.Produce("Vehicle", arg0, "Int", @int, "RenderMask", renderMask, "NWheels", nWheels, "Int4", int4, "SurfaceLayerDepth", surfaceLayerDepth); }
+		public static IntPtr Vehicle_FromGeometryOf__SWIG_5(HandleRef arg0, int @int, int renderMask, int nWheels, int int4, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("Vehicle", arg0, "Int", @int, "RenderMask", renderMask, "NWheels", nWheels, "Int4", int4, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
 		public static IntPtr Vehicle_Clone(HandleRef self) => Native.Clone(self);
 		public static float Vehicle_GetDragCoefficient(HandleRef self) => Native.Get(self, "DragCoefficient", default(float));
 		public static void Vehicle_SetDragCoefficient(HandleRef self, float drag) => Native.Set(self, "DragCoefficient", drag);

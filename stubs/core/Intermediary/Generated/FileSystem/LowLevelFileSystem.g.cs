@@ -1,0 +1,15 @@
+// Stand-in for the native core library (core.dll): the Engine.FileSystem functions of LowLevelFileSystem, generated from the
+// call sites of the engine's wrappers. Bodies follow each call's naming category; functions with
+// real logic are written by hand in stubs/core/Intermediary/Handwritten and left out here.
+namespace Engine.FileSystem
+{
+	using System;
+	using System.Runtime.InteropServices;
+	using Engine.CoreStandIn;
+
+	internal static partial class Intermediary
+	{
+		public static IntPtr LowLevelFileSystem_SWIGUpcast(IntPtr cPtr) => cPtr;
+		public static void delete_LowLevelFileSystem(HandleRef self) => Native.Delete(self);
+	}
+}
