@@ -26,7 +26,7 @@ namespace ReefShot.Tests.Core
 
             Assert.True(image.Layers.Remove(kept));
             Assert.False(kept.HasOwner);
-            Assert.Equal(1, image.Layers.Count);
+            Assert.Single(image.Layers);
 
             image.Dispose();
             Assert.Equal("Kept", kept.Name);
