@@ -125,6 +125,13 @@ public class Camera : Projector {
   }  }
 
   /// <summary>
+  /// The camera's view frustum (its Projector.ViewFrustum).
+  /// </summary>
+  [System.ComponentModel.Browsable(false)]public ViewFrustum Frustum { get {
+    return ViewFrustum;
+  }  }
+
+  /// <summary>
   /// RefreshProperties.All makes the property grid re-read every property after this set, so any
   /// other value the native setter altered is shown.
   /// </summary>
@@ -196,7 +203,7 @@ public class Camera : Projector {
     IntPtr ownerPtr = Intermediary.Camera_GetOwner(swigCPtr);
     Aggregate owner = null;
     if(ownerPtr != IntPtr.Zero)
-      switch(TypeId.GetAggregateTypeId(ownerPtr)) {
+      switch(TypeId.GetSpatialObjectTypeId(ownerPtr)) {
         case TypeId.ScenegraphAggregate:  owner = Aggregate.GetProxy(ownerPtr, false);  break;
         case TypeId.Scene:  owner = Scene.GetProxy(ownerPtr, false);  break;
       }
