@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using Engine.Framework;
+using Engine.ObjectSystem;
+using Xunit;
+
+namespace ReefShot.Tests.ObjectSystem
+{
+    // The game's components live on game objects in a world (GameWorldState loads and updates it);
+    // they find each other through their owner's component collection.
+    public class ComponentLifecycleTests
+    {
+        private sealed class Probe : Component
+        {
+            public readonly List<string> Calls = new List<string>();
+
+            protected override void OnGameWorldChanged(EventArgs e) { Calls.Add("world " + (GameWorld != null ? GameWorld.Name : "none")); }
+            protected override void OnLoad(LoadEventArgs e) { Calls.Add("load"); }
+            protected override void OnStart(EventArgs e) { Calls.Add("start"); }
+            protected override void OnUpdate(UpdateEventArgs e) { Calls.Add("update " + e.Time); }
+        }
+
+        [Fact]
+        public void ComponentsOfAnObjectInAWorldAreLoadedStartedAndUpdated()
+        {
+            using (var world = new GameWorld("reef"))
+            {
+                var probe = new Probe();
+                var fish = new GameObject("fish", probe);
+                world.GameObjects.Add(fish);
+                world.RaiseLoadEvent(new LoadEventArgs(false, false));
+                world.Update(1f, 1f);
+                world.Update(2f, 1f);
+
+                // A component attached after the start is loaded at once and started before its first update.
+                var late = new Probe();
+                fish.Components.Add(late);
+                world.Update(3f, 1f);
+
+                Assert.Equal(new[] { "world reef", "load", "start", "update 1", "update 2", "update 3" }, probe.Calls);
+                Assert.Equal(new[] { "world reef", "load", "start", "update 3" }, late.Calls);
+                Assert.Same(fish, probe.GameObject);
+                Assert.Same(world, probe.GameWorld);
+            }
+        }
+
+        [Fact]
+        public void ComponentsAreFoundByTypeAmongSiblings()
+        {
+            var probe = new Probe();
+            var marker = new Marker();
+            var diver = new GameObject("diver", probe, marker);
+
+            Assert.Same(marker, probe.Siblings.TryGetItemOfType<Marker>());
+            Assert.Same(marker, diver.Marker);
+            Assert.Same(probe, diver.Components[typeof(Component)]);
+            Assert.Null(diver.Components.TryGetItemOfType<SphericalObstacle>());
+            Assert.Throws<KeyNotFoundException>(() => diver.Components.OfType<SphericalObstacle>());
+
+            // A component belongs to one object at a time.
+            Assert.Throws<InvalidOperationException>(() => new GameObject("other", marker));
+
+            diver.Components.Remove(marker);
+            Assert.Null(marker.GameObject);
+            Assert.Null(diver.Marker);
+            Assert.False(diver.Components.ContainsItemOfType(typeof(Marker)));
+        }
+    }
+}
