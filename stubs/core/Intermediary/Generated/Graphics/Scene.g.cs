@@ -126,5 +126,7 @@ namespace Engine.Graphics
 		public static void Scene_Render__SWIG_15(HandleRef self, HandleRef renderer, HandleRef projector, IntPtr clipPlanes, int nClipPlanes) { }
 		public static void Scene_Render__SWIG_16(HandleRef self, HandleRef renderer, HandleRef projector, IntPtr clipPlanes, int nClipPlanes, HandleRef shader) { }
 		public static void Scene_Render__SWIG_17(HandleRef self, HandleRef renderer, HandleRef projector, IntPtr clipPlanes, int nClipPlanes, HandleRef shader, ref global::Engine.Graphics.RenderOptions options) { }
+		public static global::Engine.Graphics.Scene.InternalRenderLayerDelegate Scene_GetRenderLayerCallback(HandleRef self) => Native.Get(self, "RenderLayerCallback", default(global::Engine.Graphics.Scene.InternalRenderLayerDelegate));
+		public static void Scene_SetRenderLayerCallback(HandleRef self, global::Engine.Graphics.Scene.InternalRenderLayerDelegate layerCallback) => Native.Set(self, "RenderLayerCallback", layerCallback);
 	}
 }

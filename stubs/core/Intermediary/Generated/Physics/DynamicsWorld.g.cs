@@ -33,6 +33,8 @@ namespace Engine.Physics
 		public static void DynamicsWorld_SetMaxNumberOfIterations(HandleRef self, int nIterationsMax) => Native.Set(self, "MaxNumberOfIterations", nIterationsMax);
 		public static float DynamicsWorld_GetTime(HandleRef self) => Native.Get(self, "Time", default(float));
 		public static void DynamicsWorld_SetTime(HandleRef self, float time) => Native.Set(self, "Time", time);
+		public static global::Engine.Physics.DynamicsWorld.InternalTickDelegate DynamicsWorld_GetTickCallback(HandleRef self) => Native.Get(self, "TickCallback", default(global::Engine.Physics.DynamicsWorld.InternalTickDelegate));
+		public static void DynamicsWorld_SetTickCallback(HandleRef self, global::Engine.Physics.DynamicsWorld.InternalTickDelegate tickCallback) => Native.Set(self, "TickCallback", tickCallback);
 		public static global::Engine.Physics.InternalCollisionDelegate DynamicsWorld_GetCollisionCallback(HandleRef self) => Native.Get(self, "CollisionCallback", default(global::Engine.Physics.InternalCollisionDelegate));
 		public static void DynamicsWorld_SetCollisionCallback(HandleRef self, global::Engine.Physics.InternalCollisionDelegate collisionCallback) => Native.Set(self, "CollisionCallback", collisionCallback);
 	}
