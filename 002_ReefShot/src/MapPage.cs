@@ -325,16 +325,16 @@ namespace ReefShot
 
             // Mask 1 draws the map scene beneath the 2D page, which base.OnPaint then draws over
             // it.
-            opt.RenderMask = 1;
+            opt.RenderMask = (RenderCategories)1;
             scene_.Render(e.Renderer, null, opt);
             base.OnPaint(e);
 
             // The hover flag (64), then selected and hint flags (128), are drawn after the page so
             // they sit on top of the interface.
-            opt.RenderMask = 64;
+            opt.RenderMask = (RenderCategories)64;
             scene_.Render(e.Renderer, null, opt);
 
-            opt.RenderMask = 128;
+            opt.RenderMask = (RenderCategories)128;
             scene_.Render(e.Renderer, null, opt);
 
             // Fade in from white

@@ -165,7 +165,7 @@ namespace ReefShot {
 				// Scans from the end, so the last unlocked level wins. Returns null when every
 				// level is locked or none exist.
 				for (int i = Levels.Length - 1; i >= 0; i--) {
-					if (Levels[i].LevelStatus != LevelStatus.Locked) {
+					if (Levels[i].LevelStatus != LevelStatus.Unavailable) {
 						return Levels[i];
 					}
 				}
@@ -322,7 +322,7 @@ namespace ReefShot {
 			//Add next level
 			if (nextLevel != null) {
 				if (!Savegame.Levels.ContainsKey(nextLevel.LevelName) ||
-						Savegame.Levels[nextLevel.LevelName] == LevelStatus.Locked) {
+						Savegame.Levels[nextLevel.LevelName] == LevelStatus.Unavailable) {
 					Savegame.Levels[nextLevel.LevelName] = LevelStatus.Available;
 					update = true;
 				}

@@ -254,7 +254,9 @@ namespace ReefShot {
 
 				Font = new RenderableFont("fonts\\CPMono_v07_Plain_0.otf", 20);
 
-				System.Version version = System.Reflection.Assembly.GetEntryAssembly().GetName().Version;
+				// Hosted without an entry assembly (as in the tests), the program's own assembly gives
+				// the version.
+				System.Version version = (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(TitlePage).Assembly).GetName().Version;
 				// A major version of 0 always shows the version. Otherwise it appears only when
 				// the version switch sets VersionInfo.
 				if (version.Major == 0 || VersionInfo) {
@@ -392,7 +394,7 @@ namespace ReefShot {
 
 			//Render scene
 			RenderOptions renderOptionsElements = RenderOptions.Default;
-			renderOptionsElements.RenderMask = 8;
+			renderOptionsElements.RenderMask = (RenderCategories)8;
 			renderOptionsElements.ShadersEnabled = false;
 			renderOptionsElements.PreProcessEnabled = false;
 			// The clip plane at y = 0.1 drops geometry below the waterline from the reflection.
