@@ -18,18 +18,13 @@ namespace Engine.Graphics
 		public static IntPtr Aggregate_GetObject(HandleRef self, int index) => Native.Item(self, "Object", index);
 		public static IntPtr Aggregate_FindObject(HandleRef self, string name) => Native.FindItem(self, "Object", name);
 		public static void Aggregate_AddObject(HandleRef self, HandleRef nullObject) => Native.Add(self, "Object", nullObject, true);
-		public static bool Aggregate_RemoveObject(HandleRef self, HandleRef nullObject) => Native.Remove(self, "Object", nullObject, true);
-		public static void Aggregate_RemoveObjectAt(HandleRef self, int index) => Native.RemoveAt(self, "Object", index);
 		public static int Aggregate_GetCameraCount(HandleRef self) => Native.Count(self, "Camera");
 		public static int Aggregate_GetIndexOfCamera(HandleRef self, HandleRef camera) => Native.IndexOf(self, "Camera", camera);
 		public static IntPtr Aggregate_GetCamera(HandleRef self, int index) => Native.Item(self, "Camera", index);
 		public static void Aggregate_AddCamera(HandleRef self, HandleRef camera) => Native.Add(self, "Camera", camera, true);
-		public static bool Aggregate_RemoveCamera(HandleRef self, HandleRef camera) => Native.Remove(self, "Camera", camera, true);
-		public static void Aggregate_RemoveCameraAt(HandleRef self, int index) => Native.RemoveAt(self, "Camera", index);
 		public static int Aggregate_GetLightCount(HandleRef self) => Native.Count(self, "Light");
 		public static IntPtr Aggregate_GetLight(HandleRef self, int index) => Native.Item(self, "Light", index);
 		public static void Aggregate_AddLight(HandleRef self, HandleRef light) => Native.Add(self, "Light", light, true);
-		public static bool Aggregate_RemoveLight(HandleRef self, HandleRef light) => Native.Remove(self, "Light", light, true);
 		public static void Aggregate_ClearLights(HandleRef self) => Native.Clear(self, "Light");
 	}
 }

@@ -20,7 +20,5 @@ namespace Engine.Graphics
 		public static void Joint_SetDirection(HandleRef self, int direction) => Native.Set(self, "Direction", direction);
 		public static global::Engine.Math.AffineTransform Joint_GetInverseBindTransformation(HandleRef self) => Native.Get(self, "InverseBindTransformation", Defaults.Identity);
 		public static void Joint_SetInverseBindTransformation(HandleRef self, ref global::Engine.Math.AffineTransform matrix) => Native.Set(self, "InverseBindTransformation", matrix);
-		public static global::Engine.Math.AffineTransform Joint_InternalGetVertexTransformation(HandleRef self, int frame) => Native.Get(self, "VertexTransformation", Defaults.Identity);
-		public static global::Engine.Math.AffineTransform Joint_GetVertexWorldTransformation(HandleRef self) => Native.Get(self, "VertexWorldTransformation", Defaults.Identity);
 	}
 }

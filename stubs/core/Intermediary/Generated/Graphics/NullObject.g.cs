@@ -62,10 +62,7 @@ namespace Engine.Graphics
 		public static void NullObject_SetLighting(HandleRef self, bool lighting) => Native.Set(self, "Lighting", lighting);
 		public static int NullObject_GetObjectFlags(HandleRef self) => Native.Get(self, "ObjectFlags", default(int));
 		public static void NullObject_SetObjectFlags(HandleRef self, int flags) => Native.Set(self, "ObjectFlags", flags);
-		public static global::Engine.Math.AxisAlignedBox NullObject_GetBounds(HandleRef self) => Native.Get(self, "Bounds", default(global::Engine.Math.AxisAlignedBox));
 		public static void NullObject_SetBounds(HandleRef self, ref global::Engine.Math.AxisAlignedBox bounds) => Native.Set(self, "Bounds", bounds);
-		public static global::Engine.Math.Box NullObject_GetWorldBoundingBox(HandleRef self) => Native.Get(self, "WorldBoundingBox", default(global::Engine.Math.Box));
-		public static global::Engine.Math.AxisAlignedBox NullObject_GetWorldAxisAlignedBoundingBox(HandleRef self) => Native.Get(self, "WorldAxisAlignedBoundingBox", default(global::Engine.Math.AxisAlignedBox));
 		public static IntPtr NullObject_CastRay__SWIG_0(HandleRef self, ref global::Engine.Math.Ray ray, bool closestHit, HandleRef exclude, int flags, int renderMask, out global::Engine.Graphics.Intersection intersection) { intersection = default; return Native.GetRef(self, "CastRay"); }
 		public static IntPtr NullObject_CastRay__SWIG_1(HandleRef self, ref global::Engine.Math.Segment segment, bool closestHit, HandleRef exclude, int flags, int renderMask, out global::Engine.Graphics.Intersection intersection) { intersection = default; return Native.GetRef(self, "CastRay"); }
 	}

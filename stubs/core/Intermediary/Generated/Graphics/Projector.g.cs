@@ -16,12 +16,6 @@ namespace Engine.Graphics
 		public static bool Projector_GetPositiveOnlyDepthRange() => Native.Get(Native.Static("Projector"), "PositiveOnlyDepthRange", default(bool));
 		public static void Projector_SetPositiveOnlyDepthRange(bool positive) => Native.Set(Native.Static("Projector"), "PositiveOnlyDepthRange", positive);
 		public static IntPtr Projector_Clone(HandleRef self) => Native.Clone(self);
-		public static global::Engine.Math.AffineTransform Projector_GetViewTransformation(HandleRef self) => Native.Get(self, "ViewTransformation", Defaults.Identity);
-		public static global::Engine.Math.AffineTransform Projector_GetInverseViewTransformation(HandleRef self) => Native.Get(self, "InverseViewTransformation", Defaults.Identity);
-		public static global::Engine.Graphics.ViewFrustum Projector_GetViewFrustum(HandleRef self) => Native.Get(self, "ViewFrustum", default(global::Engine.Graphics.ViewFrustum));
-		public static void Projector_SetViewFrustum(HandleRef self, ref global::Engine.Graphics.ViewFrustum frustum) => Native.Set(self, "ViewFrustum", frustum);
-		public static global::Engine.Math.Matrix4 Projector_GetProjectionMatrix(HandleRef self) => Native.Get(self, "ProjectionMatrix", Defaults.Identity4);
 		public static void Projector_SetProjectionMatrix(HandleRef self, ref global::Engine.Math.Matrix4 matrix) => Native.Set(self, "ProjectionMatrix", matrix);
-		public static global::Engine.Math.Matrix4 Projector_GetViewProjectionMatrix(HandleRef self) => Native.Get(self, "ViewProjectionMatrix", Defaults.Identity4);
 	}
 }

@@ -15,7 +15,6 @@ namespace Engine.Graphics
 		public static void RiggedObject_SetWeightedTangentSpaceSkinning(bool arg0) => Native.Set(Native.Static("RiggedObject"), "WeightedTangentSpaceSkinning", arg0);
 		public static bool RiggedObject_GetNormalizeTangentSpaceAfterSkinning() => Native.Get(Native.Static("RiggedObject"), "NormalizeTangentSpaceAfterSkinning", default(bool));
 		public static void RiggedObject_SetNormalizeTangentSpaceAfterSkinning(bool arg0) => Native.Set(Native.Static("RiggedObject"), "NormalizeTangentSpaceAfterSkinning", arg0);
-		public static global::Engine.Math.Box RiggedObject_GetBoundingBox(HandleRef self) => Native.Get(self, "BoundingBox", default(global::Engine.Math.Box));
 		public static float RiggedObject_GetSkinningLodDistance(HandleRef self) => Native.Get(self, "SkinningLodDistance", default(float));
 		public static void RiggedObject_SetSkinningLodDistance(HandleRef self, float arg1) => Native.Set(self, "SkinningLodDistance", arg1);
 		public static float RiggedObject_GetSkinningMaxDistance(HandleRef self) => Native.Get(self, "SkinningMaxDistance", default(float));

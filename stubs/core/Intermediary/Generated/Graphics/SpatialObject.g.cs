@@ -25,7 +25,6 @@ namespace Engine.Graphics
 		public static float SpatialObject_GetTimeScaleFactor(HandleRef self) => Native.Get(self, "TimeScaleFactor", 1f);
 		public static void SpatialObject_SetTimeScaleFactor(HandleRef self, float factor) => Native.Set(self, "TimeScaleFactor", factor);
 		public static float SpatialObject_GetTime(HandleRef self) => Native.Get(self, "Time", default(float));
-		public static void SpatialObject_SetTime(HandleRef self, float time) => Native.Set(self, "Time", time);
 		public static bool SpatialObject_IsAnimated(HandleRef self) => Native.Get(self, "Animated", default(bool));
 		public static void SpatialObject_SetAnimated(HandleRef self, bool animated) => Native.Set(self, "Animated", animated);
 		public static int SpatialObject_GetControllerCount(HandleRef self) => Native.Count(self, "Controller");
@@ -44,23 +43,5 @@ namespace Engine.Graphics
 		public static IntPtr SpatialObject_GetParent(HandleRef self) => Native.GetRef(self, "Parent");
 		public static void SpatialObject_SetParent(HandleRef self, HandleRef spatialObject) => Native.SetParent(self, spatialObject);
 		public static void SpatialObject_Unparent(HandleRef self) => Native.SetParent(self, default(HandleRef));
-		public static global::Engine.Math.AffineTransform SpatialObject_GetTransformation__SWIG_0(HandleRef self, int frame) => Native.Get(self, "Transformation", Defaults.Identity);
-		public static global::Engine.Math.Matrix3 SpatialObject_GetOrientation__SWIG_0(HandleRef self, int frame) => Native.Get(self, "Orientation", Defaults.Identity3);
-		public static global::Engine.Math.Vector3 SpatialObject_GetPosition__SWIG_0(HandleRef self, int frame) => Native.Get(self, "Position", default(global::Engine.Math.Vector3));
-		public static global::Engine.Math.AffineTransform SpatialObject_InternalGetInverseTransformation(HandleRef self, int frame) => Native.Get(self, "InverseTransformation", Defaults.Identity);
-		public static global::Engine.Math.Matrix3 SpatialObject_InternalGetInverseOrientation(HandleRef self, int frame) => Native.Get(self, "InverseOrientation", Defaults.Identity3);
-		public static global::Engine.Math.AffineTransform SpatialObject_GetTransformation__SWIG_1(HandleRef self) => Native.Get(self, "Transformation", Defaults.Identity);
-		public static global::Engine.Math.Matrix3 SpatialObject_GetOrientation__SWIG_1(HandleRef self) => Native.Get(self, "Orientation", Defaults.Identity3);
-		public static global::Engine.Math.Vector3 SpatialObject_GetPosition__SWIG_1(HandleRef self) => Native.Get(self, "Position", default(global::Engine.Math.Vector3));
-		public static global::Engine.Math.AffineTransform SpatialObject_GetWorldTransformation(HandleRef self) => Native.Get(self, "WorldTransformation", Defaults.Identity);
-		public static global::Engine.Math.Matrix3 SpatialObject_GetWorldOrientation(HandleRef self) => Native.Get(self, "WorldOrientation", Defaults.Identity3);
-		public static global::Engine.Math.Vector3 SpatialObject_GetWorldPosition(HandleRef self) => Native.Get(self, "WorldPosition", default(global::Engine.Math.Vector3));
-		public static global::Engine.Math.AffineTransform SpatialObject_GetInverseWorldTransformation(HandleRef self) => Native.Get(self, "InverseWorldTransformation", Defaults.Identity);
-		public static global::Engine.Math.Matrix3 SpatialObject_GetInverseWorldOrientation(HandleRef self) => Native.Get(self, "InverseWorldOrientation", Defaults.Identity3);
-		public static void SpatialObject_SetTransformation__SWIG_0(HandleRef self, ref global::Engine.Math.AffineTransform transformation) => Native.Set(self, "Transformation", transformation);
-		public static void SpatialObject_SetTransformation__SWIG_1(HandleRef self, ref global::Engine.Math.AffineTransform transformation, bool orthogonal) => Native.Set(self, "Transformation", transformation);
-		public static void SpatialObject_SetOrientation__SWIG_0(HandleRef self, ref global::Engine.Math.Matrix3 orientation) => Native.Set(self, "Orientation", orientation);
-		public static void SpatialObject_SetOrientation__SWIG_1(HandleRef self, ref global::Engine.Math.Matrix3 orientation, bool orthogonal) => Native.Set(self, "Orientation", orientation);
-		public static void SpatialObject_SetPosition(HandleRef self, ref global::Engine.Math.Vector3 position) => Native.Set(self, "Position", position);
 	}
 }

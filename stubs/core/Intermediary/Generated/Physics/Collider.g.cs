@@ -40,7 +40,6 @@ namespace Engine.Physics
 		public static IntPtr Collider_GetShape__SWIG_0(HandleRef self) => Native.GetRef(self, "Shape");
 		public static IntPtr Collider_GetShape__SWIG_1(HandleRef self, int index) => Native.Item(self, "Shape", index);
 		public static global::Engine.Math.Vector3 Collider_GetCenterOfMass(HandleRef self) => Native.Get(self, "CenterOfMass", default(global::Engine.Math.Vector3));
-		public static global::Engine.Math.AxisAlignedBox Collider_GetBounds(HandleRef self) => Native.Get(self, "Bounds", default(global::Engine.Math.AxisAlignedBox));
 		public static bool Collider_GetCollisionDetection(HandleRef self) => Native.Get(self, "CollisionDetection", default(bool));
 		public static void Collider_SetCollisionDetection(HandleRef self, bool collisionDetection) => Native.Set(self, "CollisionDetection", collisionDetection);
 		public static int Collider_GetCollisionCategory(HandleRef self) => Native.Get(self, "CollisionCategory", default(int));
@@ -53,18 +52,7 @@ namespace Engine.Physics
 		public static void Collider_SetFrictionCoefficient(HandleRef self, float friction) => Native.Set(self, "FrictionCoefficient", friction);
 		public static float Collider_GetRestitutionCoefficient(HandleRef self) => Native.Get(self, "RestitutionCoefficient", default(float));
 		public static void Collider_SetRestitutionCoefficient(HandleRef self, float restitution) => Native.Set(self, "RestitutionCoefficient", restitution);
-		public static global::Engine.Math.AffineTransform Collider_GetTransformation(HandleRef self) => Native.Get(self, "Transformation", Defaults.Identity);
-		public static global::Engine.Math.Matrix3 Collider_GetOrientation(HandleRef self) => Native.Get(self, "Orientation", Defaults.Identity3);
-		public static global::Engine.Math.Vector3 Collider_GetPosition(HandleRef self) => Native.Get(self, "Position", default(global::Engine.Math.Vector3));
-		public static void Collider_SetTransformation__SWIG_0(HandleRef self, ref global::Engine.Math.AffineTransform matrix) => Native.Set(self, "Transformation", matrix);
-		public static void Collider_SetTransformation__SWIG_1(HandleRef self, ref global::Engine.Math.AffineTransform matrix, bool orthogonalMatrix) => Native.Set(self, "Transformation", matrix);
-		public static void Collider_SetOrientation__SWIG_0(HandleRef self, ref global::Engine.Math.Matrix3 matrix) => Native.Set(self, "Orientation", matrix);
-		public static void Collider_SetOrientation__SWIG_1(HandleRef self, ref global::Engine.Math.Matrix3 matrix, bool orthogonalMatrix) => Native.Set(self, "Orientation", matrix);
-		public static void Collider_SetPosition(HandleRef self, ref global::Engine.Math.Vector3 vector) => Native.Set(self, "Position", vector);
 		public static IntPtr Collider_GetLink(HandleRef self) => Native.GetRef(self, "Link");
-		public static void Collider_Link__SWIG_0(HandleRef self, HandleRef spatialObject, bool obtainTransformation) { }
-		public static void Collider_Link__SWIG_1(HandleRef self, HandleRef spatialObject) { }
-		public static void Collider_Unlink(HandleRef self) { }
 		public static bool Collider_CastRay(HandleRef self, ref global::Engine.Math.Segment segment, int mode, out global::Engine.Physics.ContactPoint contactPoint) { contactPoint = default; return Native.Get(self, "CastRay", default(bool)); }
 	}
 }

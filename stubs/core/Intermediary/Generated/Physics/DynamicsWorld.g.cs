@@ -25,14 +25,9 @@ namespace Engine.Physics
 		public static void DynamicsWorld_ClearRigidBodies(HandleRef self) => Native.Clear(self, "RigidBody");
 		public static global::Engine.Math.Vector3 DynamicsWorld_GetGravity(HandleRef self) => Native.Get(self, "Gravity", default(global::Engine.Math.Vector3));
 		public static void DynamicsWorld_SetGravity(HandleRef self, ref global::Engine.Math.Vector3 gravity) => Native.Set(self, "Gravity", gravity);
-		public static double DynamicsWorld_GetSimulationPeriod(HandleRef self) => Native.Get(self, "SimulationPeriod", default(double));
 		public static void DynamicsWorld_SetSimulationPeriod(HandleRef self, double period) => Native.Set(self, "SimulationPeriod", period);
-		public static double DynamicsWorld_GetSimulationRate(HandleRef self) => Native.Get(self, "SimulationRate", default(double));
-		public static void DynamicsWorld_SetSimulationRate(HandleRef self, double rate) => Native.Set(self, "SimulationRate", rate);
-		public static int DynamicsWorld_GetMaxNumberOfIterations(HandleRef self) => Native.Get(self, "MaxNumberOfIterations", default(int));
 		public static void DynamicsWorld_SetMaxNumberOfIterations(HandleRef self, int nIterationsMax) => Native.Set(self, "MaxNumberOfIterations", nIterationsMax);
 		public static float DynamicsWorld_GetTime(HandleRef self) => Native.Get(self, "Time", default(float));
-		public static void DynamicsWorld_SetTime(HandleRef self, float time) => Native.Set(self, "Time", time);
 		public static global::Engine.Physics.DynamicsWorld.InternalTickDelegate DynamicsWorld_GetTickCallback(HandleRef self) => Native.Get(self, "TickCallback", default(global::Engine.Physics.DynamicsWorld.InternalTickDelegate));
 		public static void DynamicsWorld_SetTickCallback(HandleRef self, global::Engine.Physics.DynamicsWorld.InternalTickDelegate tickCallback) => Native.Set(self, "TickCallback", tickCallback);
 		public static global::Engine.Physics.InternalCollisionDelegate DynamicsWorld_GetCollisionCallback(HandleRef self) => Native.Get(self, "CollisionCallback", default(global::Engine.Physics.InternalCollisionDelegate));

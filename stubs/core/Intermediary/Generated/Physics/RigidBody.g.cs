@@ -15,37 +15,15 @@ namespace Engine.Physics
 		public static IntPtr new_RigidBody__SWIG_4(string name, int rigidBodyType, IntPtr[] cPtrs, int arg3) => Native.New("RigidBody", "Name", name, "RigidBodyType", rigidBodyType, Native.List("Shape", cPtrs, arg3));
 		public static IntPtr new_RigidBody__SWIG_0(string name) => Native.New("RigidBody", "Name", name);
 		public static IntPtr new_RigidBody__SWIG_1() => Native.New("RigidBody");
-		public static IntPtr new_RigidBody__SWIG_2(string name, int @int) => Native.New("RigidBody", "Name", name, "Int", @int);
-		public static IntPtr new_RigidBody__SWIG_3(string name, int @int, HandleRef shape) => Native.New("RigidBody", "Name", name, "Int", @int, "Shape", Native.Own(shape));
 		public static IntPtr RigidBody_FromCollider__SWIG_0(HandleRef collider) { return Native.Produce("RigidBody", collider); }
-		public static IntPtr RigidBody_FromCollider__SWIG_1(HandleRef collider, int type) { return Native.Produce("RigidBody", collider, "Type", type); }
-		public static IntPtr RigidBody_FromGeometryOf__SWIG_0(HandleRef arg0, int type, int shapeType) { return Native.Produce("RigidBody", arg0, "Type", type, "ShapeType", shapeType); }
-		public static IntPtr RigidBody_FromGeometryOf__SWIG_1(HandleRef arg0, int type, int shapeType, float surfaceLayerDepth) { return Native.Produce("RigidBody", arg0, "Type", type, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth); }
-		public static IntPtr RigidBody_FromGeometryOf__SWIG_2(HandleRef arg0, int type, int shapeType, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("RigidBody", arg0, "Type", type, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
-		public static IntPtr RigidBody_FromGeometryOf__SWIG_3(HandleRef arg0, int flags, int renderMask, int type, int shapeType) { return Native.Produce("RigidBody", arg0, "Flags", flags, "RenderMask", renderMask, "Type", type, "ShapeType", shapeType); }
-		public static IntPtr RigidBody_FromGeometryOf__SWIG_4(HandleRef arg0, int flags, int renderMask, int type, int shapeType, float surfaceLayerDepth) { return Native.Produce("RigidBody", arg0, "Flags", flags, "RenderMask", renderMask, "Type", type, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth); }
-		public static IntPtr RigidBody_FromGeometryOf__SWIG_5(HandleRef arg0, int flags, int renderMask, int type, int shapeType, float surfaceLayerDepth, ref global::Engine.Math.ConvexDecompositionOptions options) { return Native.Produce("RigidBody", arg0, "Flags", flags, "RenderMask", renderMask, "Type", type, "ShapeType", shapeType, "SurfaceLayerDepth", surfaceLayerDepth, "Options", options); }
-		public static IntPtr RigidBody_CreateBox(string name, int type, ref global::Engine.Math.Vector3 extents) { return Native.Produce("RigidBody", default(HandleRef), "Name", name, "Type", type, "Extents", extents); }
-		public static IntPtr RigidBody_CreateSphere(string name, int @int, float radius) { return Native.Produce("RigidBody", default(HandleRef), "Name", name, "Int", @int, "Radius", radius); }
-		public static IntPtr RigidBody_CreateCylinder(string name, int @int, float radius, float height) { return Native.Produce("RigidBody", default(HandleRef), "Name", name, "Int", @int, "Radius", radius, "Height", height); }
-		public static IntPtr RigidBody_CreateCapsule(string name, int @int, float radius, float height) { return Native.Produce("RigidBody", default(HandleRef), "Name", name, "Int", @int, "Radius", radius, "Height", height); }
-		public static IntPtr RigidBody_CreateCone(string name, int @int, float radius, float height) { return Native.Produce("RigidBody", default(HandleRef), "Name", name, "Int", @int, "Radius", radius, "Height", height); }
 		public static IntPtr RigidBody_Clone(HandleRef self) => Native.Clone(self);
-		public static int RigidBody_GetRigidBodyType(HandleRef self) => Native.Get(self, "RigidBodyType", default(int));
 		public static void RigidBody_SetRigidBodyType(HandleRef self, int @int) => Native.Set(self, "RigidBodyType", @int);
-		public static bool RigidBody_IsStatic_(HandleRef self) => Native.Get(self, "Static", default(bool));
-		public static bool RigidBody_IsKinematic_(HandleRef self) => Native.Get(self, "Kinematic", default(bool));
-		public static bool RigidBody_IsDynamic_(HandleRef self) => !Native.Get(self, "Static", false);
-		public static bool RigidBody_GetSimulationEnabled(HandleRef self) => Native.Get(self, "SimulationEnabled", default(bool));
 		public static void RigidBody_SetSimulationEnabled(HandleRef self, bool simulation) => Native.Set(self, "SimulationEnabled", simulation);
 		public static bool RigidBody_GetAutoSleep(HandleRef self) => Native.Get(self, "AutoSleep", default(bool));
 		public static void RigidBody_SetAutoSleep(HandleRef self, bool autoSleep) => Native.Set(self, "AutoSleep", autoSleep);
 		public static bool RigidBody_InternalIsSleeping(HandleRef self) => Native.Get(self, "Sleeping", default(bool));
 		public static void RigidBody_WakeUp(HandleRef self) { }
-		public static bool RigidBody_IsInfluencedByGravity(HandleRef self) => Native.Get(self, "InfluencedByGravity", default(bool));
 		public static void RigidBody_SetInfluencedByGravity(HandleRef self, bool gravity) => Native.Set(self, "InfluencedByGravity", gravity);
-		public static global::Engine.Math.Vector3 RigidBody_GetGravityForce(HandleRef self) => Native.Get(self, "GravityForce", default(global::Engine.Math.Vector3));
-		public static float RigidBody_GetMass(HandleRef self) => Native.Get(self, "Mass", default(float));
 		public static void RigidBody_SetMass(HandleRef self, float mass) => Native.Set(self, "Mass", mass);
 		public static global::Engine.Math.AffineTransform RigidBody_GetCenterOfMassTransformation(HandleRef self) => Native.Get(self, "CenterOfMassTransformation", Defaults.Identity);
 		public static global::Engine.Math.Matrix3 RigidBody_GetCenterOfMassOrientation(HandleRef self) => Native.Get(self, "CenterOfMassOrientation", Defaults.Identity3);
@@ -57,13 +35,9 @@ namespace Engine.Physics
 		public static void RigidBody_SetCenterOfMassPosition(HandleRef self, ref global::Engine.Math.Vector3 vector) => Native.Set(self, "CenterOfMassPosition", vector);
 		public static global::Engine.Math.Vector3 RigidBody_GetLinearVelocity(HandleRef self) => Native.Get(self, "LinearVelocity", default(global::Engine.Math.Vector3));
 		public static global::Engine.Math.Vector3 RigidBody_GetAngularVelocity(HandleRef self) => Native.Get(self, "AngularVelocity", default(global::Engine.Math.Vector3));
-		public static global::Engine.Math.Vector3 RigidBody_GetLinearVelocityOf(HandleRef self, ref global::Engine.Math.Vector3 point) => Native.Get(self, "LinearVelocityOf", default(global::Engine.Math.Vector3));
-		public static float RigidBody_GetSpeed(HandleRef self) => Native.Get(self, "Speed", default(float));
 		public static void RigidBody_SetLinearVelocity(HandleRef self, ref global::Engine.Math.Vector3 velocity) => Native.Set(self, "LinearVelocity", velocity);
 		public static void RigidBody_SetAngularVelocity(HandleRef self, ref global::Engine.Math.Vector3 velocity) => Native.Set(self, "AngularVelocity", velocity);
-		public static global::Engine.Math.Vector3 RigidBody_GetLinearFactor(HandleRef self) => Native.Get(self, "LinearFactor", default(global::Engine.Math.Vector3));
 		public static void RigidBody_SetLinearFactor(HandleRef self, ref global::Engine.Math.Vector3 factor) => Native.Set(self, "LinearFactor", factor);
-		public static global::Engine.Math.Vector3 RigidBody_GetAngularFactor(HandleRef self) => Native.Get(self, "AngularFactor", default(global::Engine.Math.Vector3));
 		public static void RigidBody_SetAngularFactor(HandleRef self, ref global::Engine.Math.Vector3 factor) => Native.Set(self, "AngularFactor", factor);
 		public static float RigidBody_GetLinearDamping(HandleRef self) => Native.Get(self, "LinearDamping", default(float));
 		public static void RigidBody_SetLinearDamping(HandleRef self, float damping) => Native.Set(self, "LinearDamping", damping);
@@ -73,12 +47,6 @@ namespace Engine.Physics
 		public static void RigidBody_SetForce(HandleRef self, ref global::Engine.Math.Vector3 force) => Native.Set(self, "Force", force);
 		public static global::Engine.Math.Vector3 RigidBody_GetTorque(HandleRef self) => Native.Get(self, "Torque", default(global::Engine.Math.Vector3));
 		public static void RigidBody_SetTorque(HandleRef self, ref global::Engine.Math.Vector3 torque) => Native.Set(self, "Torque", torque);
-		public static void RigidBody_ApplyForce(HandleRef self, ref global::Engine.Math.Vector3 force) { }
-		public static void RigidBody_ApplyTorque(HandleRef self, ref global::Engine.Math.Vector3 torque) { }
-		public static void RigidBody_ApplyForceAt(HandleRef self, ref global::Engine.Math.Vector3 force, ref global::Engine.Math.Vector3 point) { }
-		public static void RigidBody_ClearForces(HandleRef self) => Native.Clear(self, "Force");
-		public static void RigidBody_ApplyLinearImpulse(HandleRef self, ref global::Engine.Math.Vector3 force) { }
 		public static void RigidBody_ApplyAngularImpulse(HandleRef self, ref global::Engine.Math.Vector3 torque) { }
-		public static void RigidBody_ApplyImpulseAt(HandleRef self, ref global::Engine.Math.Vector3 force, ref global::Engine.Math.Vector3 point) { }
 	}
 }
