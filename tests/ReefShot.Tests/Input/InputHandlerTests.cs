@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Engine.Input;
+using Engine.Math;
+using Xunit;
+
+namespace ReefShot.Tests.Input
+{
+    // The game reads the keyboard and mouse of its window through an InputHandler made on the
+    // window's handle: events come out of Capture, once per frame, as key codes, bound actions
+    // and axes that menus and the diver's controls poll.
+    public class InputHandlerTests
+    {
+        sealed class Window : Form
+        {
+            public void Key(Keys key, bool down)
+            {
+                if (down)
+                    OnKeyDown(new System.Windows.Forms.KeyEventArgs(key));
+                else
+                    OnKeyUp(new System.Windows.Forms.KeyEventArgs(key));
+            }
+
+            public void Move(int x, int y)
+            {
+                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+            }
+        }
+
+        [Fact]
+        public void KeysOfTheWindowReachTheHandlerAndItsBindingsOnCapture()
+        {
+            using (var window = new Window())
+            using (var input = new InputHandler(window.Handle, window.Handle))
+            {
+                input.MakeCurrent();
+                input.AddKeyboardBinding("Up", KeyCode.Space);
+                input.AddKeyboardBinding("Emergency", KeyCode.LeftShift);
+                var keys = new List<KeyCode>();
+                var buttons = new List<string>();
+                input.KeyPressed += (sender, e) => keys.Add(e.KeyCode);
+                input.ButtonPressed += (sender, e) => buttons.AddRange(e.Bindings);
+
+                window.Key(Keys.Space, true);
+                window.Key(Keys.Space, true);
+                window.Key(Keys.ShiftKey, true);
+                Assert.Empty(keys);
+                Assert.False(InputHandler.IsKeyDown(KeyCode.Space));
+
+                input.Capture();
+                Assert.Equal(new List<KeyCode> { KeyCode.Space, KeyCode.LeftShift }, keys);
+                Assert.Equal(new[] { "Up", "Emergency" }, buttons);
+                Assert.True(InputHandler.IsButtonDown("Emergency"));
+                Assert.True(InputHandler.IsKeyDown(KeyCode.LShift));
+
+                window.Key(Keys.ShiftKey, false);
+                input.Capture();
+                Assert.False(InputHandler.IsButtonDown("Emergency"));
+                Assert.True(InputHandler.IsButtonDown("Up"));
+
+                input.ClearBindings();
+                Assert.False(InputHandler.IsButtonDown("Up"));
+            }
+        }
+
+        [Fact]
+        public void MouseMotionGivesNormalizedPositionAndRelativeAxes()
+        {
+            using (var window = new Window { ClientSize = new System.Drawing.Size(200, 100) })
+            using (var input = new InputHandler(window.Handle, window.Handle))
+            {
+                input.MakeCurrent();
+                input.AddMouseAxisBinding("YawRel", Axis.X);
+                var axes = new List<int>();
+                input.AxisChanged += (sender, e) => axes.Add(e.Relative);
+                window.Move(100, 50);
+                input.Capture();
+
+                window.Move(150, 25);
+                input.Capture();
+                Assert.Equal(0.5f, InputHandler.GetMouseAxisAbsoluteNormalized(Axis.X), 3);
+                Assert.Equal(0.5f, InputHandler.GetMouseAxisAbsoluteNormalized(Axis.Y), 3);
+                Assert.Equal(50, InputHandler.GetAxisRelative("YawRel"));
+                Assert.Equal(50, axes[axes.Count - 1]);
+
+                input.Capture();
+                Assert.Equal(0, InputHandler.GetAxisRelative("YawRel"));
+            }
+        }
+    }
+}
