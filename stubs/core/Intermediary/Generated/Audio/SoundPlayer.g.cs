@@ -10,9 +10,6 @@ namespace Engine.Audio
 	internal static partial class Intermediary
 	{
 		public static void delete_SoundPlayer(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_SoundPlayer__SWIG_0(string name, float bufferLength, bool standalone) => Native.New("SoundPlayer", "Name", name, "BufferLength", bufferLength, "Standalone", standalone);
-		public static IntPtr new_SoundPlayer__SWIG_1(string name, float bufferLength) => Native.New("SoundPlayer", "Name", name, "BufferLength", bufferLength);
-		public static IntPtr new_SoundPlayer__SWIG_2(string name) => Native.New("SoundPlayer", "Name", name);
 		public static IntPtr SoundPlayer_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr SoundPlayer_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static IntPtr SoundPlayer_GetSoundSystem(HandleRef self) => Native.GetRef(self, "SoundSystem");
@@ -22,22 +19,14 @@ namespace Engine.Audio
 		public static void SoundPlayer_SetGain(HandleRef self, float gain) => Native.Set(self, "Gain", gain);
 		public static int SoundPlayer_GetCategory(HandleRef self) => Native.Get(self, "Category", default(int));
 		public static void SoundPlayer_SetCategory(HandleRef self, int category) => Native.Set(self, "Category", category);
-		public static int SoundPlayer_GetSampleLength(HandleRef self) => Native.Get(self, "SampleLength", default(int));
-		public static float SoundPlayer_GetTimeLength(HandleRef self) => Native.Get(self, "TimeLength", default(float));
 		public static bool SoundPlayer_GetLooping(HandleRef self) => Native.Get(self, "Looping", default(bool));
 		public static void SoundPlayer_SetLooping(HandleRef self, bool looping) => Native.Set(self, "Looping", looping);
 		public static int SoundPlayer_GetLoopStart(HandleRef self) => Native.Get(self, "LoopStart", default(int));
 		public static void SoundPlayer_SetLoopStart(HandleRef self, int loopStart) => Native.Set(self, "LoopStart", loopStart);
 		public static int SoundPlayer_GetLoopEnd(HandleRef self) => Native.Get(self, "LoopEnd", default(int));
 		public static void SoundPlayer_SetLoopEnd(HandleRef self, int loopEnd) => Native.Set(self, "LoopEnd", loopEnd);
-		public static bool SoundPlayer_IsPlaying(HandleRef self) => Native.Get(self, "Playing", default(bool));
-		public static void SoundPlayer_Play(HandleRef self) => Native.Set(self, "Playing", true);
-		public static void SoundPlayer_Pause(HandleRef self) => Native.Set(self, "Playing", false);
-		public static void SoundPlayer_Stop(HandleRef self) => Native.Set(self, "Playing", false);
-		public static void SoundPlayer_Rewind(HandleRef self) { }
 		public static bool SoundPlayer_IsSuspended_(HandleRef self) => Native.Get(self, "Suspended", default(bool));
 		public static void SoundPlayer_Suspend(HandleRef self) => Native.Set(self, "Suspended", true);
 		public static void SoundPlayer_Resume(HandleRef self) => Native.Set(self, "Suspended", false);
-		public static bool SoundPlayer_Update(HandleRef self) { return Native.Get(self, "Update", default(bool)); }
 	}
 }

@@ -10,7 +10,6 @@ namespace Engine.Audio
 	internal static partial class Intermediary
 	{
 		public static void delete_SoundSystem(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_SoundSystem() => Native.New("SoundSystem");
 		public static IntPtr SoundSystem_GetCurrent() => Native.Current("SoundSystem", "SoundSystem");
 		public static void SoundSystem_MakeCurrent(HandleRef self) => Native.Set(Native.Static("SoundSystem"), "Current", Native.Ref(self));
 		public static float SoundSystem_GetGain(HandleRef self, int category) => Native.Get(self, Native.Key("Gain", category), 1f);
@@ -25,7 +24,6 @@ namespace Engine.Audio
 		public static bool SoundSystem_IsSuspended_(HandleRef self) => Native.Get(self, "Suspended", default(bool));
 		public static void SoundSystem_Suspend(HandleRef self) => Native.Set(self, "Suspended", true);
 		public static void SoundSystem_Resume(HandleRef self) => Native.Set(self, "Suspended", false);
-		public static void SoundSystem_Process(HandleRef self) { }
 		public static void SoundSystem_Defer(HandleRef self) { }
 		public static void SoundSystem_Commit(HandleRef self) { }
 		public static void SoundSystem_PreloadSound(HandleRef self, string name) { }

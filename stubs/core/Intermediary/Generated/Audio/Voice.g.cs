@@ -11,8 +11,6 @@ namespace Engine.Audio
 	{
 		public static void delete_Voice(HandleRef self) => Native.Delete(self);
 		public static IntPtr Voice_GetOwner(HandleRef self) => Native.Owner(self);
-		public static IntPtr new_Voice__SWIG_0(string name, bool positional) => Native.New("Voice", "Name", name, "Positional", positional);
-		public static IntPtr new_Voice__SWIG_1(string name) => Native.New("Voice", "Name", name);
 		public static IntPtr Voice_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr Voice_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static IntPtr Voice_GetSoundSystem(HandleRef self) => Native.GetRef(self, "SoundSystem");
@@ -58,13 +56,6 @@ namespace Engine.Audio
 		public static void Voice_SetPriority(HandleRef self, float priority) => Native.Set(self, "Priority", priority);
 		public static bool Voice_GetLooping(HandleRef self) => Native.Get(self, "Looping", default(bool));
 		public static void Voice_SetLooping(HandleRef self, bool looping) => Native.Set(self, "Looping", looping);
-		public static bool Voice_IsPlaying(HandleRef self) => Native.Get(self, "Playing", default(bool));
-		public static void Voice_Play(HandleRef self) => Native.Set(self, "Playing", true);
-		public static void Voice_Stop(HandleRef self) => Native.Set(self, "Playing", false);
-		public static int Voice_GetSamplePosition(HandleRef self) => Native.Get(self, "SamplePosition", default(int));
-		public static float Voice_GetTimePosition(HandleRef self) => Native.Get(self, "TimePosition", default(float));
-		public static int Voice_GetSampleLength(HandleRef self) => Native.Get(self, "SampleLength", default(int));
-		public static float Voice_GetTimeLength(HandleRef self) => Native.Get(self, "TimeLength", default(float));
 		public static float Voice_Pitch_get(HandleRef self) => Native.Get(self, "Pitch", 1f);
 		public static void Voice_Pitch_set(HandleRef self, float arg1) => Native.Set(self, "Pitch", arg1);
 	}

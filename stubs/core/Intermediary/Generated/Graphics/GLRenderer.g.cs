@@ -11,7 +11,6 @@ namespace Engine.Graphics
 	{
 		public static IntPtr GLRenderer_SWIGUpcast(IntPtr cPtr) => cPtr;
 		public static void delete_GLRenderer(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_GLRenderer(IntPtr windowHandle, int colorFormat, int depthStencilFormat, int nSamples, int features) => Native.New("GLRenderer", "WindowHandle", windowHandle, "ColorFormat", colorFormat, "DepthStencilFormat", depthStencilFormat, "NSamples", nSamples, "Features", features);
 		public static bool GLRenderer_IsFramebufferFormatSupported(int colorFormat, int depthStencilFormat, int nSamples) => Native.Get(Native.Static("GLRenderer"), "FramebufferFormatSupported", default(bool));
 		public static bool GLRenderer_IsFeatureSupported(int feature) => Native.Get(Native.Static("GLRenderer"), "FeatureSupported", default(bool));
 	}

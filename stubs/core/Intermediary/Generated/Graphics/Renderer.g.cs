@@ -10,7 +10,6 @@ namespace Engine.Graphics
 	internal static partial class Intermediary
 	{
 		public static void delete_Renderer(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_Renderer() => Native.New("Renderer");
 		public static IntPtr Renderer_GetCurrent() => Native.Current("Renderer", "Renderer");
 		public static void Renderer_MakeCurrent(HandleRef self) => Native.Set(Native.Static("Renderer"), "Current", Native.Ref(self));
 		public static void Renderer_UploadGeometry(HandleRef self, HandleRef geometry) { }
@@ -27,16 +26,12 @@ namespace Engine.Graphics
 		public static bool Renderer_EmptyShaderCache__SWIG_1(HandleRef self) { return Native.Get(self, "EmptyShaderCache", default(bool)); }
 		public static float Renderer_GetPixelAspectRatio(HandleRef self) => Native.Get(self, "PixelAspectRatio", default(float));
 		public static void Renderer_SetPixelAspectRatio(HandleRef self, float aspectRatio) => Native.Set(self, "PixelAspectRatio", aspectRatio);
-		public static int Renderer_GetWidth(HandleRef self) => Native.Get(self, "Width", default(int));
-		public static int Renderer_GetHeight(HandleRef self) => Native.Get(self, "Height", default(int));
 		public static int Renderer_GetPixelFormat(HandleRef self) => Native.Get(self, "PixelFormat", default(int));
 		public static int Renderer_GetDepthStencilFormat(HandleRef self) => Native.Get(self, "DepthStencilFormat", default(int));
 		public static int Renderer_GetNumberOfSamples(HandleRef self) => Native.Get(self, "NumberOfSamples", default(int));
 		public static IntPtr Renderer_GetFramebuffer(HandleRef self) => Native.GetRef(self, "Framebuffer");
 		public static bool Renderer_SetFramebuffer(HandleRef self, HandleRef framebuffer) { Native.SetRef(self, "Framebuffer", framebuffer, false); return true; }
 		public static void Renderer_SetDefaultFramebuffer(HandleRef self) { }
-		public static int Renderer_GetFramebufferWidth(HandleRef self) => Native.Get(self, "FramebufferWidth", default(int));
-		public static int Renderer_GetFramebufferHeight(HandleRef self) => Native.Get(self, "FramebufferHeight", default(int));
 		public static bool Renderer_Blit(HandleRef self, HandleRef sourceBuffer, int sourceLeft, int sourceTop, int sourceRight, int sourceBottom, HandleRef destinationBuffer, int destinationLeft, int destinationTop, int destinationRight, int destinationBottom, int filter) { return Native.Get(self, "Blit", default(bool)); }
 		public static void Renderer_CopyColorTo(HandleRef self, HandleRef image, int x, int y) { }
 		public static void Renderer_CopyDepthTo(HandleRef self, HandleRef image, int x, int y) { }

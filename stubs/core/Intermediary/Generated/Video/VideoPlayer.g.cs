@@ -25,7 +25,6 @@ namespace Engine.Video
 		public static bool VideoPlayer_IsPlaying(HandleRef self) => Native.Get(self, "Playing", default(bool));
 		public static void VideoPlayer_Play(HandleRef self) => Native.Set(self, "Playing", true);
 		public static void VideoPlayer_Pause(HandleRef self) => Native.Set(self, "Playing", false);
-		public static int VideoPlayer_Update(HandleRef self) { return Native.Get(self, "Update", default(int)); }
 		public static void VideoPlayer_Paint(HandleRef self) { }
 		public static void VideoPlayer_Swap(HandleRef self) { }
 	}
