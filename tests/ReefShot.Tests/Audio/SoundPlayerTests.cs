@@ -41,7 +41,7 @@ namespace ReefShot.Tests.Audio
         [Fact]
         public void SoundStopsAtTheEndOfItsFileWhileAMissingOnePlaysOn()
         {
-            using (var sound = new SoundPlayer(path_, 0f, true))
+            using (var sound = new SoundPlayer("file://" + path_, 0f, true))
             using (var missing = new SoundPlayer("sounds\\missing.wav", 0f, true))
             {
                 Assert.Equal(0.05f, sound.TimeLength, 3);
