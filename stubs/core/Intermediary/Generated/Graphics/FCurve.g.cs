@@ -12,9 +12,7 @@ namespace Engine.Graphics
 		public static void delete_FCurve(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_FCurve__SWIG_0() => Native.New("FCurve");
 		public static IntPtr new_FCurve__SWIG_1(int channel) => Native.New("FCurve", "Channel", channel);
-		public static IntPtr FCurve_Load(string path) { return Native.Load("FCurve", path); }
 		public static IntPtr FCurve_Import(string path) { return Native.Load("FCurve", path); }
-		public static void FCurve_Save(HandleRef self, string path) => Native.Save(self, path);
 		public static IntPtr FCurve_Clone(HandleRef self) => Native.Clone(self);
 		public static int FCurve_GetChannel(HandleRef self) => Native.Get(self, "Channel", default(int));
 		public static void FCurve_SetChannel(HandleRef self, int channel) => Native.Set(self, "Channel", channel);

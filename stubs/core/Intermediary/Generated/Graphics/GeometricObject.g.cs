@@ -13,9 +13,6 @@ namespace Engine.Graphics
 		public static void delete_GeometricObject(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_GeometricObject__SWIG_0(string name) => Native.New("GeometricObject", "Name", name);
 		public static IntPtr new_GeometricObject__SWIG_1() => Native.New("GeometricObject");
-		public static IntPtr GeometricObject_Load(string path) { return Native.Load("GeometricObject", path); }
-		public static IntPtr GeometricObject_Import__SWIG_0(string path) { return Native.Load("GeometricObject", path); }
-		public static IntPtr GeometricObject_Import__SWIG_1(string path, ref global::Engine.Graphics.ImportOptions importOptions) { return Native.Load("GeometricObject", path); }
 		public static IntPtr GeometricObject_CreateByConsolidation(string name, string geometryName, int accessMode, HandleRef aggregate) { return Native.Produce("GeometricObject", aggregate, "Name", name, "GeometryName", geometryName, "AccessMode", accessMode); }
 		public static IntPtr GeometricObject_CreateGrid__SWIG_0(string name, int axis, float size, int nSteps, bool bothSides, ref global::Engine.Imaging.Color3 color) { return Native.Produce("GeometricObject", default(HandleRef), "Name", name, "Axis", axis, "Size", size, "NSteps", nSteps, "BothSides", bothSides, "Color", color); }
 		public static IntPtr GeometricObject_CreateGrid__SWIG_1(string name, int axis, ref global::Engine.Math.Vector2 extents, int nStepsU, int nStepsV, bool bothSides, ref global::Engine.Imaging.Color3 color) { return Native.Produce("GeometricObject", default(HandleRef), "Name", name, "Axis", axis, "Extents", extents, "NStepsU", nStepsU, "NStepsV", nStepsV, "BothSides", bothSides, "Color", color); }

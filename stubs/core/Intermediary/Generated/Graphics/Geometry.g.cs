@@ -17,8 +17,6 @@ namespace Engine.Graphics
 		public static IntPtr new_Geometry__SWIG_2(string name, int type) => Native.New("Geometry", "Name", name, "Type", type);
 		public static IntPtr new_Geometry__SWIG_3(string name, int type, int accessMode) => Native.New("Geometry", "Name", name, "Type", type, "AccessMode", accessMode);
 		public static IntPtr new_Geometry__SWIG_4(string name, int type, int accessMode, HandleRef mesh) => Native.New("Geometry", "Name", name, "Type", type, "AccessMode", accessMode, Native.List("Mesh", mesh));
-		public static IntPtr Geometry_Load(string path) { return Native.Load("Geometry", path); }
-		public static void Geometry_Save(HandleRef self, string path) => Native.Save(self, path);
 		public static IntPtr Geometry_CreateGrid__SWIG_0(int axis, float size, int nSteps, bool bothSides) { return Native.Produce("Geometry", default(HandleRef), "Axis", axis, "Size", size, "NSteps", nSteps, "BothSides", bothSides); }
 		public static IntPtr Geometry_CreateGrid__SWIG_1(int axis, ref global::Engine.Math.Vector2 extents, int nStepsU, int nStepsV, bool bothSides) { return Native.Produce("Geometry", default(HandleRef), "Axis", axis, "Extents", extents, "NStepsU", nStepsU, "NStepsV", nStepsV, "BothSides", bothSides); }
 		public static IntPtr Geometry_CreateBox(ref global::Engine.Math.Vector3 extents) { return Native.Produce("Geometry", default(HandleRef), "Extents", extents); }

@@ -17,7 +17,6 @@ namespace Engine.Graphics
 		public static IntPtr LayeredGeometry_CreateFrom__SWIG_0(HandleRef layeredImage, int padding, bool pow2) { return Native.Produce("LayeredGeometry", layeredImage, "Padding", padding, "Pow2", pow2); }
 		public static IntPtr LayeredGeometry_CreateFrom__SWIG_1(HandleRef layeredImage, int padding) { return Native.Produce("LayeredGeometry", layeredImage, "Padding", padding); }
 		public static IntPtr LayeredGeometry_FromLayeredImage(HandleRef layeredImage) { return Native.Produce("LayeredGeometry", layeredImage); }
-		public static IntPtr LayeredGeometry_Load(string path) { return Native.Load("LayeredGeometry", path); }
 		public static IntPtr LayeredGeometry_Import__SWIG_0(string path, int padding, bool pow2) { return Native.Load("LayeredGeometry", path); }
 		public static IntPtr LayeredGeometry_Import__SWIG_1(string path, int padding) { return Native.Load("LayeredGeometry", path); }
 		public static IntPtr LayeredGeometry_Import__SWIG_2(string path) { return Native.Load("LayeredGeometry", path); }

@@ -14,9 +14,6 @@ namespace Engine.Graphics
 		public static IntPtr NullObject_GetOwner(HandleRef self) => Native.Owner(self);
 		public static IntPtr new_NullObject__SWIG_0(string name) => Native.New("NullObject", "Name", name);
 		public static IntPtr new_NullObject__SWIG_1() => Native.New("NullObject");
-		public static IntPtr NullObject_Load(string path) { return Native.Load("NullObject", path); }
-		public static IntPtr NullObject_Import__SWIG_0(string path) { return Native.Load("NullObject", path); }
-		public static IntPtr NullObject_Import__SWIG_1(string path, ref global::Engine.Graphics.ImportOptions importOptions) { return Native.Load("NullObject", path); }
 		public static IntPtr NullObject_Clone(HandleRef self) => Native.Clone(self);
 		public static int NullObject_GetModifierCount(HandleRef self) => Native.Count(self, "Modifier");
 		public static int NullObject_GetIndexOfModifier(HandleRef self, HandleRef modifier) => Native.IndexOf(self, "Modifier", modifier);

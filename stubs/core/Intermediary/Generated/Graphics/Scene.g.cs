@@ -13,9 +13,6 @@ namespace Engine.Graphics
 		public static void delete_Scene(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_Scene__SWIG_0(string name) => Native.New("Scene", "Name", name);
 		public static IntPtr new_Scene__SWIG_1() => Native.New("Scene");
-		public static IntPtr Scene_Load(string path) { return Native.Load("Scene", path); }
-		public static IntPtr Scene_Import__SWIG_0(string path) { return Native.Load("Scene", path); }
-		public static IntPtr Scene_Import__SWIG_1(string path, ref global::Engine.Graphics.ImportOptions importOptions) { return Native.Load("Scene", path); }
 		public static IntPtr Scene_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr Scene_GetActiveCamera(HandleRef self) => Native.GetRef(self, "ActiveCamera");
 		public static void Scene_SetActiveCamera(HandleRef self, HandleRef camera) => Native.SetRef(self, "ActiveCamera", camera, false);

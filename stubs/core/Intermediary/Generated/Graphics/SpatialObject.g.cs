@@ -12,7 +12,6 @@ namespace Engine.Graphics
 		public static void delete_SpatialObject(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_SpatialObject__SWIG_0(string name) => Native.New("SpatialObject", "Name", name);
 		public static IntPtr new_SpatialObject__SWIG_1() => Native.New("SpatialObject");
-		public static void SpatialObject_Save(HandleRef self, string path) => Native.Save(self, path);
 		public static IntPtr SpatialObject_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr SpatialObject_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static void SpatialObject_SetName(HandleRef self, string name) => Native.Set(self, "Name", name);
