@@ -214,14 +214,18 @@ namespace Engine.CoreStandIn
 			AffineTransform result = AffineTransform.Identity;
 			foreach(XmlElement element in Children(node, null))
 			{
-				float[] v = element.LocalName == "node" ? null : Floats(element);
+				string kind = element.LocalName;
+				if(kind != "matrix" && kind != "translate" && kind != "scale" && kind != "rotate" && kind != "lookat")
+					continue;
+
+				float[] v = Floats(element);
+				if(v.Length < (kind == "matrix" ? 16 : kind == "lookat" ? 9 : kind == "rotate" ? 4 : 3))
+					throw new InvalidDataException("A <" + kind + "> of too few values");
+
 				AffineTransform step;
-				switch(element.LocalName)
+				switch(kind)
 				{
 					case "matrix":
-						if(v.Length < 16)
-							continue;
-
 						step = new AffineTransform(v[0], v[4], v[8], v[1], v[5], v[9], v[2], v[6], v[10], v[3], v[7], v[11]);
 						break;
 
