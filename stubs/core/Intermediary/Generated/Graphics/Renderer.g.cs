@@ -97,7 +97,6 @@ namespace Engine.Graphics
 		public static void Renderer_SetRenderBuffers(HandleRef self, HandleRef colorBuffer, HandleRef depthBuffer, HandleRef stencilBuffer) => Native.SetMany(self, "ColorBuffer", colorBuffer, "DepthBuffer", depthBuffer, "StencilBuffer", stencilBuffer);
 		public static void Renderer_CopyColorBufferTo__SWIG_0(HandleRef self, HandleRef map, int x, int y) { }
 		public static void Renderer_CopyColorBufferTo__SWIG_1(HandleRef self, HandleRef map, int x, int y, int left, int top, int width, int height) { }
-		public static IntPtr Renderer_ReadColorBuffer(HandleRef self) { return Native.Produce("Image", default(HandleRef)); }
 		public static void Renderer_PreloadMap(HandleRef self, string path) { }
 		public static void Renderer_DrawFullscreenQuad__SWIG_0(HandleRef self, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
 		public static void Renderer_DrawFullscreenQuad__SWIG_1(HandleRef self, HandleRef shader) { }

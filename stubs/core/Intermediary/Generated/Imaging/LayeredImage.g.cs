@@ -12,28 +12,18 @@ namespace Engine.Imaging
 		public static void delete_LayeredImage(HandleRef self) => Native.Delete(self);
 		public static IntPtr new_LayeredImage__SWIG_0() => Native.New("LayeredImage");
 		public static IntPtr new_LayeredImage__SWIG_1(int width, int height) => Native.New("LayeredImage", "Width", width, "Height", height);
-		public static IntPtr LayeredImage_FromTextureAtlas(HandleRef atlas) { return Native.Produce("LayeredImage", atlas); }
-		public static IntPtr LayeredImage_Load__SWIG_0(string path) { return Native.Load("LayeredImage", path); }
-		public static IntPtr LayeredImage_Load__SWIG_1(string path, out global::Engine.Imaging.ImageFormat format) { format = default; return Native.Load("LayeredImage", path); }
 		public static IntPtr LayeredImage_Clone(HandleRef self) => Native.Clone(self);
 		public static int LayeredImage_GetLayerCount(HandleRef self) => Native.Count(self, "Layer");
 		public static int LayeredImage_GetIndexOfLayer(HandleRef self, HandleRef layer) => Native.IndexOf(self, "Layer", layer);
 		public static IntPtr LayeredImage_GetLayer__SWIG_0(HandleRef self, int index) => Native.Item(self, "Layer", index);
 		public static IntPtr LayeredImage_GetLayer__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "Layer", name);
-		public static IntPtr LayeredImage_GetLayerAt(HandleRef self, int x, int y) => Native.GetRef(self, "LayerAt");
 		public static void LayeredImage_AddLayer(HandleRef self, HandleRef imageLayer) => Native.Add(self, "Layer", imageLayer, true);
 		public static void LayeredImage_InsertLayer(HandleRef self, int index, HandleRef imageLayer) => Native.Insert(self, "Layer", index, imageLayer, true);
 		public static bool LayeredImage_RemoveLayer(HandleRef self, HandleRef imageLayer) => Native.Remove(self, "Layer", imageLayer, true);
 		public static void LayeredImage_RemoveLayerAt(HandleRef self, int index) => Native.RemoveAt(self, "Layer", index);
 		public static void LayeredImage_ClearLayers(HandleRef self) => Native.Clear(self, "Layer");
-		public static void LayeredImage_ConvertTo__SWIG_0(HandleRef self, int format, float quality, bool errorDiffusion) { }
-		public static void LayeredImage_ConvertTo__SWIG_1(HandleRef self, int format, float quality) { }
-		public static void LayeredImage_ConvertTo__SWIG_2(HandleRef self, int format) { }
 		public static int LayeredImage_GetWidth(HandleRef self) => Native.Get(self, "Width", default(int));
 		public static int LayeredImage_GetHeight(HandleRef self) => Native.Get(self, "Height", default(int));
-		public static void LayeredImage_Resize__SWIG_0(HandleRef self, int width, int height) { }
-		public static void LayeredImage_Resize__SWIG_1(HandleRef self, int width, int height, int filter, float sharpness) { }
-		public static void LayeredImage_Resize__SWIG_2(HandleRef self, int width, int height, int filter) { }
 		public static void LayeredImage_SetSize(HandleRef self, int width, int height) => Native.SetMany(self, "Width", width, "Height", height);
 	}
 }

@@ -17,10 +17,6 @@ namespace Engine.Imaging
 		public static bool SubImage_InternalHasOwner(HandleRef self) => Native.HasOwner(self);
 		public static int SubImage_GetX(HandleRef self) => Native.Get(self, "X", default(int));
 		public static int SubImage_GetY(HandleRef self) => Native.Get(self, "Y", default(int));
-		public static int SubImage_GetLeft(HandleRef self) => Native.Get(self, "Left", default(int));
-		public static int SubImage_GetTop(HandleRef self) => Native.Get(self, "Top", default(int));
-		public static int SubImage_GetRight(HandleRef self) => Native.Get(self, "Right", default(int));
-		public static int SubImage_GetBottom(HandleRef self) => Native.Get(self, "Bottom", default(int));
 		public static bool SubImage_IsRotated(HandleRef self) => Native.Get(self, "Rotated", default(bool));
 	}
 }
