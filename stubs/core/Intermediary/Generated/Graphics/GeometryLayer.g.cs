@@ -14,24 +14,14 @@ namespace Engine.Graphics
 		public static IntPtr new_GeometryLayer__SWIG_0(string name) => Native.New("GeometryLayer", "Name", name);
 		public static IntPtr new_GeometryLayer__SWIG_1() => Native.New("GeometryLayer");
 		public static IntPtr new_GeometryLayer__SWIG_2(string name, int left, int top, int right, int bottom) => Native.New("GeometryLayer", "Name", name, "Left", left, "Top", top, "Right", right, "Bottom", bottom);
-		public static IntPtr GeometryLayer_FromImageLayer__SWIG_0(HandleRef imageLayer) { return Native.Produce("GeometryLayer", imageLayer); }
-		public static IntPtr GeometryLayer_FromImageLayer__SWIG_1(HandleRef imageLayer, HandleRef textureImageLayer) { return Native.Produce("GeometryLayer", imageLayer); }
 		public static IntPtr GeometryLayer_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr GeometryLayer_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static void GeometryLayer_SetName(HandleRef self, string name) => Native.Set(self, "Name", name);
 		public static bool GeometryLayer_InternalHasOwner(HandleRef self) => Native.HasOwner(self);
-		public static int GeometryLayer_GetIndex(HandleRef self) => Native.Get(self, "Index", default(int));
 		public static int GeometryLayer_GetLeft(HandleRef self) => Native.Get(self, "Left", default(int));
 		public static int GeometryLayer_GetTop(HandleRef self) => Native.Get(self, "Top", default(int));
 		public static int GeometryLayer_GetRight(HandleRef self) => Native.Get(self, "Right", default(int));
 		public static int GeometryLayer_GetBottom(HandleRef self) => Native.Get(self, "Bottom", default(int));
-		public static int GeometryLayer_GetX(HandleRef self) => Native.Get(self, "X", default(int));
-		public static int GeometryLayer_GetY(HandleRef self) => Native.Get(self, "Y", default(int));
-		public static int GeometryLayer_GetWidth(HandleRef self) => Native.Get(self, "Width", default(int));
-		public static int GeometryLayer_GetHeight(HandleRef self) => Native.Get(self, "Height", default(int));
-		public static void GeometryLayer_SetLocation(HandleRef self, int x, int y) => Native.SetMany(self, "X", x, "Y", y);
-		public static void GeometryLayer_SetSize(HandleRef self, int width, int height) => Native.SetMany(self, "Width", width, "Height", height);
-		public static void GeometryLayer_SetBounds(HandleRef self, int x, int y, int width, int height) => Native.SetMany(self, "X", x, "Y", y, "Width", width, "Height", height);
 		public static global::Engine.Math.AxisAlignedRectangle GeometryLayer_GetTextureBounds(HandleRef self) => Native.Get(self, "TextureBounds", default(global::Engine.Math.AxisAlignedRectangle));
 		public static void GeometryLayer_SetTextureBounds__SWIG_0(HandleRef self, ref global::Engine.Math.AxisAlignedRectangle bounds) => Native.Set(self, "TextureBounds", bounds);
 		public static void GeometryLayer_SetTextureBounds__SWIG_1(HandleRef self, ref global::Engine.Math.AxisAlignedRectangle bounds, bool rotated) => Native.Set(self, "TextureBounds", bounds);

@@ -14,26 +14,17 @@ namespace Engine.Graphics
 		public static IntPtr new_LayeredGeometry__SWIG_1() => Native.New("LayeredGeometry");
 		public static void delete_LayeredGeometry(HandleRef self) => Native.Delete(self);
 		public static IntPtr LayeredGeometry_FromGeometry(HandleRef geometry) { return Native.Produce("LayeredGeometry", geometry); }
-		public static IntPtr LayeredGeometry_CreateFrom__SWIG_0(HandleRef layeredImage, int padding, bool pow2) { return Native.Produce("LayeredGeometry", layeredImage, "Padding", padding, "Pow2", pow2); }
-		public static IntPtr LayeredGeometry_CreateFrom__SWIG_1(HandleRef layeredImage, int padding) { return Native.Produce("LayeredGeometry", layeredImage, "Padding", padding); }
-		public static IntPtr LayeredGeometry_FromLayeredImage(HandleRef layeredImage) { return Native.Produce("LayeredGeometry", layeredImage); }
 		public static IntPtr LayeredGeometry_Load(string path) { return Native.Load("LayeredGeometry", path); }
-		public static IntPtr LayeredGeometry_Import__SWIG_0(string path, int padding, bool pow2) { return Native.Load("LayeredGeometry", path); }
-		public static IntPtr LayeredGeometry_Import__SWIG_1(string path, int padding) { return Native.Load("LayeredGeometry", path); }
-		public static IntPtr LayeredGeometry_Import__SWIG_2(string path) { return Native.Load("LayeredGeometry", path); }
 		public static IntPtr LayeredGeometry_Clone(HandleRef self) => Native.Clone(self);
 		public static int LayeredGeometry_GetLayerCount(HandleRef self) => Native.Count(self, "Layer");
 		public static int LayeredGeometry_GetIndexOfLayer(HandleRef self, HandleRef layer) => Native.IndexOf(self, "Layer", layer);
 		public static IntPtr LayeredGeometry_GetLayer__SWIG_0(HandleRef self, int index) => Native.Item(self, "Layer", index);
 		public static IntPtr LayeredGeometry_GetLayer__SWIG_1(HandleRef self, string name) => Native.FindItem(self, "Layer", name);
-		public static IntPtr LayeredGeometry_GetLayerAt(HandleRef self, int x, int y) => Native.GetRef(self, "LayerAt");
 		public static void LayeredGeometry_AddLayer(HandleRef self, HandleRef geometryLayer) => Native.Add(self, "Layer", geometryLayer, true);
 		public static void LayeredGeometry_InsertLayer(HandleRef self, int index, HandleRef geometryLayer) => Native.Insert(self, "Layer", index, geometryLayer, true);
 		public static bool LayeredGeometry_RemoveLayer(HandleRef self, HandleRef geometryLayer) => Native.Remove(self, "Layer", geometryLayer, true);
 		public static void LayeredGeometry_RemoveLayerAt(HandleRef self, int index) => Native.RemoveAt(self, "Layer", index);
 		public static void LayeredGeometry_ClearLayers(HandleRef self) => Native.Clear(self, "Layer");
-		public static void LayeredGeometry_ImportLayers(HandleRef self, HandleRef layeredImage, HandleRef textureAtlas) { }
-		public static void LayeredGeometry_Apply(HandleRef self, HandleRef layeredImage, HandleRef textureImage, bool addLayers) { }
 		public static global::Engine.Math.AffineTransform LayeredGeometry_GetTransformation(HandleRef self) => Native.Get(self, "Transformation", Defaults.Identity);
 		public static void LayeredGeometry_SetTransformation(HandleRef self, ref global::Engine.Math.AffineTransform transformation) => Native.Set(self, "Transformation", transformation);
 		public static global::Engine.Math.Matrix4 LayeredGeometry_GetProjectionMatrix(HandleRef self) => Native.Get(self, "ProjectionMatrix", Defaults.Identity4);
@@ -64,7 +55,5 @@ namespace Engine.Graphics
 		public static IntPtr LayeredGeometry_GetShader(HandleRef self) => Native.GetRef(self, "Shader");
 		public static void LayeredGeometry_SetShader__SWIG_0(HandleRef self, HandleRef shader) => Native.SetRef(self, "Shader", shader, true);
 		public static void LayeredGeometry_SetShader__SWIG_1(HandleRef self, string name) => Native.SetNew(self, "Shader", "Shader", name);
-		public static void LayeredGeometry_Render__SWIG_0(HandleRef self) { }
-		public static void LayeredGeometry_Render__SWIG_1(HandleRef self, HandleRef renderer) { }
 	}
 }

@@ -40,23 +40,5 @@ namespace Engine.Graphics
 		public static float RenderableFont_GetShadowOpacity(HandleRef self) => Native.Get(self, "ShadowOpacity", default(float));
 		public static void RenderableFont_SetShadowOpacity(HandleRef self, float opacity) => Native.Set(self, "ShadowOpacity", opacity);
 		public static IntPtr RenderableFont_GetGlyphMap(HandleRef self) => Native.GetRef(self, "GlyphMap");
-		public static void RenderableFont_Type__SWIG_0(HandleRef self, string text, int x, int y, ref global::Engine.Imaging.Color3 color) { }
-		public static void RenderableFont_Type__SWIG_1(HandleRef self, string text, int x, int y, ref global::Engine.Imaging.Color3 color, float opacity) { }
-		public static void RenderableFont_Type__SWIG_2(HandleRef self, string text, int x, int y, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
-		public static void RenderableFont_Type__SWIG_3(HandleRef self, string text, float x, float y, ref global::Engine.Imaging.Color3 color) { }
-		public static void RenderableFont_Type__SWIG_4(HandleRef self, string text, float x, float y, ref global::Engine.Imaging.Color3 color, float opacity) { }
-		public static void RenderableFont_Type__SWIG_5(HandleRef self, string text, float x, float y, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
-		public static void RenderableFont_Type__SWIG_6(HandleRef self, string text, int x, int y, int alignment, ref global::Engine.Imaging.Color3 color) { }
-		public static void RenderableFont_Type__SWIG_7(HandleRef self, string text, int x, int y, int alignment, ref global::Engine.Imaging.Color3 color, float opacity) { }
-		public static void RenderableFont_Type__SWIG_8(HandleRef self, string text, int x, int y, int alignment, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
-		public static void RenderableFont_Type__SWIG_9(HandleRef self, string text, float x, float y, int alignment, ref global::Engine.Imaging.Color3 color) { }
-		public static void RenderableFont_Type__SWIG_10(HandleRef self, string text, float x, float y, int alignment, ref global::Engine.Imaging.Color3 color, float opacity) { }
-		public static void RenderableFont_Type__SWIG_11(HandleRef self, string text, float x, float y, int alignment, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
-		public static void RenderableFont_Type__SWIG_12(HandleRef self, string text, int x, int y, int width, int height, int alignment, ref global::Engine.Imaging.Color3 color) { }
-		public static void RenderableFont_Type__SWIG_13(HandleRef self, string text, int x, int y, int width, int height, int alignment, ref global::Engine.Imaging.Color3 color, float opacity) { }
-		public static void RenderableFont_Type__SWIG_14(HandleRef self, string text, int x, int y, int width, int height, int alignment, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
-		public static void RenderableFont_Type__SWIG_15(HandleRef self, string text, float x, float y, float width, float height, int alignment, ref global::Engine.Imaging.Color3 color) { }
-		public static void RenderableFont_Type__SWIG_16(HandleRef self, string text, float x, float y, float width, float height, int alignment, ref global::Engine.Imaging.Color3 color, float opacity) { }
-		public static void RenderableFont_Type__SWIG_17(HandleRef self, string text, float x, float y, float width, float height, int alignment, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
 	}
 }

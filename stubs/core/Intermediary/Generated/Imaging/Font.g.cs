@@ -70,12 +70,5 @@ namespace Engine.Imaging
 		public static void Font_SetFontEffects(HandleRef self, int effects) => Native.Set(self, "FontEffects", effects);
 		public static int Font_GetGlyphOrigin(HandleRef self) => Native.Get(self, "GlyphOrigin", default(int));
 		public static void Font_SetGlyphOrigin(HandleRef self, int origin) => Native.Set(self, "GlyphOrigin", origin);
-		public static int Font_GetGlyphHeight(HandleRef self) => Native.Get(self, "GlyphHeight", default(int));
-		public static int Font_GetLineHeight(HandleRef self) => Native.Get(self, "LineHeight", default(int));
-		public static void Font_GetTextSize(HandleRef self, string text, out int width, out int height) { width = default; height = default; }
-		public static int Font_GetTextWidth(HandleRef self, string text) => Native.Get(self, "TextWidth", default(int));
-		public static int Font_GetTextHeight(HandleRef self, string text) => Native.Get(self, "TextHeight", default(int));
-		public static string Font_BreakText(HandleRef self, string text, int width) { return Native.Get(self, "BreakText", default(string)); }
-		public static void Font_Type(HandleRef self, string text, int x, int y, int color, HandleRef image) { }
 	}
 }
