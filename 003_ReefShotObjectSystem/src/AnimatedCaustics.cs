@@ -243,8 +243,8 @@ namespace ReefShot.ObjectSystem
 				// already rendered.
 				options.PreProcessEnabled = false;
 				options.PostProcessEnabled = false;
-				options.LayerMask = (int)RenderLayers.Top;
-				options.RenderMask = (int)renderCategories_;
+				options.LayerMask = RenderLayers.Top;
+				options.RenderMask = renderCategories_;
 				GameWorld.Scene.Render(null, null, shader_, options);
 			}
 		}

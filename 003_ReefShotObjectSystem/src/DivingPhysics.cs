@@ -9,6 +9,7 @@ using Engine.Graphics;
 using Engine.Math;
 using Engine.ObjectSystem;
 using Engine.Physics;
+using Category = Engine.Framework.DebugCategory;
 
 namespace ReefShot.ObjectSystem
 {
@@ -55,8 +56,8 @@ namespace ReefShot.ObjectSystem
 			// Height or Radius do not resize it.
 			Shape shape = new Shape(new Sphere(Vector3.Zero, height_ * 0.5f));
 			ghost_ = new Ghost("ReefShot.ObjectSystem.DivingPhysics.Ghost", shape);
-			ghost_.CollisionCategory = collisionCategory_;
-			ghost_.CollisionMask = collisionMask_;
+			ghost_.CollisionCategory = (int)collisionCategory_;
+			ghost_.CollisionMask = (int)collisionMask_;
 			// The ghost only reports contacts; RecoverFromPenetration moves it out of other
 			// colliders instead of the dynamics world.
 			ghost_.CollisionResponse = false;

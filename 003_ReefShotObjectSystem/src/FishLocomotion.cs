@@ -6,6 +6,7 @@ using Engine.Imaging;
 using Engine.Math;
 using Engine.Framework;
 using System.ComponentModel;
+using Category = Engine.Framework.DebugCategory;
 
 namespace ReefShot.ObjectSystem
 {

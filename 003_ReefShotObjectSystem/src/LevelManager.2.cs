@@ -1492,9 +1492,9 @@ namespace ReefShot.ObjectSystem
 						{
 							Console.WriteLine("WARNING! {0}.GroupName should be empty", gameObject.Name);
 						}
-						if (!Functions.ApproxEquals(gameObject.Rotation.X, Functions.Radians(90.0f)) ||
-							(gameObject.Rotation.Y != 0.0f) ||
-							(gameObject.Rotation.Z != 0.0f))
+						if (!Functions.ApproxEquals(gameObject.Rotation.Pitch, Functions.Radians(90.0f)) ||
+							(gameObject.Rotation.Yaw != 0.0f) ||
+							(gameObject.Rotation.Roll != 0.0f))
 						{
 							Console.WriteLine("WARNING! {0}.Rotation should be (90 0 0)", gameObject.Name);
 						}

@@ -11,5 +11,6 @@ namespace ReefShot.ObjectSystem
         Pursuit,
         FollowWaypoints,
         RandomWaypoints,
+        None,
     }
 }

@@ -754,7 +754,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 		switch(e.Layer)
 			{
 			// Game GUI
-			case RenderLayer.GUI:
+			case RenderLayers.GUI:
 				// Paint light shaft
 				PaintLightShaft(e.Renderer);
 
@@ -2139,7 +2139,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 					{
 					taskGeometry_.Layers[i].Transformation = transformation;
 					taskGeometry_.Layers[i].Visible = !secretTask &&
-						(int)levelTask.Difficulty >= i + 1;
+						(int)levelTask.Difficulty >= i - (int)TaskElement.NoStar + 1;
 					} // for
 				taskGeometry_.Layers[(int)TaskElement.Pointer].Visible = secretTask;
 				taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Visible = false;

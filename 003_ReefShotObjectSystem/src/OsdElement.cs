@@ -27,5 +27,18 @@ namespace ReefShot.ObjectSystem
         PhotoFrame,
         PoiFrame,
         SecretIcon,
+        PoiMarker,
+        PoiMarkerThrobber,
+        SecretPointerThrobber,
+        FishPointerThrobber,
+        ArtifactPointerThrobber,
+        WaypointPointerThrobber,
+        SideQuestPointerThrobber,
+        FinishPointerThrobber,
+        EpisodeName,
+        PoiName,
+        OxygenMeterColor,
+        PhotoCounter,
+        Score,
     }
 }

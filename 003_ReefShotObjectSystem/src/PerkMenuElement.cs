@@ -44,5 +44,27 @@ namespace ReefShot.ObjectSystem
         ExtraAirIconUnknown,
         ExtraAirIconNormal,
         ExtraAirIconHover,
+
+        Frame,
+        PriceFrame,
+
+        AutofocusUnavailable,
+        AutofocusAvailable,
+        AutofocusHighlighted,
+        FindFishUnavailable,
+        FindFishAvailable,
+        FindFishHighlighted,
+        FindArtifactUnavailable,
+        FindArtifactAvailable,
+        FindArtifactHighlighted,
+        FindSecretUnavailable,
+        FindSecretAvailable,
+        FindSecretHighlighted,
+        ExtraPhotosUnavailable,
+        ExtraPhotosAvailable,
+        ExtraPhotosHighlighted,
+        ExtraAirUnavailable,
+        ExtraAirAvailable,
+        ExtraAirHighlighted,
     }
 }

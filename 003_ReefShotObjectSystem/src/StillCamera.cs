@@ -636,7 +636,7 @@ namespace ReefShot.ObjectSystem
 			RenderOptions renderOptions = RenderOptions.Default;
 			// Render layers selected by mask 0xE000 are left out of the photo, as are editor
 			// helpers.
-			renderOptions.LayerMask &= ~0xE000;
+			renderOptions.LayerMask &= ~(RenderLayers)0xE000;
 			renderOptions.RenderFlags &= ~RenderFlags.Helpers;
 
 			scene.Render(null, renderOptions);

@@ -25,6 +25,15 @@ namespace ReefShot.ObjectSystem
         /// <summary>
         /// Icon of face of sunken I.C.E. archieved in warehouse.
         /// </summary>
-        GlobalTaskPieceIcon
+        GlobalTaskPieceIcon,
+
+        NoStar,
+        OneStar,
+        TwoStars,
+        ThreeStars,
+        FourStars,
+        Pointer,
+        TaskPiece,
+        TaskUnknown
     }
 }

@@ -340,7 +340,7 @@ namespace ReefShot.ObjectSystem
 			base.OnRenderLayer( e );
 
 			// Work being done on Interface-Layer
-			if ( e.Layer == Layer.Interface )
+			if ( e.Layer == RenderLayers.GUI )
 			{
 				// Draw information background if visible
 				if ( geometry_ != null && this.InformationVisible )

@@ -49,6 +49,17 @@ namespace ReefShot.ObjectSystem
 
         ShotRatingIcon,
 
-        PerfectFocusIcon
+        PerfectFocusIcon,
+
+        Focus,
+        NoStar,
+        OneStar,
+        TwoStars,
+        ThreeStars,
+        FourStars,
+        Stars,
+        PerfectFocus,
+        RecordOn,
+        ZoomControl
     }
 }

@@ -20,5 +20,15 @@ namespace Engine.Framework
 		/// Output of the particle renderer.
 		/// </summary>
 		public const int ParticleRenderer = 3;
+
+		/// <summary>
+		/// Output of the player's diving physics.
+		/// </summary>
+		public const int Player = 4;
+
+		/// <summary>
+		/// Output of the creatures' locomotion physics.
+		/// </summary>
+		public const int Physics = 5;
 	}
 }

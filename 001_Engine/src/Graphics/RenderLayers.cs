@@ -38,6 +38,9 @@ namespace Engine.Graphics
 		/// <summary>Drawn last, on top.</summary>
 		Top = 0x0400,
 
+		/// <summary>The game's on-screen display, drawn over the scene and left out of photos.</summary>
+		GUI = 0x4000,
+
 		/// <summary>Objects not drawn into the main view.</summary>
 		Hidden = 0x8000,
 
