@@ -396,7 +396,7 @@ namespace ReefShot.ObjectSystem
 		{
 			get
 			{
-				if (focusMode_ == FocusMode.Manual) { return 0.0f; }
+				if (focusMode_ == FocusMode.Auto) { return 0.0f; }
 				// A high exponent keeps the factor tiny near the sharp point: |focus| 0.6 gives
 				// about 0.047, just inside the 0.05 limit, while the perfect limit 0.00004 needs
 				// |focus| under about 0.185.
@@ -414,7 +414,7 @@ namespace ReefShot.ObjectSystem
 		{
 			get
 			{
-				if (focusMode_ == FocusMode.Manual) { return true; }
+				if (focusMode_ == FocusMode.Auto) { return true; }
 				return DefocusFactor <= defocusLimit_;
 			}
 		}
@@ -429,7 +429,7 @@ namespace ReefShot.ObjectSystem
 		{
 			get
 			{
-				if (focusMode_ == FocusMode.Manual) { return true; }
+				if (focusMode_ == FocusMode.Auto) { return true; }
 				return DefocusFactor <= defocusLimitPerfect_;
 			}
 		}
@@ -564,7 +564,7 @@ namespace ReefShot.ObjectSystem
 				return;
 			}
 
-			if (focusMode_ != FocusMode.Manual && focusingStartTime_ < 0.0f)
+			if (focusMode_ != FocusMode.Auto && focusingStartTime_ < 0.0f)
 			{
 				focusingStartTime_ = GameWorld.Time;
 				focus_ = -1.0f;
@@ -596,9 +596,9 @@ namespace ReefShot.ObjectSystem
 				return;
 			}
 
-			// In Auto or other non-manual modes a shot needs a focusing cycle in progress; calling
+			// In Manual or other non-auto modes a shot needs a focusing cycle in progress; calling
 			// this without StartFocusing does nothing, with no sound.
-			if (focusMode_ != FocusMode.Manual && focusingStartTime_ < 0.0f) { return; }
+			if (focusMode_ != FocusMode.Auto && focusingStartTime_ < 0.0f) { return; }
 
 			focusVoice_.Stop();
 
@@ -824,17 +824,17 @@ namespace ReefShot.ObjectSystem
 
 			#region Focusing
 
-			if (focusMode_ != FocusMode.Manual && focusingStartTime_ >= 0.0f)
+			if (focusMode_ != FocusMode.Auto && focusingStartTime_ >= 0.0f)
 			{
 				// focus_ follows a sine that starts at -1 (phase -pi/2), reaches 0 after a quarter
 				// period and +1 at half a period. With speed 1.0 it is in focus (|focus| small)
 				// around t = 0.25 s.
 				focus_ = (float)Math.Sin((e.Time - focusingStartTime_) * focusingSpeed_ * (2.0f * (float)Math.PI) - 0.5f * (float)Math.PI);
 
-				if (focusMode_ == FocusMode.Auto)
+				if (focusMode_ == FocusMode.Manual)
 				{
 					// Same phase as above; reaching pi is three quarters of a period (0.75 s at
-					// speed 1.0), when focus_ is back near 0 on the falling side, and Auto mode
+					// speed 1.0), when focus_ is back near 0 on the falling side, and Manual mode
 					// fires the shot itself.
 					if ((e.Time - focusingStartTime_) * focusingSpeed_ * (2.0f * (float)Math.PI) - 0.5f * (float)Math.PI >= (float)Math.PI)
 					{
