@@ -6,7 +6,6 @@ namespace ReefShot.Tests.World
 {
     // The diver breathes from the cylinder every frame (PlayerControl through DivingPhysics); the
     // level manager finishes the level as failed when the cylinder is empty.
-    [Collection("World")]
     public class AirTests
     {
         [Fact]

@@ -5,18 +5,14 @@ using Engine.Graphics;
 using Engine.Math;
 using Engine.ObjectSystem;
 using ReefShot.ObjectSystem;
-using Xunit;
 
 namespace ReefShot.Tests.World
 {
-    // The world tests share the current renderer and the project's database, so they run alone.
-    [CollectionDefinition("World", DisableParallelization = true)]
-    public class WorldCollection { }
-
     // A level as a world file lists it (jobs.md 3.1, 3.8): the level manager and perk manager on the
     // world, the diver "player" with its camera, diving physics, controls and still camera, and
-    // photo subjects with a ScoredItem. The test plays the level director: it enters the first
-    // point of interest and opens its first series of tasks.
+    // photo subjects with a ScoredItem. It is built in code: GameWorld.Load's serializer looks types
+    // up from the entry assembly too, which the test host has none of. The test plays the level
+    // director: it enters the first point of interest and opens its first series of tasks.
     sealed class DiveSite : IDisposable
     {
         static GLRenderer renderer_;
@@ -57,7 +53,7 @@ namespace ReefShot.Tests.World
             World.GameObjects.Add(Diver);
         }
 
-        public static readonly string[] PerkColumns = { "AutofocusPrice", "AutofocusAmount", "FindFishPrice",
+        static readonly string[] PerkColumns = { "AutofocusPrice", "AutofocusAmount", "FindFishPrice",
             "FindArtifactPrice", "FindSecretPrice", "ExtraPhotosPrice", "ExtraPhotosAmount", "ExtraAirPrice" };
 
         static PerkManager PricedPerkManager(int[] prices)

@@ -4,7 +4,6 @@ using ReefShot.ObjectSystem;
 namespace ReefShot.Tests.World
 {
     // Perks are bought with the level's score at the prices of the project's Perks table.
-    [Collection("World")]
     public class PerkTests
     {
         //                                   autofocus  fish artifact secret  photos    air

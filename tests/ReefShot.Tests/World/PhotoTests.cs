@@ -10,7 +10,6 @@ namespace ReefShot.Tests.World
 {
     // The diver's still camera takes photos; the level manager rates the subjects in view
     // (ScoredItem) and credits the open task the photo fits.
-    [Collection("World")]
     public class PhotoTests
     {
         const string WaitsForActiveCamera = "Waits for issue7-scene: the core stand-in's Scene.ActiveCamera " +
