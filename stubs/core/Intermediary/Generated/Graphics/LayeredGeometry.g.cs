@@ -14,7 +14,6 @@ namespace Engine.Graphics
 		public static IntPtr new_LayeredGeometry__SWIG_1() => Native.New("LayeredGeometry");
 		public static void delete_LayeredGeometry(HandleRef self) => Native.Delete(self);
 		public static IntPtr LayeredGeometry_FromGeometry(HandleRef geometry) { return Native.Produce("LayeredGeometry", geometry); }
-		public static IntPtr LayeredGeometry_Load(string path) { return Native.Load("LayeredGeometry", path); }
 		public static IntPtr LayeredGeometry_Clone(HandleRef self) => Native.Clone(self);
 		public static int LayeredGeometry_GetLayerCount(HandleRef self) => Native.Count(self, "Layer");
 		public static int LayeredGeometry_GetIndexOfLayer(HandleRef self, HandleRef layer) => Native.IndexOf(self, "Layer", layer);
