@@ -134,7 +134,7 @@ namespace ReefShot.Tests.World
 
         // The shot button (PlayerControl): in auto focus a press shoots; in manual focus a press
         // starts focusing and the release shoots.
-        [Fact(Skip = WaitsForActiveCamera + "; and for issue7-io (input handler over a window)")]
+        [Fact(Skip = WaitsForActiveCamera)]
         public void WithTheAutofocusPerkTheShotButtonTakesAShot()
         {
             using (var site = new DiveSite(new[] { 2, 1, 0, 0, 0, 5, 6, 3 }, ("clownfish", 1)))
