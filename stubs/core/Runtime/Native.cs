@@ -422,7 +422,7 @@ namespace Engine.CoreStandIn
 		/// Stores a value; an object the receiver owned under that key is deleted when replaced. A
 		/// handle is stored as a reference to its object.
 		/// </summary>
-		private static void Replace(NativeObject target, string key, object value)
+		private static void Replace(NativeObject target, string key, object value, bool freeOwned = true)
 		{
 			if(value is HandleRef)
 				value = Find((HandleRef)value);
@@ -431,7 +431,7 @@ namespace Engine.CoreStandIn
 			if(target.Bag.TryGetValue(key, out previous) && previous != value)
 			{
 				NativeObject old = previous as NativeObject;
-				if(old != null && old.Owner == target)
+				if(freeOwned && old != null && old.Owner == target)
 					Free(old);
 			}
 
@@ -479,7 +479,9 @@ namespace Engine.CoreStandIn
 				if(own && item != null)
 					Adopt(target, item);
 
-				Replace(target, key, item);
+				// A reference set without ownership (a scene's active camera) leaves the previous
+				// object alone, even when the receiver owns it through a list.
+				Replace(target, key, item, own);
 			}
 		}
 

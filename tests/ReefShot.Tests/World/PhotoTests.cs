@@ -12,9 +12,6 @@ namespace ReefShot.Tests.World
     // (ScoredItem) and credits the open task the photo fits.
     public class PhotoTests
     {
-        const string WaitsForActiveCamera = "Waits for issue7-scene: the core stand-in's Scene.ActiveCamera " +
-            "setter frees the camera it replaces, so StillCamera.TakeShot cannot give the scene its camera back";
-
         // Manual focus: the shot button starts the focus sweep, which is sharp a quarter second later.
         static void Focus(DiveSite site)
         {
@@ -23,7 +20,7 @@ namespace ReefShot.Tests.World
                 site.Step(0.05f);
         }
 
-        [Fact(Skip = WaitsForActiveCamera)]
+        [Fact]
         public void AFocusedShotRatesTheSubjectInViewAndCreditsItsTask()
         {
             using (var site = new DiveSite(("clownfish", 2)))
@@ -90,7 +87,7 @@ namespace ReefShot.Tests.World
             }
         }
 
-        [Fact(Skip = WaitsForActiveCamera)]
+        [Fact]
         public void OnlyAFocusedShotRatedAtLeastTheTaskDifficultyCreditsIt()
         {
             using (var site = new DiveSite(("grouper", 4)))
@@ -134,7 +131,7 @@ namespace ReefShot.Tests.World
 
         // The shot button (PlayerControl): in auto focus a press shoots; in manual focus a press
         // starts focusing and the release shoots.
-        [Fact(Skip = WaitsForActiveCamera)]
+        [Fact]
         public void WithTheAutofocusPerkTheShotButtonTakesAShot()
         {
             using (var site = new DiveSite(new[] { 2, 1, 0, 0, 0, 5, 6, 3 }, ("clownfish", 1)))
