@@ -6,7 +6,6 @@ namespace ReefShot.Tests.Framework
 {
     // The options page changes the player's options while the game runs; the game passes the
     // gains on to its sound system (ReefShotGame hands its options to Game.Options).
-    [Collection("Game")]
     public class GameOptionsTests
     {
         [Fact]

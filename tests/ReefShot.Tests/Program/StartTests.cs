@@ -6,7 +6,6 @@ namespace ReefShot.Tests.Program
 {
     // The main window creates the game on its handle (MainForm); with no start state named on the
     // command line the game opens the main menu, whose intro a click skips to the title page.
-    [Collection("Game")]
     public class StartTests
     {
         [Fact]
