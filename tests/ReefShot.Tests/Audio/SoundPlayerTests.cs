@@ -65,5 +65,19 @@ namespace ReefShot.Tests.Audio
                 Assert.False(missing.Playing);
             }
         }
+
+        [Fact]
+        public void AWorldsAudioEnvironmentTakesVoicesOfTheCurrentSoundSystem()
+        {
+            // The on-screen display adds its alert voice to the world's environment when a level loads.
+            using (var system = new ALSoundSystem())
+            using (var world = new global::Engine.ObjectSystem.GameWorld("reef"))
+            {
+                system.MakeCurrent();
+                var alert = new Voice("sounds\\alert.wav");
+                world.Environment.Voices.Add(alert);
+                Assert.Equal(world.Environment, alert.Owner);
+            }
+        }
     }
 }

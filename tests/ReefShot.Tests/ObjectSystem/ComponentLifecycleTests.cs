@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Engine.Framework;
+using Engine.Graphics;
 using Engine.ObjectSystem;
 using Xunit;
 
@@ -18,6 +19,7 @@ namespace ReefShot.Tests.ObjectSystem
             protected override void OnLoad(LoadEventArgs e) { Calls.Add("load"); }
             protected override void OnStart(EventArgs e) { Calls.Add("start"); }
             protected override void OnUpdate(UpdateEventArgs e) { Calls.Add("update " + e.Time); }
+            protected override void OnRenderLayer(RenderEventArgs e) { Calls.Add("layer " + (int)e.Layer); }
         }
 
         [Fact]
@@ -64,6 +66,25 @@ namespace ReefShot.Tests.ObjectSystem
             Assert.Null(marker.GameObject);
             Assert.Null(diver.Marker);
             Assert.False(diver.Components.ContainsItemOfType(typeof(Marker)));
+        }
+
+        [Fact]
+        public void PaintingAWorldGivesItsComponentsEachRenderLayerInTurn()
+        {
+            using (var renderer = new GLRenderer(IntPtr.Zero, global::Engine.Imaging.PixelFormat.R8G8B8, DepthStencilFormat.Depth24Stencil8, 0, 0))
+            using (var world = new GameWorld("reef"))
+            {
+                var probe = new Probe();
+                world.Components.Add(probe);
+                probe.Calls.Clear();
+
+                var options = RenderOptions.Default;
+                options.LayerMask = RenderLayers.Opaque | RenderLayers.GUI;
+                world.Paint(renderer, options);
+
+                // The on-screen display and the screen effects draw from the GUI layer.
+                Assert.Equal(new[] { "layer " + (int)RenderLayers.Opaque, "layer " + (int)RenderLayers.GUI }, probe.Calls);
+            }
         }
     }
 }

@@ -68,6 +68,44 @@ namespace Engine.Audio
 				clock.Tick(Native.Get(self, "Suspended", false));
 		}
 
+		public static IntPtr new_Environment__SWIG_0(string name)
+		{
+			return OfCurrentSystem(Native.New("Environment", "Name", name));
+		}
+
+		public static IntPtr new_Environment__SWIG_1()
+		{
+			return OfCurrentSystem(Native.New("Environment"));
+		}
+
+		public static IntPtr new_Listener(string name)
+		{
+			return OfCurrentSystem(Native.New("Listener", "Name", name));
+		}
+
+		public static IntPtr new_Filter()
+		{
+			return OfCurrentSystem(Native.New("Filter"));
+		}
+
+		public static IntPtr new_LowPassFilter()
+		{
+			return OfCurrentSystem(Native.New("LowPassFilter"));
+		}
+
+		/// <summary>
+		/// Environments, listeners and filters belong to the sound system current when they are
+		/// made, as sounds do; the environment's lists accept only voices and listeners of its own
+		/// system.
+		/// </summary>
+		private static IntPtr OfCurrentSystem(IntPtr handle)
+		{
+			NativeObject system = Native.Find(SoundSystem_GetCurrent());
+			if(system != null)
+				Native.Find(handle).Bag["SoundSystem"] = system;
+			return handle;
+		}
+
 		/// <summary>
 		/// A sound of the current sound system (or a standalone one with its own clock), with the
 		/// length of its file; a missing file gives a sound of length 0.

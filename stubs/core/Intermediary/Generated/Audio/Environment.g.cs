@@ -10,8 +10,6 @@ namespace Engine.Audio
 	internal static partial class Intermediary
 	{
 		public static void delete_Environment(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_Environment__SWIG_0(string name) => Native.New("Environment", "Name", name);
-		public static IntPtr new_Environment__SWIG_1() => Native.New("Environment");
 		public static IntPtr Environment_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr Environment_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static void Environment_SetName(HandleRef self, string name) => Native.Set(self, "Name", name);

@@ -10,7 +10,6 @@ namespace Engine.Audio
 	internal static partial class Intermediary
 	{
 		public static void delete_Filter(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_Filter() => Native.New("Filter");
 		public static IntPtr Filter_Clone(HandleRef self) => Native.Clone(self);
 		public static IntPtr Filter_GetSoundSystem(HandleRef self) => Native.GetRef(self, "SoundSystem");
 	}

@@ -11,7 +11,6 @@ namespace Engine.Audio
 	{
 		public static void delete_Listener(HandleRef self) => Native.Delete(self);
 		public static IntPtr Listener_GetOwner(HandleRef self) => Native.Owner(self);
-		public static IntPtr new_Listener(string name) => Native.New("Listener", "Name", name);
 		public static IntPtr Listener_GetName(HandleRef self) => Native.GetString(self, "Name");
 		public static void Listener_SetName(HandleRef self, string arg1) => Native.Set(self, "Name", arg1);
 		public static bool Listener_InternalHasOwner(HandleRef self) => Native.HasOwner(self);

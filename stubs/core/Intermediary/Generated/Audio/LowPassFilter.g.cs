@@ -11,7 +11,6 @@ namespace Engine.Audio
 	{
 		public static IntPtr LowPassFilter_SWIGUpcast(IntPtr cPtr) => cPtr;
 		public static void delete_LowPassFilter(HandleRef self) => Native.Delete(self);
-		public static IntPtr new_LowPassFilter() => Native.New("LowPassFilter");
 		public static IntPtr LowPassFilter_Clone(HandleRef self) => Native.Clone(self);
 		public static void LowPassFilter_Gain_set(HandleRef self, float arg1) => Native.Set(self, "Gain", arg1);
 		public static float LowPassFilter_Gain_get(HandleRef self) => Native.Get(self, "Gain", 1f);

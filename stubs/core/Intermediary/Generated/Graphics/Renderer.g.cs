@@ -95,8 +95,6 @@ namespace Engine.Graphics
 		public static void Renderer_PreloadMap(HandleRef self, string path) { }
 		public static void Renderer_DrawFullscreenQuad__SWIG_0(HandleRef self, ref global::Engine.Imaging.Color3 color, float opacity, int blendMode) { }
 		public static void Renderer_DrawFullscreenQuad__SWIG_1(HandleRef self, HandleRef shader) { }
-		public static void Renderer_DrawGeometry__SWIG_0(HandleRef self, HandleRef geometry, ref global::Engine.Math.AffineTransform transformation, ref global::Engine.Math.Matrix4 viewProjectionMatrix, HandleRef material) { }
-		public static void Renderer_DrawGeometry__SWIG_1(HandleRef self, HandleRef geometry, ref global::Engine.Math.AffineTransform transformation, ref global::Engine.Math.Matrix4 viewProjectionMatrix, HandleRef material, HandleRef shader, bool depthTest, int depthMask) { }
 		public static void Renderer_DrawTriangle__SWIG_4(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color3 color, float opacity) { }
 		public static void Renderer_DrawTriangleOutline(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, HandleRef projector, ref global::Engine.Imaging.Color3 color, float opacity) { }
 		public static void Renderer_DrawQuad__SWIG_4(HandleRef self, ref global::Engine.Math.Vector3 v0, ref global::Engine.Math.Vector3 v1, ref global::Engine.Math.Vector3 v2, ref global::Engine.Math.Vector3 v3, HandleRef projector, bool depthTest, ref global::Engine.Imaging.Color3 color, float opacity) { }

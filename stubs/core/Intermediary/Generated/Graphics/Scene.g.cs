@@ -105,24 +105,6 @@ namespace Engine.Graphics
 		public static void Scene_ClearBackground__SWIG_5(HandleRef self, HandleRef renderer, int colorMask, bool depthMask, bool stencilMask) { }
 		public static void Scene_ClearBackground__SWIG_6(HandleRef self, HandleRef renderer, int colorMask, bool depthMask) { }
 		public static void Scene_ClearBackground__SWIG_7(HandleRef self, HandleRef renderer, int colorMask) { }
-		public static void Scene_Render__SWIG_0(HandleRef self) { }
-		public static void Scene_Render__SWIG_1(HandleRef self, ref global::Engine.Graphics.RenderOptions options) { }
-		public static void Scene_Render__SWIG_2(HandleRef self, HandleRef renderer) { }
-		public static void Scene_Render__SWIG_3(HandleRef self, HandleRef renderer, ref global::Engine.Graphics.RenderOptions options) { }
-		public static void Scene_Render__SWIG_4(HandleRef self, HandleRef projector, ref global::Engine.Math.Plane clipPlane) { }
-		public static void Scene_Render__SWIG_5(HandleRef self, HandleRef projector, ref global::Engine.Math.Plane clipPlane, HandleRef shader) { }
-		public static void Scene_Render__SWIG_6(HandleRef self, HandleRef projector, ref global::Engine.Math.Plane clipPlane, HandleRef shader, ref global::Engine.Graphics.RenderOptions options) { }
-		public static void Scene_Render__SWIG_7(HandleRef self, HandleRef renderer, HandleRef projector, ref global::Engine.Math.Plane clipPlane) { }
-		public static void Scene_Render__SWIG_8(HandleRef self, HandleRef renderer, HandleRef projector, ref global::Engine.Math.Plane clipPlane, HandleRef shader) { }
-		public static void Scene_Render__SWIG_9(HandleRef self, HandleRef renderer, HandleRef projector, ref global::Engine.Math.Plane clipPlane, HandleRef shader, ref global::Engine.Graphics.RenderOptions options) { }
-		public static void Scene_Render__SWIG_10(HandleRef self, HandleRef projector) { }
-		public static void Scene_Render__SWIG_11(HandleRef self, HandleRef projector, IntPtr clipPlanes, int nClipPlanes) { }
-		public static void Scene_Render__SWIG_12(HandleRef self, HandleRef projector, IntPtr clipPlanes, int nClipPlanes, HandleRef shader) { }
-		public static void Scene_Render__SWIG_13(HandleRef self, HandleRef projector, IntPtr clipPlanes, int nClipPlanes, HandleRef shader, ref global::Engine.Graphics.RenderOptions options) { }
-		public static void Scene_Render__SWIG_14(HandleRef self, HandleRef renderer, HandleRef projector) { }
-		public static void Scene_Render__SWIG_15(HandleRef self, HandleRef renderer, HandleRef projector, IntPtr clipPlanes, int nClipPlanes) { }
-		public static void Scene_Render__SWIG_16(HandleRef self, HandleRef renderer, HandleRef projector, IntPtr clipPlanes, int nClipPlanes, HandleRef shader) { }
-		public static void Scene_Render__SWIG_17(HandleRef self, HandleRef renderer, HandleRef projector, IntPtr clipPlanes, int nClipPlanes, HandleRef shader, ref global::Engine.Graphics.RenderOptions options) { }
 		public static global::Engine.Graphics.Scene.InternalRenderLayerDelegate Scene_GetRenderLayerCallback(HandleRef self) => Native.Get(self, "RenderLayerCallback", default(global::Engine.Graphics.Scene.InternalRenderLayerDelegate));
 		public static void Scene_SetRenderLayerCallback(HandleRef self, global::Engine.Graphics.Scene.InternalRenderLayerDelegate layerCallback) => Native.Set(self, "RenderLayerCallback", layerCallback);
 	}
