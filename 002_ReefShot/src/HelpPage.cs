@@ -11,6 +11,11 @@ namespace ReefShot
 	/// </summary>
 	public class HelpPage : Page
 	{
+		public HelpPage()
+		{
+			LoadLayeredImage("interface\\help.psd");
+		}
+
 		[Browsable(false)]
 		public GameWorld GameWorld
 		{

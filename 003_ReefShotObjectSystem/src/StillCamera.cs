@@ -953,7 +953,8 @@ namespace ReefShot.ObjectSystem
 				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image.Width, image.Height, image.Pitch, System.Drawing.Imaging.PixelFormat.Format32bppRgb, image.Data))
 				{
 					// PropertyItem has no public constructor, so one is created via reflection; if
-					// that fails the photo is saved without a date tag.
+					// that or setting the tag fails (libgdiplus supports no tags) the photo is saved
+					// without a date tag.
 					ConstructorInfo ctor = typeof(PropertyItem).GetConstructor(
 						BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
 					if (ctor != null)
@@ -965,7 +966,8 @@ namespace ReefShot.ObjectSystem
 						propertyItem.Type = 2;
 						propertyItem.Value = Encoding.ASCII.GetBytes(dateTaken.ToString("yyyy:MM:dd HH:mm:ss") + '\0');
 						propertyItem.Len = propertyItem.Value.Length;
-						bitmap.SetPropertyItem(propertyItem);
+						try { bitmap.SetPropertyItem(propertyItem); }
+						catch (NotSupportedException) { }
 					}
 
 					foreach (ImageCodecInfo imageCodecInfo in ImageCodecInfo.GetImageEncoders())

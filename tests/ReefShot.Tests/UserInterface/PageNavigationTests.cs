@@ -62,5 +62,19 @@ namespace ReefShot.Tests.UserInterface
                 Assert.Equal(new[] { "play" }, clicks);
             }
         }
+
+        // Pause -> Help shows the help page's layered image; Escape goes back to the game.
+        [Fact]
+        public void TheHelpPageShowsItsImageAndEscapeLeavesIt()
+        {
+            using (var menu = new InGameMenu())
+            {
+                menu.ActivePage = menu.HelpPage;
+
+                Assert.True(menu.HelpPage.Geometry.Layers["Background"].Visible);
+                menu.RaiseKeyReleasedEvent(Key(KeyCode.Escape));
+                Assert.Null(menu.ActivePage);
+            }
+        }
     }
 }

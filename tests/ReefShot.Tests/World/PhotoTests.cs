@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Engine.Input;
 using Engine.Math;
@@ -116,6 +119,37 @@ namespace ReefShot.Tests.World
                 // A subject without FishBehavior is photographed for a task once.
                 Assert.False(grouper.Components.OfType<ScoredItem>().Active);
             }
+        }
+
+        // Record mode saves each shot as a JPEG in the user's pictures folder, on a thread of its own.
+        [Fact]
+        public void ARecordedShotIsSavedAsAJpegInThePhotosFolder()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), "Reef Shot Photos");
+            Directory.CreateDirectory(folder);
+            var before = new HashSet<string>(Directory.GetFiles(folder));
+            using (var site = new DiveSite())
+            {
+                site.Start();
+                site.Camera.RecordMode = true;
+                Focus(site);
+                site.Camera.TakeShot();
+            }
+
+            string photo = null;
+            for (int i = 0; i < 100 && photo == null; i++)
+            {
+                Thread.Sleep(100);
+                photo = Directory.GetFiles(folder, "reef-*.jpg").FirstOrDefault(file => !before.Contains(file) && new FileInfo(file).Length > 0);
+            }
+            Assert.NotNull(photo);
+            Thread.Sleep(200);
+            using (var image = System.Drawing.Image.FromFile(photo))
+            {
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
+                Assert.Equal(new System.Drawing.Size(1024, 683), image.Size);
+            }
+            File.Delete(photo);
         }
 
         sealed class Window : Form
