@@ -284,6 +284,12 @@ namespace Engine.ObjectSystem
 				xmlWriter.WriteElementString("ScriptPath", ScriptPath);
 			}
 			
+			// The database comes before the components: a component reads it when it joins the
+			// world (LevelManager's tasks).
+			if (database_ != null && database_.Tables.Count > 0) {
+				database_.WriteXml(xmlWriter, System.Data.XmlWriteMode.WriteSchema);
+			}
+
 			xmlWriter.WriteStartElement("Components");
 			foreach (var component in Components) {
 				// Script components are left out here. The script is written separately as
@@ -295,10 +301,6 @@ namespace Engine.ObjectSystem
 				}
 			}
 			xmlWriter.WriteEndElement();
-
-			if (database_ != null && database_.Tables.Count > 0) {
-				database_.WriteXml(xmlWriter, System.Data.XmlWriteMode.WriteSchema);
-			}
 
 			xmlWriter.WriteStartElement("GameObjects");
 			if (gameObjects_ != null) {
