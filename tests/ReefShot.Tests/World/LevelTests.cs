@@ -79,28 +79,55 @@ namespace ReefShot.Tests.World
             }
         }
 
+        // Through the game: Dive on the map, the prologue, the briefing; the points of interest in
+        // turn; the level's end shows the debriefing, whose Continue records the reef as completed
+        // and the next as available.
         [Fact]
-        public void FinishingTheLastPointOfInterestEndsTheLevelAsSucceeded()
+        public void FinishingTheLastPointOfInterestEndsTheDiveAndUnlocksTheNextReef()
         {
-            using (var level = new ShippedLevel("reef1"))
+            ShippedLevel.GiveTheDomainAnEntryAssembly();
+            Savegame.Delete();
+            using (var form = new Form())
+            using (var game = new ReefShotGame(form.Handle, ReefShotOptions.Instance, false))
             {
-                int succeeded = 0, globalTasks = 0;
-                level.Level.LevelSucceeded += (sender, e) => succeeded++;
-                level.Level.GlobalTaskCompleted += (sender, e) => globalTasks++;
+                game.RaiseLoadEvent();
+                LevelInfo reef1 = game.Levels[0];
+                game.GameState.Finish(reef1);
+                game.Update();
+                Assert.IsType<CutsceneState>(game.GameState);
+                game.GameState.Finish(reef1);
+                game.Update();
+                var state = (ReefShotWorldState)game.GameState;
+                while (state.GameWorld == null)
+                {
+                    game.Paint();
+                    game.Update();
+                }
+                state.Menu.ActivePage = null;
 
+                var level = new ShippedLevel(state.GameWorld);
+                int globalTasks = 0;
+                level.Level.GlobalTaskCompleted += (sender, e) => globalTasks++;
                 level.Photograph(level["coral1"]);
                 level.Photograph(level["clownfish1"]);
                 Assert.Equal("wreck", level.Level.CurrentPoiName);
                 Assert.Equal(new[] { "starfish" }, level.Level.IncompleteActiveTasks.Select(task => task.PrefabName));
-                Assert.Equal(0, succeeded);
+                Assert.False(level.Level.IsFinished);
 
                 level.Photograph(level["starfish1"]);
-
-                Assert.Equal(1, succeeded);
                 Assert.True(level.Level.IsSucceeded);
                 // The coral and the starfish together make the global task.
                 Assert.Equal(1, globalTasks);
+                Assert.IsType<Debriefing>(state.Menu.ActivePage);
+                // What the debriefing's Continue does.
+                state.GameWorld.Finish(WorldFinishStatus.Complete);
+                game.Update();
+
+                Assert.IsType<MapPage>(((ReefShotMenuState)game.GameState).Menu.ActivePage);
+                Assert.Equal(LevelStatus.Completed, Savegame.Instance.Levels["reef1"]);
+                Assert.Equal(LevelStatus.Available, Savegame.Instance.Levels["reef2"]);
             }
+            Savegame.Delete();
         }
 
         [Fact]

@@ -17,10 +17,10 @@ namespace ReefShot.Tests.World
         static GLRenderer renderer_;
         float time_;
 
-        public readonly GameWorld World;
-        public readonly LevelManager Level;
-        public readonly GameObject Diver;
-        public readonly StillCamera Camera;
+        public GameWorld World;
+        public LevelManager Level;
+        public GameObject Diver;
+        public StillCamera Camera;
         // What the world printed while it loaded (LevelManager's checks).
         public readonly string LoadOutput;
 
@@ -39,13 +39,24 @@ namespace ReefShot.Tests.World
             Console.SetOut(output);
             try
             {
-                World = GameWorld.Load("worlds\\" + name + ".world");
+                Play(GameWorld.Load("worlds\\" + name + ".world"));
             }
             finally
             {
                 Console.SetOut(console);
             }
             LoadOutput = output.ToString();
+        }
+
+        // A level the game has loaded (ReefShotWorldState).
+        public ShippedLevel(GameWorld world)
+        {
+            Play(world);
+        }
+
+        void Play(GameWorld world)
+        {
+            World = world;
             Level = World.Components.OfType<LevelManager>();
             Diver = World.GameObjects.TryGetNamedItem("player");
             Camera = Diver.Components.OfType<StillCamera>();
@@ -55,7 +66,7 @@ namespace ReefShot.Tests.World
 
         // GameWorld.Load's serializer looks component types up in the entry assembly too, as in the
         // game; the test host has none, so this domain is given one: a program that does nothing.
-        static void GiveTheDomainAnEntryAssembly()
+        public static void GiveTheDomainAnEntryAssembly()
         {
             if (Assembly.GetEntryAssembly() != null)
                 return;
