@@ -11,22 +11,6 @@ namespace ReefShot.Tests.Input
     // and axes that menus and the diver's controls poll.
     public class InputHandlerTests
     {
-        sealed class Window : Form
-        {
-            public void Key(Keys key, bool down)
-            {
-                if (down)
-                    OnKeyDown(new System.Windows.Forms.KeyEventArgs(key));
-                else
-                    OnKeyUp(new System.Windows.Forms.KeyEventArgs(key));
-            }
-
-            public void Move(int x, int y)
-            {
-                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
-            }
-        }
-
         [Fact]
         public void KeysOfTheWindowReachTheHandlerAndItsBindingsOnCapture()
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Engine.Input;
 using Engine.UserInterface;
+using ReefShot.Tests.Graphics;
 using Xunit;
 
 namespace ReefShot.Tests.UserInterface
@@ -67,6 +68,7 @@ namespace ReefShot.Tests.UserInterface
         [Fact]
         public void TheHelpPageShowsItsImageAndEscapeLeavesIt()
         {
+            GameRenderer.MakeCurrent();
             using (var menu = new InGameMenu())
             {
                 menu.ActivePage = menu.HelpPage;

@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using Engine.Framework;
-using Engine.Graphics;
 using Engine.Math;
 using Engine.ObjectSystem;
 using ReefShot.ObjectSystem;
+using ReefShot.Tests.Graphics;
 
 namespace ReefShot.Tests.World
 {
@@ -15,7 +15,6 @@ namespace ReefShot.Tests.World
     // director: it enters the first point of interest and opens its first series of tasks.
     sealed class DiveSite : IDisposable
     {
-        static GLRenderer renderer_;
         float time_;
 
         public readonly GameWorld World = new GameWorld("reef");
@@ -33,9 +32,7 @@ namespace ReefShot.Tests.World
         public DiveSite(int[] perkPrices, params (string Prefab, int Difficulty)[] poiTasks)
         {
             // TakeShot renders through the current renderer, as the game's one GL renderer.
-            if (renderer_ == null)
-                renderer_ = new GLRenderer(IntPtr.Zero, global::Engine.Imaging.PixelFormat.R8G8B8, DepthStencilFormat.Depth24Stencil8, 0, 0);
-            renderer_.MakeCurrent();
+            GameRenderer.MakeCurrent();
 
             var table = new DataTable("PoiTasks");
             table.Columns.Add("PoiName", typeof(string));

@@ -5,6 +5,7 @@ using Engine.Input;
 using Engine.Math;
 using Engine.ObjectSystem;
 using ReefShot.ObjectSystem;
+using ReefShot.Tests.Input;
 using Xunit;
 
 namespace ReefShot.Tests.World
@@ -159,10 +160,7 @@ namespace ReefShot.Tests.World
             {
                 GameObject fish = level["clownfish1"];
                 level.Diver.Position = fish.Position - new Vector3(0, 0, 8);
-                level.Camera.StartFocusing();
-                for (int i = 0; i < 5; i++)
-                    level.Step(0.05f);
-                level.Camera.TakeShot();
+                level.Shoot();
                 // The fish flees from the point 6 m in front of the camera.
                 Vector3 fleePoint = level.Diver.Position + level.Diver.Forward * 6;
                 Vector3 start = fish.Position;
@@ -173,17 +171,6 @@ namespace ReefShot.Tests.World
                 // At its top speed (0.6 m/s) straight away from it; wandering covers half as much.
                 float away = Vector3.Dot(fish.Position - start, Vector3.Normalize(start - fleePoint));
                 Assert.True(away > 1.2f, away.ToString());
-            }
-        }
-
-        sealed class Window : Form
-        {
-            public void Key(Keys key, bool down)
-            {
-                if (down)
-                    OnKeyDown(new System.Windows.Forms.KeyEventArgs(key));
-                else
-                    OnKeyUp(new System.Windows.Forms.KeyEventArgs(key));
             }
         }
 

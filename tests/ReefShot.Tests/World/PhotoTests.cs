@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Engine.Input;
 using Engine.Math;
 using ReefShot.ObjectSystem;
+using ReefShot.Tests.Input;
 using Xunit;
 
 namespace ReefShot.Tests.World
@@ -150,17 +151,6 @@ namespace ReefShot.Tests.World
                 Assert.Equal(new System.Drawing.Size(1024, 683), image.Size);
             }
             File.Delete(photo);
-        }
-
-        sealed class Window : Form
-        {
-            public void Key(Keys key, bool down)
-            {
-                if (down)
-                    OnKeyDown(new System.Windows.Forms.KeyEventArgs(key));
-                else
-                    OnKeyUp(new System.Windows.Forms.KeyEventArgs(key));
-            }
         }
 
         // The shot button (PlayerControl): in auto focus a press shoots; in manual focus a press

@@ -2,11 +2,11 @@ using System;
 using System.CodeDom.Compiler;
 using System.IO;
 using System.Reflection;
-using Engine.Graphics;
 using Engine.Math;
 using Engine.ObjectSystem;
 using Microsoft.CSharp;
 using ReefShot.ObjectSystem;
+using ReefShot.Tests.Graphics;
 
 namespace ReefShot.Tests.World
 {
@@ -14,7 +14,6 @@ namespace ReefShot.Tests.World
     // worlds\<name>.world, which compiles and attaches the level script, then the world's updates.
     sealed class ShippedLevel : IDisposable
     {
-        static GLRenderer renderer_;
         float time_;
 
         public GameWorld World;
@@ -30,9 +29,7 @@ namespace ReefShot.Tests.World
             // The game adds its world components' assembly for scripts and the world reader.
             Script.ReferencedAssemblies.Add(typeof(LevelManager).Assembly);
             // The on-screen display, the tutorial and the camera need the game's one renderer.
-            if (renderer_ == null)
-                renderer_ = new GLRenderer(IntPtr.Zero, global::Engine.Imaging.PixelFormat.R8G8B8, DepthStencilFormat.Depth24Stencil8, 0, 0);
-            renderer_.MakeCurrent();
+            GameRenderer.MakeCurrent();
 
             TextWriter console = Console.Out;
             var output = new StringWriter();
@@ -87,17 +84,23 @@ namespace ReefShot.Tests.World
             World.Update(time_, timeStep);
         }
 
-        // Places the diver a few metres in front of a subject, looking at it, focuses (manual focus
-        // is sharp a quarter second into the sweep) and takes the photo; then lets the flash recharge.
+        // Places the diver a few metres in front of a subject, looking at it, takes the photo and
+        // lets the flash recharge.
         public void Photograph(GameObject subject)
         {
             Diver.Position = subject.Position - new Vector3(0, 0, 4);
+            Shoot();
+            for (int i = 0; i < 21; i++)
+                Step(0.1f);
+        }
+
+        // Focuses (manual focus is sharp a quarter second into the sweep) and takes the photo.
+        public void Shoot()
+        {
             Camera.StartFocusing();
             for (int i = 0; i < 5; i++)
                 Step(0.05f);
             Camera.TakeShot();
-            for (int i = 0; i < 21; i++)
-                Step(0.1f);
         }
 
         public void Dispose()
