@@ -131,6 +131,41 @@ namespace ReefShot.Tests.World
             Savegame.Delete();
         }
 
+        // The debriefing's Continue after the last reef ends the game: the epilogue, which leads
+        // to the end credits, or in demo mode the demo end page.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CompletingTheLastReefEndsTheGame(bool demoMode)
+        {
+            ShippedLevel.GiveTheDomainAnEntryAssembly();
+            Savegame.Delete();
+            using (var form = new Form())
+            using (var game = new ReefShotGame(form.Handle, ReefShotOptions.Instance, demoMode))
+            {
+                game.RaiseLoadEvent();
+                game.GameState.Finish(game.Levels.Last());
+                game.Update();
+                var state = (ReefShotWorldState)game.GameState;
+                while (state.GameWorld == null)
+                {
+                    game.Paint();
+                    game.Update();
+                }
+                state.Menu.ActivePage = null;
+
+                state.GameWorld.Finish(WorldFinishStatus.Complete);
+                game.Update();
+
+                Assert.Equal(LevelStatus.Completed, Savegame.Instance.Levels["reef2"]);
+                if (demoMode)
+                    Assert.IsType<DemoEndPage>(((ReefShotMenuState)game.GameState).Menu.ActivePage);
+                else
+                    Assert.IsType<CutsceneState>(game.GameState);
+            }
+            Savegame.Delete();
+        }
+
         [Fact]
         public void NearTheSecretItsTasksOpenAndItClosesWhenTheyAreDone()
         {
