@@ -98,13 +98,7 @@ namespace ReefShot.Tests.World
                 Assert.IsType<CutsceneState>(game.GameState);
                 game.GameState.Finish(reef1);
                 game.Update();
-                var state = (ReefShotWorldState)game.GameState;
-                while (state.GameWorld == null)
-                {
-                    game.Paint();
-                    game.Update();
-                }
-                state.Menu.ActivePage = null;
+                var state = Dive(game);
 
                 var level = new ShippedLevel(state.GameWorld);
                 int globalTasks = 0;
@@ -131,6 +125,19 @@ namespace ReefShot.Tests.World
             Savegame.Delete();
         }
 
+        // The briefing loads the level's world; its Continue closes the briefing and the dive begins.
+        static ReefShotWorldState Dive(ReefShotGame game)
+        {
+            var state = (ReefShotWorldState)game.GameState;
+            while (state.GameWorld == null)
+            {
+                game.Paint();
+                game.Update();
+            }
+            state.Menu.ActivePage = null;
+            return state;
+        }
+
         // The debriefing's Continue after the last reef ends the game: the epilogue, which leads
         // to the end credits, or in demo mode the demo end page.
         [Theory]
@@ -146,13 +153,7 @@ namespace ReefShot.Tests.World
                 game.RaiseLoadEvent();
                 game.GameState.Finish(game.Levels.Last());
                 game.Update();
-                var state = (ReefShotWorldState)game.GameState;
-                while (state.GameWorld == null)
-                {
-                    game.Paint();
-                    game.Update();
-                }
-                state.Menu.ActivePage = null;
+                var state = Dive(game);
 
                 state.GameWorld.Finish(WorldFinishStatus.Complete);
                 game.Update();
