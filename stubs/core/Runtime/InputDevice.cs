@@ -1,6 +1,8 @@
 // Stand-in for the native core library (core.dll): the keyboard and mouse of an input handler. The
 // window handle given to the handler is a WinForms control; its key and mouse events are queued and
-// delivered, as the engine's key codes and callbacks, when the game calls Capture.
+// delivered, as the engine's key codes and callbacks, when the game calls Capture. The relative mouse
+// axes are the pointer's own motion: near the window's edge the system pointer is moved back to the
+// centre, and it is hidden over the window, as the game draws its own cursor at the handler's position.
 namespace Engine.CoreStandIn
 {
 	using System;
@@ -11,7 +13,9 @@ namespace Engine.CoreStandIn
 	/// <summary>
 	/// The input state of one input handler, kept as its payload. Events of the window are queued
 	/// as they come; <see cref="Capture"/> applies them to the state in order and calls the
-	/// handler's callbacks, so input reaches the game synchronously, once per frame.
+	/// handler's callbacks, so input reaches the game synchronously, once per frame. The absolute
+	/// mouse position is the handler's own: it starts at the control's centre, each motion moves it
+	/// and it stays inside the mouse area.
 	/// </summary>
 	/// <remarks>
 	/// Key codes are the values of System.Windows.Forms.Keys. The generic Shift, Ctrl and Alt keys
@@ -62,6 +66,10 @@ namespace Engine.CoreStandIn
 		private Rectangle area_;
 		private int mouseX_;
 		private int mouseY_;
+		private bool pointerKnown_;
+		private int pointerX_;
+		private int pointerY_;
+		private Cursor cursor_;
 		private int wheel_;
 		private int relativeX_;
 		private int relativeY_;
@@ -79,16 +87,53 @@ namespace Engine.CoreStandIn
 			if(control_ == null)
 				return;
 
-			Point position = control_.PointToClient(Control.MousePosition);
-			mouseX_ = position.X;
-			mouseY_ = position.Y;
+			mouseX_ = control_.ClientSize.Width / 2;
+			mouseY_ = control_.ClientSize.Height / 2;
+			cursor_ = control_.Cursor;
+			control_.Cursor = BlankCursor();
 			control_.KeyDown += HandleKeyDown;
 			control_.KeyUp += HandleKeyUp;
 			control_.KeyPress += HandleKeyPress;
 			control_.MouseDown += HandleMouseDown;
 			control_.MouseUp += HandleMouseUp;
 			control_.MouseMove += HandleMouseMove;
+			control_.MouseLeave += HandleMouseLeave;
 			control_.MouseWheel += HandleMouseWheel;
+		}
+
+		/// <summary>
+		/// A cursor that shows nothing: a 32x32 cursor file with a transparent mask.
+		/// </summary>
+		private static Cursor BlankCursor()
+		{
+			using(System.IO.MemoryStream file = new System.IO.MemoryStream())
+			using(System.IO.BinaryWriter writer = new System.IO.BinaryWriter(file))
+			{
+				// File header (a cursor, one image) and the image's entry: 32x32, hotspot 0,0.
+				writer.Write((short)0);
+				writer.Write((short)2);
+				writer.Write((short)1);
+				writer.Write(32 | 32 << 8);
+				writer.Write(0);
+				writer.Write(40 + 8 + 128 + 128);
+				writer.Write(22);
+				// Bitmap header (twice the height: colour bits, then mask bits), 1 bit a pixel.
+				writer.Write(40);
+				writer.Write(32);
+				writer.Write(64);
+				writer.Write((short)1);
+				writer.Write((short)1);
+				writer.Write(new byte[24]);
+				// Palette black and white, colour bits 0, mask bits 1 (transparent).
+				writer.Write(0);
+				writer.Write(0xFFFFFF);
+				writer.Write(new byte[128]);
+				for(int i = 0; i < 128; ++i)
+					writer.Write((byte)0xFF);
+
+				file.Position = 0;
+				return new Cursor(file);
+			}
 		}
 
 		/// <summary>
@@ -105,7 +150,10 @@ namespace Engine.CoreStandIn
 			control_.MouseDown -= HandleMouseDown;
 			control_.MouseUp -= HandleMouseUp;
 			control_.MouseMove -= HandleMouseMove;
+			control_.MouseLeave -= HandleMouseLeave;
 			control_.MouseWheel -= HandleMouseWheel;
+			if(!control_.IsDisposed)
+				control_.Cursor = cursor_;
 		}
 
 		/// <summary>
@@ -223,9 +271,52 @@ namespace Engine.CoreStandIn
 				Enqueue(EventKind.ButtonUp, button, e.X, e.Y);
 		}
 
+		/// <summary>
+		/// Queues the pointer's motion since its last position (X and Y of the event hold the
+		/// motion); a pointer that just came over the control has moved nothing yet. Near the
+		/// control's edge, in its outer tenth, the pointer is moved back to the centre, so the
+		/// motion goes on.
+		/// </summary>
 		private void HandleMouseMove(object sender, MouseEventArgs e)
 		{
-			Enqueue(EventKind.Move, 0, e.X, e.Y);
+			int motionX, motionY;
+			lock(sync_)
+			{
+				motionX = pointerKnown_ ? e.X - pointerX_ : 0;
+				motionY = pointerKnown_ ? e.Y - pointerY_ : 0;
+				pointerKnown_ = true;
+				pointerX_ = e.X;
+				pointerY_ = e.Y;
+			}
+
+			if(motionX != 0 || motionY != 0)
+				Enqueue(EventKind.Move, 0, motionX, motionY);
+
+			Size size = control_.ClientSize;
+			if(e.X < size.Width / 10 || e.X >= size.Width - size.Width / 10 || e.Y < size.Height / 10 || e.Y >= size.Height - size.Height / 10)
+				MovePointer(size.Width / 2, size.Height / 2);
+		}
+
+		private void HandleMouseLeave(object sender, EventArgs e)
+		{
+			lock(sync_)
+				pointerKnown_ = false;
+		}
+
+		/// <summary>
+		/// Moves the system pointer to a point of the control. The move is no motion.
+		/// </summary>
+		private void MovePointer(int x, int y)
+		{
+			lock(sync_)
+			{
+				pointerKnown_ = true;
+				pointerX_ = x;
+				pointerY_ = y;
+			}
+
+			if(control_.IsHandleCreated && control_.Visible)
+				Cursor.Position = control_.PointToScreen(new Point(x, y));
 		}
 
 		private void HandleMouseWheel(object sender, MouseEventArgs e)
@@ -345,7 +436,20 @@ namespace Engine.CoreStandIn
 		internal void SetMouseArea(int x, int y, int width, int height)
 		{
 			lock(sync_)
+			{
 				area_ = new Rectangle(x, y, width, height);
+				ClampPosition();
+			}
+		}
+
+		/// <summary>
+		/// Keeps the mouse position inside the mouse area.
+		/// </summary>
+		private void ClampPosition()
+		{
+			Rectangle area = Area;
+			mouseX_ = System.Math.Max(area.Left, System.Math.Min(area.Right - 1, mouseX_));
+			mouseY_ = System.Math.Max(area.Top, System.Math.Min(area.Bottom - 1, mouseY_));
 		}
 
 		private Rectangle Area
@@ -445,7 +549,7 @@ namespace Engine.CoreStandIn
 		}
 
 		/// <summary>
-		/// Moves the mouse to a position in the mouse area (and the system cursor with it). The
+		/// Moves the mouse to a position in the mouse area (and the system pointer with it). The
 		/// move is no motion: the relative axes do not change.
 		/// </summary>
 		internal void SetPosition(int x, int y)
@@ -456,11 +560,12 @@ namespace Engine.CoreStandIn
 				Rectangle area = Area;
 				mouseX_ = area.X + x;
 				mouseY_ = area.Y + y;
+				ClampPosition();
 				point = new Point(mouseX_, mouseY_);
 			}
 
-			if(control_ != null && control_.IsHandleCreated && control_.Visible)
-				Cursor.Position = control_.PointToScreen(point);
+			if(control_ != null)
+				MovePointer(point.X, point.Y);
 		}
 
 		internal void SetAbsolute(int axis, int value)
@@ -589,10 +694,11 @@ namespace Engine.CoreStandIn
 				}
 				else
 				{
-					motion[0] = item.X - mouseX_;
-					motion[1] = item.Y - mouseY_;
-					mouseX_ = item.X;
-					mouseY_ = item.Y;
+					motion[0] = item.X;
+					motion[1] = item.Y;
+					mouseX_ += item.X;
+					mouseY_ += item.Y;
+					ClampPosition();
 				}
 
 				relativeX_ += motion[0];

@@ -71,5 +71,37 @@ namespace ReefShot.Tests.Input
                 Assert.Equal(0, InputHandler.GetAxisRelative("YawRel"));
             }
         }
+
+        [Fact]
+        public void MouseLookGoesOnPastTheWindowsEdgeWhileTheCursorStaysInTheMouseArea()
+        {
+            using (var window = new Window { ClientSize = new System.Drawing.Size(400, 300) })
+            using (var game = new ReefShotGame(window.Handle, ReefShotOptions.Instance, false))
+            {
+                window.Show();
+                Cursor.Position = window.PointToScreen(new System.Drawing.Point(200, 150));
+                window.Push(0, 0);
+                int yaw = 0, pitch = 0;
+                for (int i = 0; i < 20; i++)
+                {
+                    window.Push(40, 20);
+                    game.Update();
+                    yaw += InputHandler.GetAxisRelative("YawRel");
+                    pitch += InputHandler.GetAxisRelative("PitchRel");
+                }
+
+                // Twice the window's width and more than its height, while the game's cursor
+                // stops at the mouse area's edge and comes back from there at once.
+                Assert.Equal(800, yaw);
+                Assert.Equal(400, pitch);
+                var area = game.Renderer.Viewport;
+                Assert.Equal(area.Width - 1, InputHandler.GetMouseAxisAbsolute(Axis.X));
+                Assert.Equal(area.Height - 1, InputHandler.GetMouseAxisAbsolute(Axis.Y));
+
+                window.Push(-40, 0);
+                game.Update();
+                Assert.Equal(area.Width - 41, InputHandler.GetMouseAxisAbsolute(Axis.X));
+            }
+        }
     }
 }

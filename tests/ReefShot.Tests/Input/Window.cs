@@ -18,5 +18,15 @@ namespace ReefShot.Tests.Input
         {
             OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
         }
+
+        // Moves the system pointer of the shown window by (dx, dy) from wherever it is and raises
+        // the move where it lands.
+        public void Push(int dx, int dy)
+        {
+            var point = PointToClient(Cursor.Position);
+            point.Offset(dx, dy);
+            Cursor.Position = PointToScreen(point);
+            Move(point.X, point.Y);
+        }
     }
 }
