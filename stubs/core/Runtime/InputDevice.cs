@@ -297,6 +297,9 @@ namespace Engine.CoreStandIn
 				MovePointer(size.Width / 2, size.Height / 2);
 		}
 
+		/// <summary>
+		/// The pointer left the control: its next position over it is no motion.
+		/// </summary>
 		private void HandleMouseLeave(object sender, EventArgs e)
 		{
 			lock(sync_)
