@@ -24,9 +24,9 @@ public class ALSoundSystem : SoundSystem {
 
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // Deletes when called through Dispose() or when this wrapper owns the native object. A
-      // finalizer on a non-owning wrapper only clears the pointer.
-      if (disposing || swigCMemOwn) {
+      // Deletes only when this wrapper owns the native object. A non-owning wrapper only clears
+      // the pointer.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
