@@ -74,10 +74,9 @@ namespace Engine.Audio
         protected virtual void Dispose(bool disposing) {
             // Makes Dispose idempotent: a second call sees a zero handle and does nothing.
             if(swigCPtr.Handle != IntPtr.Zero) {
-                // An explicit Dispose deletes the native object even when this wrapper does not
-                // own it. The finalizer path (disposing false) deletes only when swigCMemOwn is
-                // set.
-                if(disposing || swigCMemOwn) {
+                // The native object is deleted only when this wrapper owns it, whether through an
+                // explicit Dispose or the finalizer.
+                if(swigCMemOwn) {
                     Delete();
                     swigCMemOwn = false;
                 }
