@@ -67,8 +67,8 @@ public class SoundSystem : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // Explicit disposal deletes even without ownership. Finalization deletes only when owned.
-      if (disposing || swigCMemOwn) {
+      // Explicit disposal and finalization both delete only when owned.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
