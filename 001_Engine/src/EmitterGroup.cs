@@ -76,7 +76,7 @@ namespace Engine
             {
                 if (swigCPtr.Handle != IntPtr.Zero)
                 {
-                    if (disposing || swigCMemOwn)
+                    if (swigCMemOwn)
                     {
                         Delete();
                         swigCMemOwn = false;
