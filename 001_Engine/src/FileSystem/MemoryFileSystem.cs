@@ -30,7 +30,7 @@ public class MemoryFileSystem : VirtualFileSystem {
   /// </summary>
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
