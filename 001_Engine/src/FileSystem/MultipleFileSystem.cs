@@ -18,7 +18,7 @@ public class MultipleFileSystem : VirtualFileSystem {
 
   protected override void Dispose(bool disposing) {
     if(swigCPtr.Handle != System.IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
