@@ -23,8 +23,8 @@ public class StreamFileSystem : VirtualFileSystem {
 
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // Explicit disposal deletes regardless of ownership; finalization deletes only owned memory.
-      if (disposing || swigCMemOwn) {
+      // Only owned memory is deleted; borrowed native objects are left to their owner.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
