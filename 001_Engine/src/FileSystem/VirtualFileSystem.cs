@@ -71,7 +71,7 @@ namespace Engine.FileSystem {
 
     protected virtual void Dispose(bool disposing) {
       if (swigCPtr.Handle != IntPtr.Zero) {
-        if (disposing || swigCMemOwn) {
+        if (swigCMemOwn) {
           Delete();
           swigCMemOwn = false;
         }
