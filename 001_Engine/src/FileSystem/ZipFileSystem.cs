@@ -31,7 +31,7 @@ public class ZipFileSystem : VirtualFileSystem {
   /// </summary>
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
