@@ -124,9 +124,8 @@ namespace Engine.Framework
 				return false;
 			string relativePath = GetRelativePath( fileInfo.FullName );
 			// Percent from bytes done, capped at 100; e.g. 250 of 1000 bytes gives 25. A zero
-			// totalSize_ never gets here, since a total of zero means no buildable files were
-			// found.
-			ReportProgress( System.Math.Min( (int)( processedSize * 100 / totalSize ), 100 ), relativePath );
+			// totalSize reports 0, since there are no bytes to measure against.
+			ReportProgress( totalSize == 0 ? 0 : System.Math.Min( (int)( processedSize * 100 / totalSize ), 100 ), relativePath );
 			AssetBuilder assetBuilder = AssetBuilder.ForFile( relativePath, directory );
 			if( assetBuilder != null )
 			{
