@@ -84,7 +84,9 @@ namespace Engine.Framework
             // Index 0 is the executable path, so it is skipped.
             for (int i = 1; i < args.Length; i++)
             {
-                string[] parts = separator.Split(args[i], 3);
+                string[] parts = args[i].StartsWith("-", StringComparison.Ordinal) || args[i].StartsWith("/", StringComparison.Ordinal)
+                    ? separator.Split(args[i], 3)
+                    : new[] { args[i] };
                 switch (parts.Length)
                 {
                     case 1:
