@@ -570,8 +570,11 @@ namespace Engine.Framework
 						}
 
 						// Replace removed elements with all data from the new file
-						XmlNode element = xmlDocument_.ImportNode(document.DocumentElement, true);
-						xmlDocument_.DocumentElement.AppendChild(element);
+						foreach(XmlNode child in document.DocumentElement.ChildNodes)
+						{
+							XmlNode element = xmlDocument_.ImportNode(child, true);
+							xmlDocument_.DocumentElement.AppendChild(element);
+						}
 					}
 				}
 			}

@@ -3,7 +3,9 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using System.Text;
 using Engine.FileSystem;
+using Engine.Framework;
 using Xunit;
 
 namespace ReefShot.Tests.Core
@@ -72,6 +74,25 @@ namespace ReefShot.Tests.Core
 
             // Deleting the default file system leaves the disk as the default.
             Assert.IsType<WindowsFileSystem>(VirtualFileSystem.Default);
+        }
+
+        // Run from its archive, the game reads the archive's project.config and then the one beside
+        // it, whose settings replace those of the same name.
+        [Fact]
+        public void ConfigurationBesideTheArchiveReplacesTheSettingsItNames()
+        {
+            string archive = Path.Combine(folder_, "game.zip");
+            using (var zip = new ZipFileSystem("tests-archive", archive, FileAccess.Write))
+                WriteAll(zip, "project.config", Encoding.UTF8.GetBytes("<Configuration><DefaultLanguageCode>de</DefaultLanguageCode><MusicGain>0.5</MusicGain></Configuration>"));
+
+            using (var zip = new ZipFileSystem("tests-archive", archive, FileAccess.Read))
+            {
+                zip.MakeDefault();
+                ProjectConfiguration configuration = ProjectConfiguration.Load();
+
+                Assert.Equal("en", configuration.GetValue<string>("DefaultLanguageCode"));
+                Assert.Equal(0.5f, configuration.MusicGain);
+            }
         }
 
         // The file operations of VirtualFileSystem are internal; the engine's file streams call them.
