@@ -1788,11 +1788,12 @@ namespace Engine.Framework
                         curve.Channel = FCurveChannel.RotationQuaternion;
                         for (int i = 0; i < keyTimes.Length; i++)
                             curve.Keys.Add(keyTimes[i], keyValues[i], FCurveInterpolation.Linear);
+                        komp = true;
                     }
                 }
             }
-            // komp is set to false and never changed in this method, so the rotation conversion
-            // below does not run.
+            // komp is set when any rotation curve was converted, so the base rotation is then
+            // converted to a quaternion as well.
             if (komp)
             {
                 motionPath.RotationQuaternion = motionPath.RotationType == RotationType.Euler ?
