@@ -494,7 +494,7 @@ namespace Engine.Framework
 				{
 					this.Properties.SetProperty(this.FileName, "AmbientColor", value);
 				}
-				if (this.lockAmbientToDiffuse_) { this.DiffuseColor = value; }
+				if (this.lockAmbientToDiffuse_) { this.diffuseColor_ = value; if (this.Properties != null && !string.IsNullOrEmpty(this.FileName)) this.Properties.SetProperty(this.FileName, "DiffuseColor", value); }
 			}
 		}
 		private bool ShouldSerializeAmbientColor()
@@ -514,7 +514,7 @@ namespace Engine.Framework
 				{
 					this.Properties.SetProperty(this.FileName, "DiffuseColor", value);
 				}
-				if (this.lockAmbientToDiffuse_) { this.AmbientColor = value; }
+				if (this.lockAmbientToDiffuse_) { this.ambientColor_ = value; if (this.Properties != null && !string.IsNullOrEmpty(this.FileName)) this.Properties.SetProperty(this.FileName, "AmbientColor", value); }
 			}
 		}
 		private bool ShouldSerializeDiffuseColor()
