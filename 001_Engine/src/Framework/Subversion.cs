@@ -104,7 +104,7 @@ namespace Engine.Framework
 						List<string> output = null;
 						bool error = false;
 
-						ProcessStartInfo psi = new ProcessStartInfo("svn", "status " + QuoteArgument(path));
+						ProcessStartInfo psi = new ProcessStartInfo("svn", "status --depth empty " + QuoteArgument(path));
 						psi.UseShellExecute = false;
 						psi.RedirectStandardError = true;
 						psi.RedirectStandardOutput = true;
@@ -226,7 +226,7 @@ namespace Engine.Framework
 
 							process.ErrorDataReceived += delegate(object sendingProcess, DataReceivedEventArgs errLine)
 							{
-								if(!String.IsNullOrEmpty(errLine.Data))
+								if(!String.IsNullOrEmpty(errLine.Data) && !errLine.Data.StartsWith("svn: warning:", StringComparison.Ordinal))
 								{
 									error = true;
 								}
