@@ -494,8 +494,8 @@ namespace Engine.Framework
 							src.CopyTo(mip.Images[level, 0]);
 						}
 						x += w;
-						w /= 2;
-						h /= 2;
+						w = System.Math.Max(1, w / 2);
+						h = System.Math.Max(1, h / 2);
 					}
 				}
 
