@@ -100,8 +100,13 @@ namespace Engine.Framework
 
 						foreach (XmlNode itemNode in node.ChildNodes)
 						{
-							if (!(itemNode is XmlElement) || (itemNode.Name != @"Item") || ((XmlElement)itemNode).IsEmpty)
+							if (!(itemNode is XmlElement) || (itemNode.Name != @"Item"))
 								continue;
+							if (((XmlElement)itemNode).IsEmpty)
+							{
+								index++;
+								continue;
+							}
 
 							var value = StringParser.Parse(itemNode.InnerText, instanceType, CultureInfo.InvariantCulture);
 							// The type converter is the fallback when the parser returns null for
@@ -180,7 +185,7 @@ namespace Engine.Framework
 					{
 						element.AppendChild(xmlNode.OwnerDocument.CreateTextNode((string)value));
 					}
-					else if ((value is string[]) && !AnyItemContains((string[])value, ';'))
+					else if ((value is string[]) && (((string[])value).Length != 0) && (Array.IndexOf((string[])value, null) < 0) && !AnyItemContains((string[])value, ';'))
 					{
 						element.AppendChild(xmlNode.OwnerDocument.CreateTextNode(string.Join(@";", (string[])value)));
 					}
