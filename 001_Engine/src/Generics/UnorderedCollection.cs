@@ -227,8 +227,10 @@ namespace Engine.Generics
 			if (!allowsNull_ && item == null)
 				return false;
 
-			// Both events fire even when the item is absent and nothing is removed; the return
-			// value is the only sign of that.
+			// No event fires when the item is absent and nothing is removed; the return
+			// value is then false.
+			if (list_.IndexOf(item) < 0)
+				return false;
 			var ce = new CollectionChangeEventArgs(CollectionChangeAction.Remove, item);
 			OnCollectionChanging(ce);
 			bool ret = list_.Remove(item);

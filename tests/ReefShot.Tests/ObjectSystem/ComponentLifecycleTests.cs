@@ -47,6 +47,22 @@ namespace ReefShot.Tests.ObjectSystem
         }
 
         [Fact]
+        public void RemovingAnObjectFromAWorldItIsNotInChangesNeitherWorld()
+        {
+            using (var reef = new GameWorld("reef"))
+            using (var wreck = new GameWorld("wreck"))
+            {
+                var fish = new GameObject("fish");
+                reef.GameObjects.Add(fish);
+                wreck.GameObjects.Add(new GameObject("fish"));
+
+                Assert.False(wreck.GameObjects.Remove(fish));
+                Assert.Same(reef, fish.GameWorld);
+                Assert.NotNull(wreck.GameObjects.TryGetNamedItem("fish"));
+            }
+        }
+
+        [Fact]
         public void ComponentsAreFoundByTypeAmongSiblings()
         {
             var probe = new Probe();
