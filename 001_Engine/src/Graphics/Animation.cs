@@ -33,9 +33,9 @@ public class Animation : Controller {
 
   protected override void Dispose(bool disposing) {
     if (this.swigCPtr.Handle != IntPtr.Zero) {
-      // A finalizer deletes the native object only when this proxy owns it. An explicit Dispose
-      // deletes it either way.
-      if (disposing || this.swigCMemOwn) {
+      // The native object is deleted only when this proxy owns it, whether by Dispose or by the
+      // finalizer.
+      if (this.swigCMemOwn) {
         this.Delete();
         this.swigCMemOwn = false;
       }
