@@ -74,7 +74,7 @@ namespace Engine.Graphics
 
 	  protected virtual void Dispose(bool disposing) {
 	    if (swigCPtr.Handle != IntPtr.Zero) {
-	      if (disposing || swigCMemOwn) {
+	      if (swigCMemOwn) {
             Delete();
 						swigCMemOwn = false;
 		  }
