@@ -77,7 +77,7 @@ namespace Engine.Graphics
       // A zero handle means the object is already disposed, so a second Dispose or a later
       // finalizer run does nothing.
       if (swigCPtr.Handle != IntPtr.Zero) {
-        if (disposing || swigCMemOwn) {
+        if (swigCMemOwn) {
           Delete();
           swigCMemOwn = false;
         }
