@@ -119,10 +119,9 @@ namespace Engine.Graphics
 		{
 			if ( swigCPtr.Handle != IntPtr.Zero )
 			{
-				// An explicit Dispose deletes the native object whatever the ownership flag says.
-				// The finalizer passes false, so on that path the object is deleted only when this
-				// wrapper owns it.
-				if ( disposing || swigCMemOwn )
+				// The native object is deleted only when this wrapper owns it, whether the call
+				// comes from an explicit Dispose or from the finalizer.
+				if ( swigCMemOwn )
 				{
 					Delete();
 					swigCMemOwn = false;
