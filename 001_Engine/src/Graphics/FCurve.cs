@@ -127,7 +127,7 @@ namespace Engine.Graphics {
 		/// </summary>
 		protected virtual void Dispose(bool disposing) {
 			if (this.swigCPtr.Handle != IntPtr.Zero) {
-				if (disposing || this.swigCMemOwn) {
+				if (this.swigCMemOwn) {
 					this.Delete();
 					this.swigCMemOwn = false;
 				}
