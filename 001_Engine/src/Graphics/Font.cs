@@ -25,6 +25,7 @@ public class Font : IDisposable {
   /// </summary>
   internal const int maxProxies = 128;
   static Dictionary<IntPtr, Font> proxies;
+  private static readonly object proxiesLock = new object();
 
   internal Font(IntPtr cPtr, bool cMemoryOwn) {
     swigCMemOwn = cMemoryOwn;
@@ -71,6 +72,7 @@ internal static Font GetProxy(IntPtr cPtr, bool cMemoryOwn) {
   if (cPtr == IntPtr.Zero)
   return null;
 
+  lock (proxiesLock) {
   if (proxies == null)
   proxies = new Dictionary<IntPtr, Font>(maxProxies);
 
@@ -86,6 +88,7 @@ internal static Font GetProxy(IntPtr cPtr, bool cMemoryOwn) {
   }
 
   return result;
+  }
 }
 
   ~Font() {
@@ -94,11 +97,14 @@ internal static Font GetProxy(IntPtr cPtr, bool cMemoryOwn) {
 
   public virtual void Dispose() {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (swigCMemOwn) {
-        // Removed before the native delete so a later native object at the same address does not
-        // get this disposed proxy back. Only owning proxies are removed here.
-        if (proxies != null)
+      // Removed before the native delete so a later native object at the same address does not
+      // get this disposed proxy back. Only a cache entry that is this proxy is removed here.
+      lock (proxiesLock) {
+        Font cached;
+        if (proxies != null && proxies.TryGetValue(swigCPtr.Handle, out cached) && Object.ReferenceEquals(cached, this))
           proxies.Remove(swigCPtr.Handle);
+      }
+      if (swigCMemOwn) {
         // Cleared before deleting, so a repeat call to Dispose, including the one from the
         // finalizer, skips the delete and frees the native font only once.
         swigCMemOwn = false;
