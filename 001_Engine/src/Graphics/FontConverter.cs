@@ -52,12 +52,12 @@ namespace Engine.Graphics
             var s = obj as string;
             if (s != null)
             {
-                // PropertyDescriptor is read without a null check, so a context that has no
-                // descriptor causes an exception here.
-                var t = (context != null) ? context.PropertyDescriptor.PropertyType : null;
+                // A missing context or a context that has no descriptor leaves the type null.
+                var t = context?.PropertyDescriptor?.PropertyType;
                 // Split takes a single character, so a multi-character list separator falls back
                 // to a comma. ConvertTo makes the same choice, which keeps the two directions
                 // consistent.
+                culture = culture ?? System.Globalization.CultureInfo.CurrentCulture;
                 var sep = (culture.TextInfo.ListSeparator.Length == 1 ? culture.TextInfo.ListSeparator[0] : ',');
 
                 // Leading spaces in the size and ratio parts come from the separator-plus-space
@@ -71,9 +71,9 @@ namespace Engine.Graphics
 
                 Font font = null;
 
-                // The concrete type is chosen from the edited property's declared type. Any other
-                // type leaves font null, and null is returned.
-                if (t == typeof(Font))
+                // The concrete type is chosen from the edited property's declared type. An unknown
+                // type gives a Font; any other type leaves font null, and null is returned.
+                if (t == typeof(Font) || t == null)
                 {
                     font = new Font(fontName, fontSize);
                 }
@@ -118,6 +118,7 @@ namespace Engine.Graphics
             if (type == typeof(string) && (obj is Font))
             {
                 Font font = (Font)obj;
+                culture = culture ?? System.Globalization.CultureInfo.CurrentCulture;
                 var sep = (culture.TextInfo.ListSeparator.Length == 1 ? culture.TextInfo.ListSeparator[0] : ',');
 
                 // The output has the form "Name, Size" using the culture's separator. For example,
