@@ -96,7 +96,7 @@ public class Framebuffer : IDisposable {
   ///<summary>Delete the native object if it is owned and invalidate the pointer.</summary>
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
