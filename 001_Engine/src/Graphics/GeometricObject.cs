@@ -35,7 +35,7 @@ public class GeometricObject : NullObject {
   /// </summary>
   protected override void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
