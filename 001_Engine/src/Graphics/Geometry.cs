@@ -53,8 +53,8 @@ public class Geometry : IDisposable {
 
   [EditorBrowsable(EditorBrowsableState.Never)]
   internal void DisownCMemory() {
-    // Giving up ownership also stops the finalizer. From then on the native object is deleted from
-    // this side only by an explicit Dispose.
+    // Giving up ownership also stops the finalizer. From then on the native object is not deleted
+    // from this side.
     if (swigCMemOwn) {
       swigCMemOwn = false;
       GC.SuppressFinalize(this);
@@ -76,9 +76,9 @@ public class Geometry : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose calls Delete whether or not this wrapper owns the native object. The
-      // finalizer path deletes only while swigCMemOwn is set.
-      if (disposing || swigCMemOwn) {
+      // Both an explicit Dispose and the finalizer path delete only while swigCMemOwn is set, so a
+      // native object owned elsewhere is never deleted from here.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
