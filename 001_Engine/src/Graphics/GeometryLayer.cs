@@ -70,7 +70,7 @@ public class GeometryLayer : IDisposable {
 	protected virtual void Dispose(bool disposing) {
 		if (swigCPtr.Handle != global::System.IntPtr.Zero) {
 			// The finalizer deletes the native layer only when this wrapper owns it.
-			if (disposing || swigCMemOwn) {
+			if (swigCMemOwn) {
 				Delete();
 				swigCMemOwn = false;
 			}
