@@ -86,7 +86,7 @@ namespace Engine.Graphics
             // nothing.
             if (swigCPtr.Handle != System.IntPtr.Zero)
             {
-                if (disposing || swigCMemOwn)
+                if (swigCMemOwn)
                 {
                     Delete();
                     swigCMemOwn = false;
