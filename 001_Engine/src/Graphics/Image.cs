@@ -450,6 +450,7 @@ public class Image : global::System.IDisposable {
   /// ImageLayer.GetProxy instead.
   /// </summary>
   private static Dictionary<global::System.IntPtr, Image> proxies;
+  private static readonly object proxiesLock = new object();
   /// <summary>
   /// HandleRef keeps this proxy reachable for the duration of each P/Invoke call, so the finalizer
   /// cannot delete the native image mid-call.
@@ -496,11 +497,12 @@ public class Image : global::System.IDisposable {
   /// <summary>
   /// Returns the cached proxy for a native pointer, or creates one, so repeated calls for the same
   /// native image usually give the same C# object. A cached proxy keeps the cMemoryOwn it was first
-  /// made with; the argument of a later call is ignored. The dictionary is unsynchronised, so calls
-  /// must not overlap across threads.
+  /// made with; the argument of a later call is ignored. Access to the dictionary is guarded by a
+  /// lock shared with Dispose.
   /// </summary>
   internal static Image GetProxy(global::System.IntPtr cPtr, bool cMemoryOwn) {
     if (cPtr == global::System.IntPtr.Zero) return null;
+    lock (proxiesLock) {
     proxies ??= new Dictionary<nint, Image>(maxProxies);
     if (!proxies.TryGetValue(cPtr, out Image proxy)) {
       proxy = new Image(cPtr, cMemoryOwn);
@@ -512,6 +514,7 @@ public class Image : global::System.IDisposable {
       proxies.Add(cPtr, proxy);
     }
     return proxy;
+    }
   }
 
   /// <summary>
@@ -524,13 +527,17 @@ public class Image : global::System.IDisposable {
 
   /// <summary>
   /// Also reached from the finalizer, so it may run more than once. The handle is zeroed on every
-  /// path, which makes a second call a no-op. Only an owning proxy removes itself from the cache
-  /// and deletes the native image.
+  /// path, which makes a second call a no-op. The proxy leaves the cache; only an owning proxy
+  /// deletes the native image.
   /// </summary>
   public virtual void Dispose() {
     if (swigCPtr.Handle != global::System.IntPtr.Zero) {
+      lock (proxiesLock) {
+        Image cached;
+        if (proxies != null && proxies.TryGetValue(swigCPtr.Handle, out cached) && ReferenceEquals(cached, this))
+          proxies.Remove(swigCPtr.Handle);
+      }
       if (swigCMemOwn) {
-        if (proxies != null) proxies.Remove(swigCPtr.Handle);
         // Ownership is dropped before the native delete, so no later path through this method can
         // delete the same pointer again.
         swigCMemOwn = false;
