@@ -52,9 +52,8 @@ protected override void Dispose( bool disposing )
 {
     if( swigCPtr.Handle != IntPtr.Zero )
     {
-        // An explicit Dispose always deletes the native object; the finalizer deletes it only when
-        // this wrapper owns it.
-        if( disposing || swigCMemOwn )
+        // The native object is deleted only when this wrapper owns it.
+        if( swigCMemOwn )
         {
             Delete();
             swigCMemOwn = false;
