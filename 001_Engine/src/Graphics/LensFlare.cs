@@ -29,9 +29,8 @@ public class LensFlare : Modifier {
 
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native flare even when not owned. A finalizer deletes it
-      // only when owned.
-      if (disposing || swigCMemOwn) {
+      // The native flare is deleted only when this proxy owns it.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
