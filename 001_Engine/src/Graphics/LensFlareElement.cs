@@ -67,7 +67,7 @@ public class LensFlareElement : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
