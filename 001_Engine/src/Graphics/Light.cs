@@ -31,12 +31,12 @@ using Engine.Imaging;
   }
 
   /// <summary>
-  /// Deletes the native light when called from Dispose() or when this proxy owns it, then zeroes
+  /// Deletes the native light only when this proxy owns it, then zeroes
   /// the handle so a second call, or the finalizer, does nothing.
   /// </summary>
   protected override void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         // Cleared so the inherited ownership flag no longer reports ownership when the base runs.
         swigCMemOwn = false;
