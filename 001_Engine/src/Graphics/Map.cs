@@ -65,10 +65,10 @@ namespace Engine.Graphics {
       protected virtual void Dispose(bool disposing) {
         // Disposing twice does nothing, because the handle is zero after the first pass.
         if(swigCPtr.Handle != IntPtr.Zero) {
-          // The native object is deleted on an explicit Dispose or when this wrapper owns it. The
+          // The native object is deleted only when this wrapper owns it. The
           // ownership flag is cleared so a subclass calling in afterwards does not delete it
           // again.
-          if(disposing || swigCMemOwn) {
+          if(swigCMemOwn) {
             Delete();
             swigCMemOwn = false;
           }
