@@ -435,10 +435,10 @@ namespace Engine.Graphics
 			// finalizer run after Dispose, do nothing.
 			if (swigCPtr.Handle != IntPtr.Zero)
 			{
-				// On the finalizer path (disposing is false), the native object is deleted only
+				// On both the dispose and finalizer paths, the native object is deleted only
 				// while this wrapper owns it. The flag is cleared right after, so the delete
 				// cannot run twice.
-				if (disposing || swigCMemOwn)
+				if (swigCMemOwn)
 				{
 					Delete();
 					swigCMemOwn = false;
