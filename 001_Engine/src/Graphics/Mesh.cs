@@ -112,9 +112,8 @@ namespace Engine.Graphics
 		{
 			if (swigCPtr.Handle != IntPtr.Zero)
 			{
-				// On the finalizer path, disposing is false, so native memory is deleted only when
-				// this wrapper owns it.
-				if (disposing || swigCMemOwn)
+				// On either path, native memory is deleted only when this wrapper owns it.
+				if (swigCMemOwn)
 				{
 					Delete();
 					// Clearing the flag keeps a later ownership check from treating the mesh as
