@@ -38,7 +38,7 @@ public class MotionPath : TrsTransform
 		// Delete.
 		if(swigCPtr.Handle != IntPtr.Zero)
 		{
-			if(disposing || swigCMemOwn)
+			if(swigCMemOwn)
 			{
 				Delete();
 				swigCMemOwn = false;
