@@ -43,7 +43,7 @@ namespace Engine.Graphics
 			// second Dispose, including the finalizer's, into a no-op.
 			if( swigCPtr.Handle != System.IntPtr.Zero )
 			{
-				if( disposing || swigCMemOwn )
+				if( swigCMemOwn )
 				{
 					Delete();
 					swigCMemOwn = false;
