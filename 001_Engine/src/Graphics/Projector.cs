@@ -24,9 +24,8 @@ public class Projector : SpatialObject {
   /// </summary>
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native object whether or not this wrapper owns it;
-      // finalization deletes it only when the wrapper owns it.
-      if (disposing || swigCMemOwn) {
+      // The native object is deleted only when this wrapper owns it.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
