@@ -24,7 +24,7 @@ namespace Engine.Graphics {
         // handle. Because swigCMemOwn is already false after a delete, the base does not delete
         // the object a second time.
         if(swigCPtr.Handle != IntPtr.Zero) {
-          if(disposing || swigCMemOwn) {
+          if(swigCMemOwn) {
             Delete();
             swigCMemOwn = false;
           }
