@@ -59,9 +59,9 @@ public class RenderTargetMap : RenderBuffer {
   protected override void Dispose(bool disposing) {
     // Clearing the handle below makes a second Dispose skip deletion.
     if(swigCPtr.Handle != IntPtr.Zero) {
-      // The native object is deleted on an explicit Dispose, or from the finalizer only when this
+      // The native object is deleted, on an explicit Dispose or from the finalizer, only when this
       // wrapper owns it.
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
