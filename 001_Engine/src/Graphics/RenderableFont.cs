@@ -23,9 +23,9 @@ public class RenderableFont : Engine.Imaging.Font {
   protected override void Dispose(bool disposing) {
     // The handle is zeroed below, so a second Dispose skips deletion here.
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // Explicit disposal deletes the native font whether or not this wrapper owns it. The
-      // finalizer path deletes it only when owned.
-      if (disposing || swigCMemOwn) {
+      // Both explicit disposal and the finalizer path delete the native font only when this
+      // wrapper owns it.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
