@@ -12,6 +12,7 @@ namespace Engine.Graphics
 		/// Maps each native pointer to one wrapper, so repeated lookups return the same object.
 		/// </summary>
 		private static Dictionary<System.IntPtr, RenderableMap> proxies = null;
+		private static readonly object proxiesLock = new object();
 		private System.Runtime.InteropServices.HandleRef swigCPtr;
 
 		#region Constructor
@@ -61,15 +62,18 @@ namespace Engine.Graphics
 		internal static RenderableMap GetProxy( System.IntPtr cPtr, bool cMemoryOwn )
 		{
 			if( cPtr == System.IntPtr.Zero )  return null;
-			if( proxies == null ) proxies = new Dictionary<System.IntPtr, RenderableMap>( maxProxies );
-			RenderableMap proxy;
-			if( !proxies.TryGetValue( cPtr, out proxy ) )
+			lock( proxiesLock )
 			{
-				proxy = new RenderableMap( cPtr, cMemoryOwn );
-				if( proxies.Count >= maxProxies )  proxies.Clear();
-				proxies.Add( cPtr, proxy );
+				if( proxies == null ) proxies = new Dictionary<System.IntPtr, RenderableMap>( maxProxies );
+				RenderableMap proxy;
+				if( !proxies.TryGetValue( cPtr, out proxy ) )
+				{
+					proxy = new RenderableMap( cPtr, cMemoryOwn );
+					if( proxies.Count >= maxProxies )  proxies.Clear();
+					proxies.Add( cPtr, proxy );
+				}
+				return proxy;
 			}
-			return proxy;
 		}
 
 		// Finalize called by CLR garbage collector only
@@ -83,11 +87,15 @@ namespace Engine.Graphics
 		{
 			if( swigCPtr.Handle != System.IntPtr.Zero )
 			{
+				// Removed before deletion so a later object at the freed address isn't handed
+				// this dead wrapper.
+				lock( proxiesLock )
+				{
+					RenderableMap cached;
+					if( proxies != null && proxies.TryGetValue( swigCPtr.Handle, out cached ) && System.Object.ReferenceEquals( cached, this ) ) proxies.Remove( swigCPtr.Handle );
+				}
 				if( swigCMemOwn )
 				{
-					// Removed before deletion so a later object at the freed address isn't handed
-					// this dead wrapper.
-					if( proxies != null ) proxies.Remove( swigCPtr.Handle );
 					swigCMemOwn = false;
 					GraphicsPINVOKE.delete_RenderableMap( swigCPtr );
 				}
