@@ -81,7 +81,7 @@ namespace Engine.Graphics
 			// A zero handle marks a wrapper that is already disposed, so a second Dispose or a
 			// finalizer run after Dispose does nothing.
 			if (swigCPtr.Handle != IntPtr.Zero) {
-				if (disposing || swigCMemOwn) {
+				if (swigCMemOwn) {
 					Delete();
 					swigCMemOwn = false;
 				}
