@@ -33,9 +33,9 @@ public class Scene : Aggregate {
     // A zero handle means this proxy is already disposed, so a second Dispose, or the finalizer
     // running after an explicit Dispose, does nothing.
     if(swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native scene even when this proxy does not own it. The
-      // finalizer path deletes it only when the proxy owns it.
-      if(disposing || swigCMemOwn) {
+      // Both an explicit Dispose and the finalizer delete the native scene only when this proxy
+      // owns it.
+      if(swigCMemOwn) {
         Delete();
         // Cleared after Delete so that nothing later treats this proxy as still owning the native
         // object.
