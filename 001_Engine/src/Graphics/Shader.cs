@@ -115,9 +115,9 @@ namespace Engine.Graphics
 		{
 			if (swigCPtr.Handle != IntPtr.Zero)
 			{
-				// From the finalizer the native object is deleted only when this instance owns it.
+				// The native object is deleted only when this instance owns it.
 				// Clearing the flag stops a second deletion.
-				if (disposing || swigCMemOwn)
+				if (swigCMemOwn)
 				{
 					Delete();
 					swigCMemOwn = false;
