@@ -86,14 +86,14 @@ namespace Engine.Graphics
 
 		/// <summary>
 		/// Zeroing the handle makes repeated calls do nothing and is what IsDisposed reports. On
-		/// the finalizer path (disposing false), the native object is deleted only when this
+		/// either path, the native object is deleted only when this
 		/// wrapper owns it.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
 			if(swigCPtr.Handle != IntPtr.Zero)
 			{
-				if(disposing || swigCMemOwn)
+				if(swigCMemOwn)
 				{
 					Delete();
 					swigCMemOwn = false;
