@@ -28,9 +28,9 @@ public class Terrain : Modifier {
     // After the first call the handle is zero, so a repeated Dispose or a later finalizer does
     // nothing.
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native terrain even when this proxy does not own it. A
-      // finalizer deletes it only when the proxy owns it.
-      if (disposing || swigCMemOwn) {
+      // Both an explicit Dispose and a finalizer delete the native terrain only when this proxy
+      // owns it.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
