@@ -21,6 +21,7 @@ namespace Engine.Graphics
 		/// return one instance. Created lazily on the first GetProxy.
 		/// </summary>
 		private static Dictionary<IntPtr, TextureImage> proxies;
+		private static readonly object proxiesLock = new object();
 
 		private HandleRef swigCPtr;
 		internal bool swigCMemOwn;
@@ -96,20 +97,23 @@ namespace Engine.Graphics
 			if(cPtr == IntPtr.Zero)
 				return(null);
 
-			// Looks the instance up
-			if(proxies == null)
-				proxies = new Dictionary<IntPtr, TextureImage>(maxProxies);
 			TextureImage o;
-			// On a cache hit the existing wrapper is returned with its original ownership flag,
-			// and the cMemoryOwn passed here is ignored.
-			if(!proxies.TryGetValue(cPtr, out o))
+			lock(proxiesLock)
 			{
-				// Else creates a new one and wraps it
-				o = new TextureImage(cPtr, cMemoryOwn);
-				// Avoids leaking too many instances
-				if(proxies.Count >= maxProxies)
-					proxies.Clear();
-				proxies.Add(cPtr, o);
+				// Looks the instance up
+				if(proxies == null)
+					proxies = new Dictionary<IntPtr, TextureImage>(maxProxies);
+				// On a cache hit the existing wrapper is returned with its original ownership flag,
+				// and the cMemoryOwn passed here is ignored.
+				if(!proxies.TryGetValue(cPtr, out o))
+				{
+					// Else creates a new one and wraps it
+					o = new TextureImage(cPtr, cMemoryOwn);
+					// Avoids leaking too many instances
+					if(proxies.Count >= maxProxies)
+						proxies.Clear();
+					proxies.Add(cPtr, o);
+				}
 			}
 			return(o);
 		}
@@ -125,13 +129,16 @@ namespace Engine.Graphics
 			// finalizer do nothing further.
 			if(swigCPtr.Handle != IntPtr.Zero)
 			{
+				// The wrapper leaves the cache before the native delete. A stale entry would
+				// otherwise make GetProxy return this disposed wrapper, whose handle is already zero.
+				lock(proxiesLock)
+				{
+					TextureImage cached;
+					if(proxies != null && proxies.TryGetValue(swigCPtr.Handle, out cached) && ReferenceEquals(cached, this))
+						proxies.Remove(swigCPtr.Handle);
+				}
 				if(swigCMemOwn)
 				{
-					// Only owning wrappers are removed from the cache, and before the native
-					// delete. If the allocator reuses the address, a stale entry would otherwise
-					// make GetProxy return this disposed wrapper, whose handle is already zero.
-					if(proxies != null)
-						proxies.Remove(swigCPtr.Handle);
 					// The flag is cleared before deleting, so this wrapper never issues the delete
 					// twice.
 					swigCMemOwn = false;
