@@ -25,7 +25,7 @@ public class Trail : Modifier {
     if(swigCPtr.Handle != System.IntPtr.Zero) {
       // The handle is zeroed after this block, so a repeat Dispose or the finalizer skips it and
       // Delete runs at most once.
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
