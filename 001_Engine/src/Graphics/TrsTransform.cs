@@ -34,7 +34,7 @@ namespace Engine.Graphics
 	  /// </summary>
 	  protected override void Dispose(bool disposing) {
 	    if (swigCPtr.Handle != IntPtr.Zero) {
-	      if (disposing || swigCMemOwn) {
+	      if (swigCMemOwn) {
             Delete();
 						swigCMemOwn = false;
 		  }
