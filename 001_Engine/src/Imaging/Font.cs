@@ -98,9 +98,9 @@ public class Font : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // From the finalizer, disposing is false, so the native object is deleted only when this
-      // wrapper owns it.
-      if (disposing || swigCMemOwn) {
+      // Whether called explicitly or from the finalizer, the native object is deleted only when
+      // this wrapper owns it.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
