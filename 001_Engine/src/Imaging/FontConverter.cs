@@ -93,6 +93,7 @@ namespace Engine.Imaging
 				Font font = ( Font )obj;
 				// A null Font gives null rather than a string.
 				if( font == null ) return null;
+				if( culture == null ) culture = System.Globalization.CultureInfo.CurrentCulture;
 
 				// The list separator of the culture is used when it is a single character,
 				// otherwise ','. For example, "," under en-US and ";" under de-DE. Parse derives
@@ -122,6 +123,7 @@ namespace Engine.Imaging
 		/// <param name="aspect">Receives the aspect ratio (1 when missing).</param>
 		protected void Parse( string str, System.Globalization.CultureInfo culture, out string name, out float size, out float aspect )
 		{
+			if( culture == null ) culture = System.Globalization.CultureInfo.CurrentCulture;
 			char separator = ( culture.TextInfo.ListSeparator.Length == 1 ) ? culture.TextInfo.ListSeparator[ 0 ] : ',';
 			// A font name containing the separator character is split apart and the pieces are
 			// misread as size. Fields after the third are ignored.
