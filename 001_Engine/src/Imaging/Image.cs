@@ -83,10 +83,9 @@ public class Image : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native object even when this wrapper does not own it. The
-      // finalizer path (disposing == false) deletes only owned memory. Clearing swigCMemOwn
-      // afterwards stops any later call from deleting again.
-      if (disposing || swigCMemOwn) {
+      // Both an explicit Dispose and the finalizer path delete the native object only when this
+      // wrapper owns it. Clearing swigCMemOwn afterwards stops any later call from deleting again.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
