@@ -27,9 +27,9 @@ public class ImageLayer : Image {
     // A zeroed handle marks the wrapper as disposed, so a second Dispose or a later finalizer call
     // does nothing.
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose calls Delete whether or not this wrapper owns the native memory. The
-      // finalizer path calls it only while swigCMemOwn is set.
-      if (disposing || swigCMemOwn) {
+      // Both an explicit Dispose and the finalizer path call Delete only while swigCMemOwn is
+      // set.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

@@ -35,6 +35,18 @@ namespace ReefShot.Tests.Core
         }
 
         [Fact]
+        public void DisposingAWrapperAfterTheHandOverLeavesTheObjectToItsNewOwner()
+        {
+            var image = new LayeredImage(64, 64);
+            ImageLayer layer = Layer("Fish");
+            image.Layers.Add(layer);
+
+            layer.Dispose();
+            Assert.Equal("Fish", image.Layers[0].Name);
+            image.Dispose();
+        }
+
+        [Fact]
         public void CloneCopiesTheObjectsItOwns()
         {
             var image = new LayeredImage(32, 32);
