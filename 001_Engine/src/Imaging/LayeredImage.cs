@@ -65,7 +65,7 @@ public class LayeredImage : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
