@@ -75,9 +75,8 @@ public class LensFlareGenerator : IDisposable {
 
 	protected virtual void Dispose(bool disposing) {
 		if (swigCPtr.Handle != global::System.IntPtr.Zero) {
-			// On the finalizer path (disposing false) the native object is deleted only when this
-			// wrapper owns it.
-			if (disposing || swigCMemOwn) {
+			// On either path the native object is deleted only when this wrapper owns it.
+			if (swigCMemOwn) {
 				Delete();
 				swigCMemOwn = false;
 			}
