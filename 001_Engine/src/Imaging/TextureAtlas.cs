@@ -25,12 +25,12 @@ public class TextureAtlas : TextureImage {
   }
 
   /// <summary>
-  /// The native atlas is deleted only on an explicit Dispose or when this proxy owns it. A
-  /// finalizer on a borrowed proxy leaves the native object to its owner.
+  /// The native atlas is deleted only when this proxy owns it. Dispose or a finalizer on a
+  /// borrowed proxy leaves the native object to its owner.
   /// </summary>
   protected override void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
