@@ -112,9 +112,9 @@ namespace Engine.Imaging
 			// later finalizer run does nothing.
 			if( swigCPtr.Handle != IntPtr.Zero )
 			{
-				// The finalizer passes false, so from the finalizer the native object is deleted
-				// only when this proxy owns it.
-				if( disposing || swigCMemOwn )
+				// The native object is deleted only when this proxy owns it, whether called from
+				// Dispose or from the finalizer.
+				if( swigCMemOwn )
 				{
 					Delete();
 					swigCMemOwn = false;
