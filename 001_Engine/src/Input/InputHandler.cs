@@ -73,7 +73,7 @@ public class InputHandler : global::System.IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != global::System.IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
