@@ -404,7 +404,7 @@ namespace Engine.Math
 			// Squared length minus squared axial projection leaves the squared distance from the
 			// axis line. This holds only for a unit axis.
 			float dist = Vector3.Dot( diff, diff ) - t * t / hSqr;
-			if( dist > radius_ * radius_ )
+			if( !( dist <= radius_ * radius_ ) )
 				return false;
 
 			return true;
