@@ -78,9 +78,9 @@ namespace Engine.Math
 		{
 			if (swigCPtr.Handle != IntPtr.Zero)
 			{
-				// An explicit Dispose calls Delete whatever the ownership flag; the finalizer path
-				// calls it only when this wrapper owns the native object.
-				if (disposing || swigCMemOwn)
+				// Both the explicit Dispose and the finalizer path call Delete only when this
+				// wrapper owns the native object.
+				if (swigCMemOwn)
 				{
 					Delete();
 					swigCMemOwn = false;
