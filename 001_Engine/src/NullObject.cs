@@ -36,7 +36,7 @@ public class NullObject : SpatialObject {
     // The handle is zeroed after the first pass, so a second Dispose or the finalizer running
     // after Dispose does nothing.
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         // Clearing ownership here keeps a later call from deleting the native object twice.
         swigCMemOwn = false;
