@@ -81,6 +81,13 @@ namespace Engine.ObjectSystem
 		{
 			if( disposing && listener_ != null )
 			{
+				if( GameWorld != null )
+				{
+					GameWorld.Environment.Listeners.Remove( listener_ );
+					if( GameWorld.Environment.ActiveListener == listener_ )
+						GameWorld.Environment.ActiveListener = null;
+				}
+
 				listener_.Dispose();
 				listener_ = null;
 			}
