@@ -460,7 +460,8 @@ namespace Engine.ObjectSystem
                     if( GameWorld.PhysicsRayCaster.Cast( segment, GameObject, collisionCategory_,
                         collisionMask_, out contact ) != null )
                     {
-                        AffineTransform transform = AffineTransform.Inverse( GameObject.Transformation );
+                        AffineTransform transform = GameObject != null ? AffineTransform.Inverse( GameObject.Transformation ) :
+                            new AffineTransform( Matrix3.Identity, new Vector3( 0, 0, 0 ) );
 
                         position = contact.WorldPosition;
                         if( GameObject != null )
