@@ -24,15 +24,13 @@ namespace Engine.ObjectSystem
 
 				if( world != null )
 				{
-					// Dictionary keys remove duplicates, so an emitter whose name equals a group
-					// name is listed once.
+					// Dictionary keys remove duplicates, so a name shared by two emitters is listed
+					// once.
 					Dictionary<string, bool> names = new Dictionary<string, bool>();
 					if( world.ParticleSystem != null )
 					{
 						foreach( Emitter emitter in world.ParticleSystem.Emitters )
 							names[ emitter.Name ] = true;
-						foreach( Emitter emitter in world.ParticleSystem.Emitters )
-							names[ emitter.GroupName ] = true;
 					}
 					// Slot 0 stays empty so the drop-down can offer "no emitter"; the names follow
 					// from index 1.
