@@ -160,11 +160,6 @@ namespace Engine.ObjectSystem
         {
             get
             {
-                if (player_ != null)
-                {
-                    gain_ = player_.Gain;
-                }
-
                 return gain_;
             }
             set
