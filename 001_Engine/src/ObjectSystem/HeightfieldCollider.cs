@@ -106,13 +106,14 @@ namespace Engine.ObjectSystem
 
 		protected void UpdateTerrain()
 		{
-			// Old bodies are removed and disposed only when attached to a world; without a world
-			// the array is kept and replaced below.
-			if( GameWorld != null && terrainBodies_ != null )
+			// Old bodies are removed from the world, if one is attached, and disposed before
+			// the array is replaced below.
+			if( terrainBodies_ != null )
 			{
 				foreach( var body in terrainBodies_ )
 				{
-					GameWorld.DynamicsWorld.RigidBodies.Remove( body );
+					if( GameWorld != null )
+						GameWorld.DynamicsWorld.RigidBodies.Remove( body );
 					body.Dispose();
 				}
 				terrainBodies_ = null;
