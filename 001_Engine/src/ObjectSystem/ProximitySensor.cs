@@ -47,7 +47,7 @@ namespace Engine.ObjectSystem
 
         public bool IsAnyNeighborWithinRadius(float radius, Predicate<T> match)
         {
-            return Database != null && Database.IsAnyNeighborWithinRadius(Location, radius, match);
+            return Database != null && Database.CountAllNeighborsWithinRadius(Location, radius, Value, match) > 0;
         }
 
         /// <summary>
