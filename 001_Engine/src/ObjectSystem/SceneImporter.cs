@@ -15,6 +15,7 @@ namespace Engine.ObjectSystem
 		private string scenePath_ = null;
 		private bool importCameras_ = true;
 		private bool importObjects_ = true;
+		private List<Camera> importedCameras_ = new List<Camera>();
 
 		public SceneImporter()
 		{
@@ -149,6 +150,7 @@ namespace Engine.ObjectSystem
 
 							if ( importCameras_ )
 							{
+								RemoveImportedCameras();
 								while ( scene.Cameras.Count > 0 )
 								{
 									Camera camera = scene.Cameras[ 0 ];
@@ -161,6 +163,7 @@ namespace Engine.ObjectSystem
 									scene.Cameras.RemoveAt( 0 );
 
 									this.GameWorld.Scene.Cameras.Add( camera );
+									importedCameras_.Add( camera );
 									if ( cameraIsActive )
 									{
 										this.GameWorld.Scene.ActiveCamera = camera;
@@ -251,6 +254,22 @@ namespace Engine.ObjectSystem
 					}
 				}
 			}
+		}
+
+		private void RemoveImportedCameras()
+		{
+			Scene scene = this.GameWorld.Scene;
+			foreach ( Camera camera in importedCameras_ )
+			{
+				for ( int i = scene.Cameras.Count - 1; i >= 0; --i )
+				{
+					if ( scene.Cameras[ i ] == camera )
+					{
+						scene.Cameras.RemoveAt( i );
+					}
+				}
+			}
+			importedCameras_.Clear();
 		}
 
 		protected override void OnGameWorldChanged( EventArgs e )
