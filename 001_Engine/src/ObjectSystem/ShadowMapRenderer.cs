@@ -434,15 +434,15 @@ namespace Engine.ObjectSystem
 							localShadowRegion.Assign( shadowRegion );
 							// Here the full inverse transform is used, so the box is measured from
 							// the light's current position. For example, a box of 40 by 30 by 200
-							// sets the width to 40 and the height to 30, and caps the depth at
-							// min(200, maxShadowDepth).
+							// sets the width to 40 and the height to 30, and sets the depth to the
+							// box's far extent from the light, capped at maxShadowDepth.
 							localShadowRegion.Transform( light.InverseWorldTransformation );
 							AxisAlignedBox localShadowRegionAabb = localShadowRegion.ComputeAxisAlignedBoundingBox();
 							Vector3 localShadowDims = localShadowRegionAabb.Dimensions;
 							light.ShadowWidth = localShadowDims.X;
 							light.ShadowHeight = localShadowDims.Y;
 							light.MinShadowDepth = minShadowDepth;
-							light.MaxShadowDepth = System.Math.Min( localShadowDims.Z, maxShadowDepth );
+							light.MaxShadowDepth = System.Math.Min( localShadowRegionAabb.Center.Z + localShadowDims.Z * 0.5f, maxShadowDepth );
 						}
 					}
 					else
