@@ -61,6 +61,10 @@ namespace Engine.ObjectSystem
 			{
 				if ( light_ != null )
 				{
+					if ( GameWorld != null )
+					{
+						GameWorld.Scene.Lights.Remove( light_ );
+					}
 					light_.Dispose();
 					light_ = null;
 				}
