@@ -90,9 +90,8 @@ public class Collider : System.IDisposable {
   protected virtual void Dispose(bool disposing) {
     // A zero handle means already disposed. This makes repeated Dispose calls no-ops.
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native collider whether or not this wrapper owns it. The
-      // finalizer path passes false, so it deletes only memory this wrapper owns.
-      if (disposing || swigCMemOwn) {
+      // Both an explicit Dispose and the finalizer path delete only memory this wrapper owns.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
