@@ -30,7 +30,7 @@ public class DynamicsWorld : CollisionSpace {
   protected override void Dispose(bool disposing) {
     // Zeroing the handle makes a second Dispose, or the finalizer after Dispose, a no-op.
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
