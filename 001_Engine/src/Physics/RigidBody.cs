@@ -40,7 +40,7 @@ namespace Engine.Physics
 			// skip the native delete.
 			if (this.swigCPtr.Handle != IntPtr.Zero)
 			{
-				if (disposing || swigCMemOwn)
+				if (swigCMemOwn)
 				{
 					this.Delete();
 					this.swigCMemOwn = false;
@@ -158,17 +158,17 @@ namespace Engine.Physics
 		public RigidBody(
 			string name,
 			RigidBodyType rigidBodyType,
-			params Shape[] shapes)
+			params Shape[] shapes) :
+			this(name, rigidBodyType, DisownShapes(shapes), shapes.Length)
+		{
+		}
+
+		private static IntPtr[] DisownShapes(Shape[] shapes)
 		{
 			var cPtrs = new IntPtr[shapes.Length];
 			for(int i = 0; i < shapes.Length; ++i)
 				cPtrs[i] = Shape.GetCPtrAndDisownCMemory(shapes[i]).Handle;
-			IntPtr cPtr = Intermediary.new_RigidBody__SWIG_4(
-				name, (int)rigidBodyType, cPtrs, shapes.Length);
-			// This constructor fills the handle itself rather than going through the internal
-			// constructor, so ownership is set here.
-			this.swigCMemOwn = true;
-			this.swigCPtr = new HandleRef(this, cPtr);
+			return cPtrs;
 		}
 		
 		public RigidBodyType RigidBodyType
