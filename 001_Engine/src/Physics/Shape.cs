@@ -64,7 +64,7 @@ public class Shape : IDisposable {
   protected virtual void Dispose(bool disposing) {
     // A zeroed handle makes repeat calls do nothing. The finalizer deletes only owned shapes.
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
