@@ -384,7 +384,18 @@ namespace Engine
         {
             if (type == typeof(string))
             {
-                return obj.ToString();
+                if (culture == null)
+                    return obj.ToString();
+                CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = culture;
+                try
+                {
+                    return obj.ToString();
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = oldCulture;
+                }
             }
 
             return base.ConvertTo(context, culture, obj, type);
@@ -524,7 +535,7 @@ namespace Engine
 
             public override Type PropertyType
             {
-                get { return list_[index_].GetType(); }
+                get { return list_[index_] != null ? list_[index_].GetType() : typeof(object); }
             }
 
             public override bool IsReadOnly
