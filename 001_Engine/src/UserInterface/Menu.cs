@@ -527,6 +527,7 @@ namespace Engine.UserInterface
                 // A history entry can be null, because the setter records whatever page was active
                 // before, including none.
                 Page page = pageHistory_[--pageHistoryPos_];
+                pageHistory_[pageHistoryPos_] = activePage_;
 
                 if (started_ && activePage_ != null)
                 {
@@ -542,8 +543,9 @@ namespace Engine.UserInterface
                     activePage_.RaiseActivatedEvent();
                 }
 
-                // Navigation never inserts into the history; it only moves the position. So going
-                // back and then forward returns to the same entries.
+                // Navigation never inserts into the history; it moves the position and stores the
+                // page being left in the slot just read. So going back and then forward returns to
+                // the same entries.
                 RaiseActivePageChangedEvent();
             }
         }
@@ -555,9 +557,10 @@ namespace Engine.UserInterface
         {
             // Forward is possible only while entries remain past the position, which happens after
             // NavigateBackward.
-            if (pageHistoryPos_ + 1 < pageHistory_.Count)
+            if (pageHistoryPos_ < pageHistory_.Count)
             {
-                Page page = pageHistory_[++pageHistoryPos_];
+                Page page = pageHistory_[pageHistoryPos_];
+                pageHistory_[pageHistoryPos_++] = activePage_;
 
                 if (started_ && activePage_ != null)
                 {
