@@ -68,7 +68,7 @@ public class VideoEncoder : IDisposable {
     // The zeroed handle makes repeated calls do nothing. From the finalizer, only an owned object
     // is deleted.
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
