@@ -61,9 +61,8 @@ public class VideoPlayer : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != global::System.IntPtr.Zero) {
-      // From the finalizer only an owning wrapper calls Delete; an explicit Dispose always calls
-      // it.
-      if (disposing || swigCMemOwn) {
+      // Only an owning wrapper calls Delete, whether from the finalizer or an explicit Dispose.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }
