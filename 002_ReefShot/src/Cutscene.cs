@@ -459,7 +459,7 @@ namespace ReefShot
                 // the page count.
                 currentPage_++;
                 
-                if (currentPage_ == NumberOfPages)
+                if (currentPage_ >= NumberOfPages)
                 {
                     finished_ = true;
                     

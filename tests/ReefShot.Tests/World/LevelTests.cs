@@ -138,6 +138,24 @@ namespace ReefShot.Tests.World
             return state;
         }
 
+        // A cutscene missing from the database has no pages (CutsceneState); it ends instead of
+        // holding the game.
+        [Fact]
+        public void ACutsceneWithoutPagesEnds()
+        {
+            using (var form = new Form())
+            using (var game = new ReefShotGame(form.Handle, ReefShotOptions.Instance, false))
+            {
+                game.RaiseLoadEvent();
+                using (var cutscene = new Cutscene(new string[0]))
+                {
+                    cutscene.Update(0f, 0f);
+                    cutscene.Update(100f, 100f);
+                    Assert.True(cutscene.IsFinished);
+                }
+            }
+        }
+
         // The debriefing's Continue after the last reef ends the game: the epilogue, which leads
         // to the end credits, or in demo mode the demo end page.
         [Theory]
