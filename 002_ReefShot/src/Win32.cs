@@ -53,7 +53,15 @@ public static class Win32
 			}
 		}
 
-		return Gdi32.SetDeviceGammaRamp( User32.GetDC( IntPtr.Zero ), ref ramp );
+		IntPtr hDC = User32.GetDC( IntPtr.Zero );
+		try
+		{
+			return Gdi32.SetDeviceGammaRamp( hDC, ref ramp );
+		}
+		finally
+		{
+			User32.ReleaseDC( IntPtr.Zero, hDC );
+		}
 	}
 
 	public static bool SetDefaultGammaRamp()
@@ -305,5 +313,8 @@ public static class Win32
 
 		[DllImport("user32.dll", EntryPoint="GetDC")]
 		public static extern IntPtr GetDC( IntPtr hWnd );
+
+		[DllImport("user32.dll", EntryPoint="ReleaseDC")]
+		public static extern int ReleaseDC( IntPtr hWnd, IntPtr hDC );
 	}
 }

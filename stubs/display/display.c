@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Windows display calls of 002_ReefShot/src/Win32.cs (user32.dll: EnumDisplaySettings,
- * ChangeDisplaySettings, GetDC; gdi32.dll: SetDeviceGammaRamp), which do not exist under Mono on Linux.
+ * ChangeDisplaySettings, GetDC, ReleaseDC; gdi32.dll: SetDeviceGammaRamp), which do not exist under Mono on Linux.
  * ReefShot.exe.config maps both DLL names to this library. It reports the X screen's current size as the
  * only display mode (32 bits per pixel) and accepts mode and gamma changes without applying them.
  */
@@ -69,6 +69,14 @@ void *GetDC(void *window)
 	(void)window;
 	static int screen_dc;
 	return &screen_dc;
+}
+
+/* The screen DC of GetDC is static, so there is nothing to free; 1 means released. */
+int ReleaseDC(void *window, void *dc)
+{
+	(void)window;
+	(void)dc;
+	return 1;
 }
 
 int SetDeviceGammaRamp(void *dc, void *ramp)
