@@ -74,8 +74,8 @@ namespace ReefShot.ObjectSystem.ScreenEffects
         {
             if (opacity_ > 0.0f)
             {
-                // Drawn in white, so the Color property has no effect on the output.
-                renderer.DrawFullscreenQuad(Color3.White, opacity_, BlendMode.Alpha);
+                // Drawn in the configured color.
+                renderer.DrawFullscreenQuad(color_, opacity_, BlendMode.Alpha);
             }
         }
     }
