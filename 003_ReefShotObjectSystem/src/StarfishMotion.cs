@@ -114,7 +114,8 @@ namespace ReefShot.ObjectSystem
                 GameObject.Position = position;
                 // Facing along the tangent makes the object turn with the circle; the velocity is
                 // never zero while the radius and speed are positive.
-                GameObject.Orientation = Matrix3.FromForwardAndUp(Vector3.Normalize(velocity), up);
+                if (velocity.Magnitude > 0.0f)
+                    GameObject.Orientation = Matrix3.FromForwardAndUp(Vector3.Normalize(velocity), up);
             }
         }
 
