@@ -60,7 +60,7 @@ namespace Engine.Audio {
 
         protected virtual void Dispose(bool disposing) {
             if (swigCPtr.Handle != IntPtr.Zero) {
-                if (disposing || swigCMemOwn) {
+                if (swigCMemOwn) {
                     Delete();
                     swigCMemOwn = false;
                 }

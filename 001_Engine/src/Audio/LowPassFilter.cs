@@ -24,7 +24,7 @@ public class LowPassFilter : Filter {
 
   protected override void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

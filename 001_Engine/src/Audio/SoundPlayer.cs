@@ -60,9 +60,8 @@ public class SoundPlayer : IDisposable {
   }
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // An explicit Dispose deletes the native object even when this proxy does not own it. The
-      // finalizer deletes only owned objects.
-      if (disposing || swigCMemOwn) {
+      // An explicit Dispose and the finalizer delete only owned objects.
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

@@ -86,9 +86,9 @@ namespace Engine.Audio {
         protected virtual void Dispose(bool disposing) {
             // A zero handle means already disposed, so repeated calls do nothing.
             if (swigCPtr.Handle != IntPtr.Zero) {
-                // An explicit Dispose deletes the native voice whether or not this wrapper owns
-                // it. The finalizer deletes it only when the wrapper owns it.
-                if (disposing || swigCMemOwn) {
+                // An explicit Dispose and the finalizer delete the native voice only when the
+                // wrapper owns it.
+                if (swigCMemOwn) {
                     Delete();
                     swigCMemOwn = false;
                 }

@@ -21,7 +21,7 @@ public class DpkFileSystem : VirtualFileSystem {
     if(swigCPtr.Handle != System.IntPtr.Zero) {
       // The handle is zeroed after this block, so it runs once and the finalizer cannot delete a
       // second time.
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

@@ -25,7 +25,7 @@ namespace Engine.Graphics
 
 		protected override void Dispose(bool disposing) {
 			if (swigCPtr.Handle != IntPtr.Zero) {
-				if (disposing || swigCMemOwn) {
+				if (swigCMemOwn) {
 					Delete();
 					swigCMemOwn = false;
 				}

@@ -70,7 +70,7 @@ public class Heightfield : global::System.IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != global::System.IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

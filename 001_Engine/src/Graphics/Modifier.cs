@@ -81,7 +81,7 @@ public class Modifier : System.IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != System.IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

@@ -23,12 +23,12 @@ public class MotionMixer : Controller {
   }
 
   /// <summary>
-  /// Deletes the native mixer only on an explicit Dispose or when owned. Zeroing the handle makes
+  /// Deletes the native mixer only when owned. Zeroing the handle makes
   /// repeat calls skip the delete.
   /// </summary>
   protected override void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

@@ -25,7 +25,7 @@ public class RiggedObject : GeometricObject {
 
   protected override void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

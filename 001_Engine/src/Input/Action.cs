@@ -38,7 +38,7 @@ public class Action : global::System.IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if (swigCPtr.Handle != global::System.IntPtr.Zero) {
-      if (disposing || swigCMemOwn) {
+      if (swigCMemOwn) {
         Intermediary.delete_Action(swigCPtr);
         swigCMemOwn = false;
       }

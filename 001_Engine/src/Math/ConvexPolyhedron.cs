@@ -89,7 +89,7 @@ namespace Engine.Math
 		{
 			if (swigCPtr.Handle != IntPtr.Zero)
 			{
-				if (disposing || swigCMemOwn)
+				if (swigCMemOwn)
 				{
 					Intermediary.delete_ConvexPolyhedron(swigCPtr);
 					swigCMemOwn = false;

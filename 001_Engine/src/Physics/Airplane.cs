@@ -44,9 +44,9 @@ namespace Engine.Physics
 			// A zero handle means this wrapper is already disposed, so a second Dispose call does
 			// nothing here.
 			if (swigCPtr.Handle != IntPtr.Zero) {
-				// The native object is deleted only on an explicit Dispose or when this wrapper
-				// owns it. A finalized non-owning wrapper leaves the native object alive.
-				if (disposing || swigCMemOwn) {
+				// The native object is deleted only when this wrapper owns it. A non-owning
+				// wrapper leaves the native object alive.
+				if (swigCMemOwn) {
 					Delete();
 					swigCMemOwn = false;
 				}

@@ -43,7 +43,7 @@ public class CollisionSpace : IDisposable {
 
   protected virtual void Dispose(bool disposing) {
     if(swigCPtr.Handle != IntPtr.Zero) {
-      if(disposing || swigCMemOwn) {
+      if(swigCMemOwn) {
         Delete();
         swigCMemOwn = false;
       }

@@ -232,14 +232,14 @@ namespace Engine.Physics
         }
 
         /// <summary>
-        /// An explicit Dispose deletes the native object whatever the ownership flag says.
-        /// Finalization deletes it only when this wrapper owns the memory.
+        /// An explicit Dispose and finalization delete the native object only when this wrapper
+        /// owns the memory.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (this.swigCPtr.Handle != IntPtr.Zero)
             {
-                if (disposing || this.swigCMemOwn)
+                if (this.swigCMemOwn)
                 {
                     Delete();
                     // Clearing ownership before the handle is reset means the base class, which
