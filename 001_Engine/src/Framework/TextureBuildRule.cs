@@ -324,15 +324,15 @@ namespace Engine.Framework
 			// Copy over the mipmaps
 			int left = 0;
 			// Each level starts where the previous one ended, and width and height halve with
-			// integer division.
+			// integer division, but not below 1.
 			for(int mipmapLevel = 0; mipmapLevel < mipmaps.NumberOfMipmapLevels; ++mipmapLevel)
 			{
 				using(Image mipmap = Image.View(image, left, 0, mipmapWidth, mipmapHeight))
 					mipmap.CopyTo(mipmaps.Images[mipmapLevel, 0]);
 
 				left += mipmapWidth;
-				mipmapWidth /= 2;
-				mipmapHeight /= 2;
+				mipmapWidth = System.Math.Max(1, mipmapWidth / 2);
+				mipmapHeight = System.Math.Max(1, mipmapHeight / 2);
 			}
 
 			return mipmaps;
