@@ -211,6 +211,8 @@ namespace Engine.ObjectSystem
 			// afterwards.
 			if( disposing && light_ != null )
 			{
+				if( GameWorld != null )
+					GameWorld.Scene.Lights.Remove( light_ );
 				light_.Dispose();
 				light_ = null;
 			}

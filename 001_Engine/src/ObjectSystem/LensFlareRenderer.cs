@@ -80,6 +80,8 @@ namespace Engine.ObjectSystem
 				// Dispose fields
 				if( geomObject_ != null )
 				{
+					if( GameWorld != null )
+						GameWorld.Scene.Objects.Remove( geomObject_ );
 					geomObject_.Dispose();
 					geomObject_ = null;
 				}

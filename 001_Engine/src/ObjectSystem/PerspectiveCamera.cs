@@ -74,6 +74,8 @@ namespace Engine.ObjectSystem
 			{
 				if(camera_ != null)
 				{
+					if(this.GameWorld != null)
+						this.GameWorld.Scene.Cameras.Remove(camera_);
 					camera_.Dispose();
 					camera_ = null;
 				}

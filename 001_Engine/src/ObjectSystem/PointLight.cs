@@ -63,6 +63,8 @@ namespace Engine.ObjectSystem
 			{
 				if( light != null )
 				{
+					if( GameWorld != null )
+						GameWorld.Scene.Lights.Remove( light );
 					light.Dispose();
 					light = null;
 				}
