@@ -62,10 +62,10 @@ namespace Engine.Audio
         public void Dispose() {
             // Read the flag and handle first, because Dispose(true) clears both. Without that, p
             // would be zero and the cache entry would never be removed.
-            var cm = swigCMemOwn;
+            var owned = swigCMemOwn;
             var p = swigCPtr.Handle;
             Dispose(true);
-            if(cm)
+            if(owned)
                 global::System.GC.SuppressFinalize(this);
             else
                 InvalidateProxy(p);

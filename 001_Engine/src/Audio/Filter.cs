@@ -51,12 +51,12 @@ public class Filter : IDisposable {
 
   public void Dispose() {
     // Ownership and address are captured first because Dispose(true) clears both.
-    bool action = swigCMemOwn;
+    bool owned = swigCMemOwn;
     IntPtr address = swigCPtr.Handle;
 
     Dispose(true);
 
-    if (action) {
+    if (owned) {
       GC.SuppressFinalize(this);
     } else {
       // Only borrowed wrappers are in the cache. Removing the entry keeps a later lookup from

@@ -51,12 +51,12 @@ public class SoundSystem : IDisposable {
 
   public void Dispose() {
     // Read before Dispose(true) zeroes the handle and clears ownership.
-    bool action = swigCMemOwn;
+    bool owned = swigCMemOwn;
     IntPtr address = swigCPtr.Handle;
 
     Dispose(true);
 
-    if (action) {
+    if (owned) {
       GC.SuppressFinalize(this);
     } else {
       // Only borrowed wrappers are cached, so only they need removing to keep a later lookup from

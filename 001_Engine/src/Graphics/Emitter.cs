@@ -103,16 +103,16 @@ namespace Engine.Graphics
 			// Ownership and the handle are read before Dispose(true), which zeroes both. Without
 			// these copies the code below could not tell whether the native object was owned, nor
 			// which cache entry to drop.
-			bool released = swigCMemOwn;
-			IntPtr swigCPtr2 = this.swigCPtr.Handle;
+			bool owned = swigCMemOwn;
+			IntPtr handle = this.swigCPtr.Handle;
 			Dispose( true );
 			// An owned wrapper is never put in the proxy cache, so only its finalizer needs
 			// cancelling. A non-owning wrapper may sit in the cache under its old handle, and it
 			// is removed so GetProxy cannot hand it out again after disposal.
-			if ( released )
+			if ( owned )
 				GC.SuppressFinalize( this );
 			else
-				InvalidateProxy( swigCPtr2 );
+				InvalidateProxy( handle );
 		}
 
 		protected virtual void Dispose( bool disposing )

@@ -80,10 +80,10 @@ public class Framebuffer : IDisposable {
   public void Dispose() {
     // Both values are read before Dispose(true), which zeroes the handle and clears ownership.
     // Read afterwards, they would always show a non-owning object with a zero pointer.
-    var allow_finalizer = swigCMemOwn;
+    var owned = swigCMemOwn;
     var cptr = swigCPtr.Handle;
     Dispose(true);
-    if (allow_finalizer) {
+    if (owned) {
       GC.SuppressFinalize(this);
     }
     else {

@@ -58,10 +58,10 @@ public class GeometryLayer : IDisposable {
 	public void Dispose() {
 		// Captured before Dispose(true) zeroes them. A borrowed wrapper is also dropped from the
 		// cache, so a new layer at the same address gets a fresh wrapper.
-		bool hasOwner = swigCMemOwn;
+		bool owned = swigCMemOwn;
 		var proxyHandle = swigCPtr.Handle;
 		Dispose(true);
-		if (hasOwner)
+		if (owned)
 			global::System.GC.SuppressFinalize(this);
 		else
 			InvalidateProxy(proxyHandle);

@@ -51,14 +51,14 @@ namespace Engine.Graphics {
 
       public void Dispose() {
         // Ownership and handle are read before Dispose(true), because that call clears both.
-        bool doFinalize = this.swigCMemOwn;
+        bool owned = this.swigCMemOwn;
         IntPtr ptr = this.swigCPtr.Handle;
         this.Dispose(true);
 
         // A non-owning wrapper can be cached, so it is dropped from the cache. Otherwise a later
         // GetProxy for the same address would return this disposed instance. InvalidateProxy is
         // virtual, so a subclass clears its own cache.
-        if(doFinalize) GC.SuppressFinalize(this);
+        if(owned) GC.SuppressFinalize(this);
         else InvalidateProxy(ptr);
       }
 

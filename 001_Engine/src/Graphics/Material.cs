@@ -409,7 +409,7 @@ namespace Engine.Graphics
 		{
 			// Both values must be read before Dispose(true), which clears the ownership flag and
 			// zeroes the handle.
-			bool disposed = swigCMemOwn;
+			bool owned = swigCMemOwn;
 			IntPtr ptr = swigCPtr.Handle;
 
 			Dispose (true);
@@ -417,7 +417,7 @@ namespace Engine.Graphics
 			// An owning wrapper is never left in the cache, so only its finalization needs
 			// cancelling. A non-owning one may still be cached under its old address, and that
 			// entry is removed so GetProxy cannot return this disposed instance.
-			if (disposed)
+			if (owned)
 				GC.SuppressFinalize (this);
 			else
 				InvalidateProxy (ptr);

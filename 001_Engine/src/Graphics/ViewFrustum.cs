@@ -766,13 +766,13 @@ namespace Engine.Graphics
                 // the origin and the far corners: c satisfies c*c = (far - c)^2 + r*r, giving c =
                 // (far*far + r*r) / (2*far).
                 float hd2mag2 = ( hd2.x_ * hd2.x_ + hd2.y_ * hd2.y_ );
-                float focallessScaleCpFar2 = far_ * far_;
+                float farSquared = far_ * far_;
 
                 // When the far half-diagonal is at least the far distance, that center would lie
                 // beyond the far plane, so the sphere is instead centered on the far plane with
                 // the half-diagonal as radius.
-                if( focallessScaleCpFar2 > hd2mag2 ) {
-                    float sum = hd2mag2 + focallessScaleCpFar2;
+                if( farSquared > hd2mag2 ) {
+                    float sum = hd2mag2 + farSquared;
                     float center = sum / ( 2 * far_ );
 
                     return new Sphere( origin_ + center * basis_[ 2 ], center );

@@ -86,13 +86,13 @@ public class Font : IDisposable {
   public void Dispose() {
     // Ownership and the pointer are read before Dispose(true), because that call clears
     // swigCMemOwn and zeroes swigCPtr.
-    bool shouldOwn = swigCMemOwn;
+    bool owned = swigCMemOwn;
     IntPtr ptr = swigCPtr.Handle;
     Dispose(true);
     // An owning wrapper is never in the proxy cache, so it only needs its finalizer suppressed. A
     // borrowed wrapper is removed from the cache so that later GetProxy calls do not return this
     // now-disposed object.
-    if (shouldOwn) GC.SuppressFinalize(this);
+    if (owned) GC.SuppressFinalize(this);
     else InvalidateProxy(ptr);
   }
 

@@ -49,12 +49,12 @@ public class LayeredImage : IDisposable {
 
   public void Dispose() {
     // Ownership and handle are read first because Dispose(true) clears both.
-    bool shouldRegisterForFinalization = swigCMemOwn;
+    bool owned = swigCMemOwn;
     IntPtr handle = swigCPtr.Handle;
 
     Dispose(true);
 
-    if (shouldRegisterForFinalization) {
+    if (owned) {
       GC.SuppressFinalize(this);
     } else {
       // A borrowed wrapper is removed from the cache so GetProxy never hands out this disposed

@@ -64,10 +64,10 @@ public class LensFlareGenerator : IDisposable {
 		// Ownership and handle are captured before Dispose(true) clears them. An owning wrapper
 		// then needs no finalizer. A borrowed one is removed from the cache, so a later native
 		// object at the same address does not get this disposed wrapper.
-		bool hasOwner = swigCMemOwn;
+		bool owned = swigCMemOwn;
 		var proxyHandle = swigCPtr.Handle;
 		Dispose(true);
-		if (hasOwner)
+		if (owned)
 			global::System.GC.SuppressFinalize(this);
 		else
 			InvalidateProxy(proxyHandle);

@@ -333,7 +333,7 @@ namespace Engine.Input
                                 // The axis or button index is given as a suffix in the schema.
                                 // Consume a numeric suffix (a string of digits terminated by a non-numeric character).
                                 var triggerValue = triggerAttribute.Value;
-                                int prefixNumber = 0;
+                                int suffixNumber = 0;
                                 int suffixMultiplier = 1;
                                 // Digits are read from the right, with each place worth ten times
                                 // the previous one. For "Button305", the 5 adds 5, the 0 adds 0
@@ -347,7 +347,7 @@ namespace Engine.Input
                                 {
                                     // The character minus '0' gives that digit's value, for
                                     // example '7' - '0' is 7.
-                                    prefixNumber += suffixMultiplier * (triggerValue[triggerValue.Length - 1] - '0');
+                                    suffixNumber += suffixMultiplier * (triggerValue[triggerValue.Length - 1] - '0');
                                     suffixMultiplier *= 10;
                                     // Removing the last character is what ends the loop. The name
                                     // left behind is compared without its digits.
@@ -362,42 +362,42 @@ namespace Engine.Input
                                 {
                                     // The stripped number is used as the axis index on the chosen
                                     // controller.
-                                    inputHandler.AddControllerAxisBinding (idAttribute.Value, controllerIndex, prefixNumber);
+                                    inputHandler.AddControllerAxisBinding (idAttribute.Value, controllerIndex, suffixNumber);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "Button", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     // The stripped number is used as the button index on the
                                     // chosen controller.
-                                    inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, prefixNumber);
+                                    inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, suffixNumber);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "North", System.StringComparison.OrdinalIgnoreCase) 
                                     || string.Equals (triggerValue, "Up", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.North);
+                                        suffixNumber, DPadDirection.North);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "South", System.StringComparison.OrdinalIgnoreCase) 
                                     || string.Equals (triggerValue, "Down", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.South);
+                                        suffixNumber, DPadDirection.South);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "East", System.StringComparison.OrdinalIgnoreCase) 
                                     || string.Equals (triggerValue, "Right", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.East);
+                                        suffixNumber, DPadDirection.East);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "West", System.StringComparison.OrdinalIgnoreCase) 
                                     || string.Equals (triggerValue, "Left", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.West);
+                                        suffixNumber, DPadDirection.West);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "NorthEast", System.StringComparison.OrdinalIgnoreCase) 
@@ -405,7 +405,7 @@ namespace Engine.Input
                                     || string.Equals (triggerValue, "RightUp", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.NorthEast);
+                                        suffixNumber, DPadDirection.NorthEast);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "SouthEast", System.StringComparison.OrdinalIgnoreCase) 
@@ -413,7 +413,7 @@ namespace Engine.Input
                                     || string.Equals (triggerValue, "RightDown", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.SouthEast);
+                                        suffixNumber, DPadDirection.SouthEast);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "NorthWest", System.StringComparison.OrdinalIgnoreCase) 
@@ -421,7 +421,7 @@ namespace Engine.Input
                                     || string.Equals (triggerValue, "LeftUp", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.NorthWest);
+                                        suffixNumber, DPadDirection.NorthWest);
                                     foundController = true;
                                 }
                                 else if (string.Equals (triggerValue, "SouthWest", System.StringComparison.OrdinalIgnoreCase) 
@@ -429,7 +429,7 @@ namespace Engine.Input
                                     || string.Equals (triggerValue, "LeftDown", System.StringComparison.OrdinalIgnoreCase))
                                 {
                                     inputHandler.AddControllerButtonBinding (idAttribute.Value, controllerIndex, 
-                                        prefixNumber, DPadDirection.SouthWest);
+                                        suffixNumber, DPadDirection.SouthWest);
                                     foundController = true;
                                 }
                                 // If did not find it at all, skip this binding.
