@@ -506,7 +506,7 @@ namespace Engine.Audio {
             return tmp == IntPtr.Zero ? null : Voice.GetProxy(tmp, true);
         }
 
-        #region Doodle: Get(), Set()
+        #region Get(), Set()
 
         private unsafe string GetName() {
             // Reads a null-terminated 8-bit native string and copies it into a managed string

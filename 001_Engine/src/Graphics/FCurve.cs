@@ -287,7 +287,7 @@ namespace Engine.Graphics {
 		/// </summary>
 		public  override string ToString() {
 			// The string form is the name of the curve's channel.
-			return ((FCurveChannel)Channel).ToString();
+			return Channel.ToString();
 		}
 		/// <summary>
 		/// <para>
@@ -299,7 +299,7 @@ namespace Engine.Graphics {
 				return GetChannel();
 			}
 			set {
-				SetChannel((FCurveChannel)value);
+				SetChannel(value);
 			}
 		}
 		/// <summary>
@@ -393,7 +393,7 @@ namespace Engine.Graphics {
 				return GetExtrapolationBeforeStart();
 			}
 			set {
-				SetExtrapolationBeforeStart((FCurveExtrapolation)value);
+				SetExtrapolationBeforeStart(value);
 			}
 		}
 		/// <summary>
@@ -407,7 +407,7 @@ namespace Engine.Graphics {
 				return GetExtrapolationAfterEnd();
 			}
 			set {
-				SetExtrapolationAfterEnd((FCurveExtrapolation)value);
+				SetExtrapolationAfterEnd(value);
 			}
 		}
 		/// <summary>

@@ -275,62 +275,62 @@ namespace Engine.Graphics
         /// </summary>
         public void Render(Color4 color)
         {
-            Render((Color3)color, (float)color.A);
+            Render((Color3)color, color.A);
         }
 
         public void Render(Color4 color, BlendMode blendMode)
         {
-            Render((Color3)color, (float)color.A, blendMode);
+            Render((Color3)color, color.A, blendMode);
         }
 
         public void Render(Renderer renderer, Color4 color)
         {
-            Render(renderer, (Color3)color, (float)color.A);
+            Render(renderer, (Color3)color, color.A);
         }
 
         public void Render(Renderer renderer, Color4 color, BlendMode blendMode)
         {
-            Render(renderer, (Color3)color, (float)color.A, blendMode);
+            Render(renderer, (Color3)color, color.A, blendMode);
         }
 
         public void Render(Color4 color, Map colorMap)
         {
-            Render((Color3)color, (float)color.A, colorMap);
+            Render((Color3)color, color.A, colorMap);
         }
 
         public void Render(Color4 color, Map colorMap, BlendMode blendMode)
         {
-            Render((Color3)color, (float)color.A, colorMap, blendMode);
+            Render((Color3)color, color.A, colorMap, blendMode);
         }
 
         public void Render(Color4 color, Map colorMap, BlendMode blendMode, float alphaThreshold)
         {
-            Render((Color3)color, (float)color.A, colorMap, blendMode, alphaThreshold);
+            Render((Color3)color, color.A, colorMap, blendMode, alphaThreshold);
         }
 
         public void Render(Color4 color, Map colorMap, BlendMode blendMode, float alphaThreshold, bool alphaToCoverage)
         {
-            Render((Color3)color, (float)color.A, colorMap, blendMode, alphaThreshold, alphaToCoverage);
+            Render((Color3)color, color.A, colorMap, blendMode, alphaThreshold, alphaToCoverage);
         }
 
         public void Render(Renderer renderer, Color4 color, Map colorMap)
         {
-            Render(renderer, (Color3)color, (float)color.A, colorMap);
+            Render(renderer, (Color3)color, color.A, colorMap);
         }
 
         public void Render(Renderer renderer, Color4 color, Map colorMap, BlendMode blendMode)
         {
-            Render(renderer, (Color3)color, (float)color.A, colorMap, blendMode);
+            Render(renderer, (Color3)color, color.A, colorMap, blendMode);
         }
 
         public void Render(Renderer renderer, Color4 color, Map colorMap, BlendMode blendMode, float alphaThreshold)
         {
-            Render(renderer, (Color3)color, (float)color.A, colorMap, blendMode, alphaThreshold);
+            Render(renderer, (Color3)color, color.A, colorMap, blendMode, alphaThreshold);
         }
 
         public void Render(Renderer renderer, Color4 color, Map colorMap, BlendMode blendMode, float alphaThreshold, bool alphaToCoverage)
         {
-            Render(renderer, (Color3)color, (float)color.A, colorMap, blendMode, alphaThreshold, alphaToCoverage);
+            Render(renderer, (Color3)color, color.A, colorMap, blendMode, alphaThreshold, alphaToCoverage);
         }
     }
 }

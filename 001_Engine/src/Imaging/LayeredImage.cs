@@ -193,7 +193,7 @@ public class LayeredImage : IDisposable {
   }
 
   private ImageLayer GetLayer(int index) {
-    IntPtr retVal = Intermediary.LayeredImage_GetLayer__SWIG_0(swigCPtr, (int)index);
+    IntPtr retVal = Intermediary.LayeredImage_GetLayer__SWIG_0(swigCPtr, index);
     // Layers come back as borrowed wrappers; the image keeps ownership of them.
     ImageLayer result = (retVal == IntPtr.Zero) ? null : ImageLayer.GetProxy(retVal, false);
     return result;
