@@ -500,7 +500,7 @@ namespace Engine.Math
 				// Area is 2πr(2r + h), that is 4πr² for the two hemispherical caps plus 2πrh for
 				// the cylinder wall. So height is the length of the cylindrical part only.
 				// Example: r = 1, h = 2 gives 2π·1·4 ≈ 25.13.
-				return 6.2831855f * radius_ * (2.0f * radius_ + height_);
+				return Functions.TwoPi * radius_ * (2.0f * radius_ + height_);
 			}
 		}
 
@@ -514,7 +514,7 @@ namespace Engine.Math
 			{
 				// Volume is πr²(4r/3 + h), that is (4/3)πr³ for the caps plus πr²h for the
 				// cylinder. Example: r = 1, h = 2 gives π·(1.333 + 2) ≈ 10.47.
-				return 3.1415927f * radius_ * radius_ * (4.0f * radius_ / 3.0f + height_);
+				return MathHelper.Pi * radius_ * radius_ * (4.0f * radius_ / 3.0f + height_);
 			}
 		}
 

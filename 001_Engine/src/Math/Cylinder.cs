@@ -316,7 +316,7 @@ namespace Engine.Math
 			{
 				// Side 2πrh plus two caps 2πr² gives 2πr(r + h). For example, r = 1 and h = 2 give
 				// about 18.85.
-				return 6.2831855f * radius_ * ( radius_ + height_ );
+				return Functions.TwoPi * radius_ * ( radius_ + height_ );
 			}
 		}
 		
@@ -328,7 +328,7 @@ namespace Engine.Math
 		{
 			get
 			{
-				return 3.1415927f * radius_ * radius_ * height_;
+				return MathHelper.Pi * radius_ * radius_ * height_;
 			}
 		}
 		#endregion

@@ -489,11 +489,11 @@ namespace Engine.ObjectSystem
                 {
                     // Yaw covers a full turn (2π). Pitch and roll fall within ±MaxLeanAngle.
                     objectTransform.PreConcat( AffineTransform.Rotation( new YawPitchRoll(
-                        randomVector.Y * 6.2831855f, ( randomVector.X * 2 - 1 ) * layer.MaxLeanAngle,
+                        randomVector.Y * Functions.TwoPi, ( randomVector.X * 2 - 1 ) * layer.MaxLeanAngle,
                         ( randomVector.Z * 2 - 1 ) * layer.MaxLeanAngle ) ) );
                 }
                 else
-                    objectTransform.PreConcat( AffineTransform.Rotation( Axis.Y, randomVector.Y * 6.2831855f ) );
+                    objectTransform.PreConcat( AffineTransform.Rotation( Axis.Y, randomVector.Y * Functions.TwoPi ) );
 
                 Vector3 randomVectorScaling = new Vector3( random.GetNextSingle(), random.GetNextSingle(), random.GetNextSingle() );
                 // With no range set, scaling equals MinScaleFactor, and the scale transform is

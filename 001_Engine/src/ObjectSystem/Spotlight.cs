@@ -334,7 +334,7 @@ namespace Engine.ObjectSystem
 		{
 			get { return coneAngle_; }
 			// Clamped to 0..pi radians, 0 to 180 degrees.
-			set { coneAngle_ = Functions.Clamp( value, 0.0f, 3.1415927f ); light_.ConeAngle = coneAngle_; }
+			set { coneAngle_ = Functions.Clamp( value, 0.0f, MathHelper.Pi ); light_.ConeAngle = coneAngle_; }
 		}
 
 		[Category( "Spot Cone" )]
@@ -346,7 +346,7 @@ namespace Engine.ObjectSystem
 		public float Hotspot
 		{
 			get { return hotspot_; }
-			set { hotspot_ = Functions.Clamp( value, 0.0f, 3.1415927f ); light_.Hotspot = hotspot_; }
+			set { hotspot_ = Functions.Clamp( value, 0.0f, MathHelper.Pi ); light_.Hotspot = hotspot_; }
 		}
 
 		[Category( "Spot Cone" )]
