@@ -49,12 +49,12 @@ namespace Engine
                 // The parsed number goes through Functions.Radians as a double and is narrowed for
                 // float properties. Any other property type falls through to the base, which
                 // throws for a string.
-                double deg = Functions.Radians(Functions.ParseDouble((string)obj,
+                double radians = Functions.Radians(Functions.ParseDouble((string)obj,
                     culture));
                 if (propertyType == typeof(float))
-                    return (float)deg;
+                    return (float)radians;
                 if (propertyType == typeof(double))
-                    return (double)deg;
+                    return (double)radians;
             }
             return base.ConvertFrom(context, culture, obj);
         }

@@ -1290,12 +1290,12 @@ namespace Engine.Framework
                     // Single-source extraction
                     if (count == 1 && geom != null)
                     {
-                        foreach (Controller ar in geom.Controllers)
+                        foreach (Controller controller in geom.Controllers)
                         {
                             // A single geometric child is left inside its aggregate if it carries
                             // motion paths or a transform other than identity, since extracting it
                             // would lose that animation or placement.
-                            if (ar is MotionPath)
+                            if (controller is MotionPath)
                                 // Cast to Animation or baked motion paths; do not extract object
                                 return nullObj;
                         }
@@ -1456,7 +1456,7 @@ namespace Engine.Framework
                                     mixer.Animations.Add(anim);
                                 }
                             }
-                            bool comp = true;
+                            bool hierarchiesMatch = true;
                             for (int i = firstIndex; i < mixer.Animations.Count; i++)
                             {
                                 Animation anim = mixer.Animations[i];
@@ -1467,18 +1467,18 @@ namespace Engine.Framework
                                     // whose joint name differs between the two, marks the
                                     // skeletons as not matching; this only produces a warning.
                                     if (names == null || k < 0 || k >= names.Length || k >= jointCount)
-                                        comp = false;
+                                        hierarchiesMatch = false;
                                     else
                                     {
                                         SpatialObject joint = !(obj is RiggedObject) ?
                                             ((Aggregate)obj).Objects[k] :
                                             ((RiggedObject)obj).Joints[k];
                                         if (joint.Name != names[k])
-                                            comp = false;
+                                            hierarchiesMatch = false;
                                     }
                                 }
                             }
-                            if (!comp)
+                            if (!hierarchiesMatch)
                                 System.Console.Error.WriteLine(
                                     "[Warning] \"{0}\" and \"{1}\" skeleton hierarchy does not match",
                                     Path, path);
@@ -1609,7 +1609,7 @@ namespace Engine.Framework
                         for (int j = 0; j < mixerAnim.MotionPaths.Count; j++)
                         {
                             MotionPath motionPath = mixerAnim.MotionPaths[j];
-                            bool komp = true;
+                            bool keepMotionPath = true;
                             // With no primary joint names every motion path is kept; with some, a
                             // path is kept only if its object or one of its ancestors matches a
                             // name, and an empty name matches everything.
@@ -1619,7 +1619,7 @@ namespace Engine.Framework
                                 SpatialObject joint = !(obj is RiggedObject) ?
                                     ((Aggregate)obj).Objects[motionPath.SpatialObjectIndex] :
                                     ((RiggedObject)obj).Joints[motionPath.SpatialObjectIndex];
-                                komp = false;
+                                keepMotionPath = false;
                                 // Check if the current motion path references one of the "primary" 
                                 // spatial objects specified in the split animation; i.e., check 
                                 // if the motion path of the spatial object is included in the 
@@ -1629,12 +1629,12 @@ namespace Engine.Framework
                                     if (string.IsNullOrEmpty(name) || joint.Name == name ||
                                         HasAnyParentNamed(joint, name))
                                     {
-                                        komp = true;
+                                        keepMotionPath = true;
                                         break;
                                     }
                                 }
                             }
-                            if (komp)
+                            if (keepMotionPath)
                             {
                                 // Split and trim animations
                                 for (int k = 0; k < motionPath.Curves.Count; k++)
@@ -1660,9 +1660,9 @@ namespace Engine.Framework
                                 }
                                 // At least one curve must remain in the motion path
                                 if (motionPath.Curves.Count == 0)
-                                    komp = false;
+                                    keepMotionPath = false;
                             }
-                            if (!komp)
+                            if (!keepMotionPath)
                             {
                                 mixerAnim.MotionPaths.RemoveAt(j--);
                                 motionPath.Dispose();
@@ -1748,7 +1748,7 @@ namespace Engine.Framework
         static void Optimize(MotionPath motionPath)
         {
             motionPath.ReduceCurves();
-            bool komp = false;
+            bool rotationConverted = false;
             foreach (FCurve curve in motionPath.Curves)
             {
                 float maxInterval = 0.0f;
@@ -1788,13 +1788,13 @@ namespace Engine.Framework
                         curve.Channel = FCurveChannel.RotationQuaternion;
                         for (int i = 0; i < keyTimes.Length; i++)
                             curve.Keys.Add(keyTimes[i], keyValues[i], FCurveInterpolation.Linear);
-                        komp = true;
+                        rotationConverted = true;
                     }
                 }
             }
-            // komp is set when any rotation curve was converted, so the base rotation is then
-            // converted to a quaternion as well.
-            if (komp)
+            // rotationConverted is set when any rotation curve was converted, so the base rotation
+            // is then converted to a quaternion as well.
+            if (rotationConverted)
             {
                 motionPath.RotationQuaternion = motionPath.RotationType == RotationType.Euler ?
                     Quaternion.FromEuler(motionPath.RotationEuler) :

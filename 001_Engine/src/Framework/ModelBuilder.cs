@@ -217,20 +217,20 @@ namespace Engine.Framework
 					// ConvertTexturePaths, so each is mapped back to its source file before
 					// building.
 					string sourcePath  = TextureBuilder.GetSourcePathFromDestinationPath(path);
-					bool normalMapPath = texture.Value;
+					bool normalMap = texture.Value;
 					// A source path without an extension is skipped, as it cannot name an
 					// importable image.
 					if (!string.IsNullOrEmpty(sourcePath) && Path.HasExtension(sourcePath)) {
-						BuildTexture(sourcePath, normalMapPath);
+						BuildTexture(sourcePath, normalMap);
 					}
 				}
 			} else {
 				foreach (KeyValuePair<string, bool> texture in GetModelTextures(model)) {
 					string path        = texture.Key;
-					bool normalMapPath = texture.Value;
+					bool normalMap = texture.Value;
 					if (!string.IsNullOrEmpty(path)) {
 						// On load the stored names are passed to BuildTexture unchanged.
-						BuildTexture(path, normalMapPath);
+						BuildTexture(path, normalMap);
 					}
 				}
 			}

@@ -281,12 +281,12 @@ namespace Engine.Framework
             {
                 // Special characters are merged into the same sorted, duplicate-free list, so one
                 // already present in the values adds nothing.
-                foreach (char iv in specialCharacters)
+                foreach (char specialCharacter in specialCharacters)
                 {
-                    j = characters.BinarySearch(iv);
+                    j = characters.BinarySearch(specialCharacter);
                     if (j < 0)
                     {
-                        characters.Insert(~j, iv);
+                        characters.Insert(~j, specialCharacter);
                     }
                 }
             }
@@ -322,12 +322,12 @@ namespace Engine.Framework
             if (specialCharacters != null)
             {
                 // Same merge as the array overload, with the string read character by character.
-                foreach (char iv in specialCharacters)
+                foreach (char specialCharacter in specialCharacters)
                 {
-                    j = characters.BinarySearch(iv);
+                    j = characters.BinarySearch(specialCharacter);
                     if (j < 0)
                     {
-                        characters.Insert(~j, iv);
+                        characters.Insert(~j, specialCharacter);
                     }
                 }
             }
