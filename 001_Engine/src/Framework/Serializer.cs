@@ -200,9 +200,8 @@ namespace Engine.Framework
 						foreach( object item in ( obj as Array ) )
 						{
 							writer_.WriteStartElement( "Item" );
-							object item2 = item;
-							Write( item2 );
-							if( item2 == null || ( item2 is string && ( ( string )item2 ).Length == 0 ) )
+							Write( item );
+							if( item == null || ( item is string && ( ( string )item ).Length == 0 ) )
 								writer_.WriteEndElement();
 							else
 								writer_.WriteFullEndElement();
@@ -620,10 +619,9 @@ namespace Engine.Framework
 
 				writer.WriteStartElement( rootName_ );
 
-				object obj2 = obj;
-				Write( obj2 );
+				Write( obj );
 
-				if( obj2 == null || ( obj2 is string && ( ( string )obj2 ).Length == 0 ) )
+				if( obj == null || ( obj is string && ( ( string )obj ).Length == 0 ) )
 					writer.WriteEndElement();
 				else
 					writer.WriteFullEndElement();

@@ -231,9 +231,8 @@ namespace Engine.Framework
             var characters = new List<char>();
             char c;
             int i;
-            foreach (var t in this.Values)
+            foreach (var text in this.Values)
             {
-                var text = t;
                 for (int j = 0; j < text.Length; j++)
                 {
                     c = text[j];
@@ -263,9 +262,8 @@ namespace Engine.Framework
             var characters = new List<char>();
             char c;
             int i, j;
-            foreach (var t in this.Values)
+            foreach (var text in this.Values)
             {
-                var text = t;
                 for (i = 0; i < text.Length; i++)
                 {
                     c = text[i];
@@ -305,9 +303,8 @@ namespace Engine.Framework
             var characters = new List<char>();
             char c;
             int i, j;
-            foreach (var t in this.Values)
+            foreach (var text in this.Values)
             {
-                var text = t;
                 for (i = 0; i < text.Length; i++)
                 {
                     c = text[i];

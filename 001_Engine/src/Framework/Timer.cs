@@ -139,8 +139,7 @@ namespace Engine.Framework
 
         private long GetCurrentTimestamp()
         {
-            long currentTimestamp = Stopwatch.GetTimestamp();
-            return currentTimestamp;
+            return Stopwatch.GetTimestamp();
         }
 
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]

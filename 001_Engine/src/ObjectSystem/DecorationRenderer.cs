@@ -520,7 +520,7 @@ namespace Engine.ObjectSystem
                 {
                     // The overlap radius is the footprint radius times the larger horizontal scale
                     // factor. The test uses an axis-aligned cube around the position.
-                    float radius = (float)modelScale * System.Math.Max( scaling.X, scaling.Z );
+                    float radius = modelScale * System.Math.Max( scaling.X, scaling.Z );
                     if( kdTree.ContainsKeyInRange( position - new Vector3( radius, radius, radius ), position + new Vector3( radius, radius, radius ) ) )
                     {
                         // A blocked position is retried by repeating the same slot. After

@@ -1230,10 +1230,9 @@ namespace Engine.ObjectSystem
             get
             {
                 Matrix3 b = Orientation;
-                Vector3 v = b[0];
                 // Each scale component is the length of one basis axis, so shear or non-orthogonal
                 // bases give only an approximation.
-                return new Vector3(v.Magnitude, b[1].Magnitude, b[2].Magnitude);
+                return new Vector3(b[0].Magnitude, b[1].Magnitude, b[2].Magnitude);
             }
         }
 

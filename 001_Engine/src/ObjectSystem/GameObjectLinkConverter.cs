@@ -97,14 +97,11 @@ namespace Engine.ObjectSystem
                         Array.Sort( gameObjectLinks, comparer );
                     }
 
-                    StandardValuesCollection collection = new StandardValuesCollection( gameObjectLinks );
-                    return collection;
+                    return new StandardValuesCollection( gameObjectLinks );
                 }
             }
             // Fallback list holding only the null choice.
-            GameObjectLink[] gameObjectLinks2 = new GameObjectLink[ 1 ] { null };
-            StandardValuesCollection collection2 = new StandardValuesCollection( gameObjectLinks2 );
-            return collection2;
+            return new StandardValuesCollection( new GameObjectLink[ 1 ] { null } );
         }
 
         //---------------------------------------------------------------------------
