@@ -511,7 +511,7 @@ namespace ReefShot.ObjectSystem
 		/// <summary>
 		/// Applies the gas consumption.
 		/// </summary>
-		/// <param name="rate">The rate in bars a minute.</param>
+		/// <param name="rate">The breathing rate in litres a second (at ambient pressure).</param>
 		/// <param name="elapsedTime">The elapsed time, in seconds.</param>
 		public void ApplyGasConsumption(float rate, float elapsedTime)
 		{
