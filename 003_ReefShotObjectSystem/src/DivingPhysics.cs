@@ -479,10 +479,10 @@ namespace ReefShot.ObjectSystem
 		{
 			// Angular drag is linear in angular velocity, so it slows turning without ever
 			// reversing it.
-			float angularDrag_ = angularVelocity_.Magnitude;
-			Vector2 drag_ = angularDrag_ > 0f ? -Vector2.Normalize(angularVelocity_) * (angularDrag_ * angularDragCoefficient_) : Vector2.Zero;
+			float angularSpeed = angularVelocity_.Magnitude;
+			Vector2 drag = angularSpeed > 0f ? -Vector2.Normalize(angularVelocity_) * (angularSpeed * angularDragCoefficient_) : Vector2.Zero;
 			// Angular acceleration, X = Yaw, Y = Pitch
-			Vector2 a = force + drag_;
+			Vector2 a = force + drag;
 			// Angular velocity
 			Vector2 v1 = angularVelocity_;
 			v1 += a * elapsedTime;
