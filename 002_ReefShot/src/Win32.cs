@@ -26,18 +26,18 @@ public static class Win32
 			gamma = Math.Max( gamma, 0.000001f ); // Prevent divison by zero
 			float invGamma = 1.0f / gamma;
 
-			UInt16 array;
+			UInt16 value;
 			for( int i=0; i<256; i++ )
 			{
 				// With gamma 2, index 128 maps to (128/255)^0.5 ≈ 0.709 and then to 46458.
 				float f = i / 255.0f;
 				f = (float)Math.Pow( f, invGamma );
 				// Clamped so rounding can never wrap around the 16-bit range.
-				array = (UInt16)Math.Min( Math.Max(
+				value = (UInt16)Math.Min( Math.Max(
 					(int)Math.Round( f * 65535.0f ), 0 ), 65535 );
-				ramp.Red[i] = array;
-				ramp.Green[i] = array;
-				ramp.Blue[i] = array;
+				ramp.Red[i] = value;
+				ramp.Green[i] = value;
+				ramp.Blue[i] = value;
 			}
 		}
 		else
@@ -46,10 +46,10 @@ public static class Win32
 			{
 				// Repeats the byte in the high and low halves, so 255 gives 0xFFFF and 128 gives
 				// 0x8080, the straight identity ramp.
-				UInt16 array = (UInt16)((i << 8) | (i & 0xFF));
-				ramp.Red[i] = array;
-				ramp.Green[i] = array;
-				ramp.Blue[i] = array;
+				UInt16 value = (UInt16)((i << 8) | (i & 0xFF));
+				ramp.Red[i] = value;
+				ramp.Green[i] = value;
+				ramp.Blue[i] = value;
 			}
 		}
 
