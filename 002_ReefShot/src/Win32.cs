@@ -29,7 +29,7 @@ public static class Win32
 			UInt16 value;
 			for( int i=0; i<256; i++ )
 			{
-				// With gamma 2, index 128 maps to (128/255)^0.5 ≈ 0.709 and then to 46458.
+				// With gamma 2, index 128 maps to (128/255)^0.5 ≈ 0.709 and then to 46431.
 				float f = i / 255.0f;
 				f = (float)Math.Pow( f, invGamma );
 				// Clamped so rounding can never wrap around the 16-bit range.
