@@ -546,7 +546,7 @@ namespace ReefShot.ObjectSystem
             if (playerObject != null && levelManager != null && 
                 (levelManager.NumberOfIncompleteActiveSecretTasks > 0 || levelManager.NumberOfIncompleteActivePoiTasks > 0))
             {
-                var activeSecretTasks = levelManager.ActiveTasks;
+                var activeTasks = levelManager.ActiveTasks;
 
                 var allScoredItemObjects = GameWorld.GameObjects.FindAllByComponentType<ScoredItem>();
 
@@ -556,7 +556,7 @@ namespace ReefShot.ObjectSystem
 
                     if (scoredItem.Active && !String.IsNullOrEmpty(scoredItemObject.PrefabName) && !scoredItemObject.Components.ContainsItemOfType(typeof(FishBehavior)))
                     {
-                        foreach (var task in activeSecretTasks)
+                        foreach (var task in activeTasks)
                         {
                             if (!task.IsCompleted && task.PrefabName == scoredItemObject.PrefabName)
                             {
