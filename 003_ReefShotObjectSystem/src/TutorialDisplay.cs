@@ -193,12 +193,12 @@ namespace ReefShot.ObjectSystem
 					if ( screenNames != null && screenNames.Length > 0 && displayText.IndexOf( '{' ) >= 0 )
 					{
 						// Macke mir einen String, der die Wirkung eines Buchstaben im Ersatz simuliert
-						int iC = textFont_.GetTextWidth( " " );
+						int spaceWidth = textFont_.GetTextWidth( " " );
 						object[] repl = new object[ screenNames.Length ];
 						for ( int i = 0; i < screenNames.Length; ++i )
 						{
 							GeometryLayer layer = geometry_.Layers[ screenNames[ i ] ];
-							int n = (int)Math.Ceiling( layer.Width / (float)iC );
+							int n = (int)Math.Ceiling( layer.Width / (float)spaceWidth );
 							repl[ i ] = new String( ' ', n );
 						}
 
@@ -372,7 +372,7 @@ namespace ReefShot.ObjectSystem
 			}
 
 			LayeredImage layers = null, processed = null;
-			TextureImage coalitionMap = null;
+			TextureImage atlasImage = null;
 
 			// Nothing is loaded without a path or an active renderer; I/O errors are only logged
 			// and leave the display without geometry.
@@ -384,17 +384,17 @@ namespace ReefShot.ObjectSystem
 					// A clone is packed into the texture while the unchanged layers are also
 					// passed to Apply, so both forms are needed.
 					processed = (LayeredImage)layers.Clone();
-					coalitionMap = TextureAtlas.FromLayeredImage( processed, true, 1, PixelFormat.B8G8R8A8 );
+					atlasImage = TextureAtlas.FromLayeredImage( processed, true, 1, PixelFormat.B8G8R8A8 );
 				}
 				catch ( System.IO.IOException ex ) {
 					Console.Error.WriteLine( ex.Message );
 				}
 			}
 
-			if ( coalitionMap != null )
+			if ( atlasImage != null )
 			{
 				Map colorMap = new Map( String.Format( "TutorialDisplay.Map \"{0}\"", imagePath_ ), AccessMode.ReadOnly,
-										coalitionMap
+										atlasImage
 				);
 				colorMap.WrapU = WrapMode.Clamp;
 				colorMap.WrapV = WrapMode.Clamp;
@@ -421,8 +421,8 @@ namespace ReefShot.ObjectSystem
 			}
 
 			// The temporary images are released once the map and geometry are built from them.
-			if ( coalitionMap != null )
-				coalitionMap.Dispose();
+			if ( atlasImage != null )
+				atlasImage.Dispose();
 			if ( processed != null )
 				processed.Dispose();
 			if ( layers != null )
