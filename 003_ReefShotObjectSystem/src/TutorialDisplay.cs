@@ -383,7 +383,7 @@ namespace ReefShot.ObjectSystem
 
 					// A clone is packed into the texture while the unchanged layers are also
 					// passed to Apply, so both forms are needed.
-					processed = (LayeredImage)layers.Clone();
+					processed = layers.Clone();
 					atlasImage = TextureAtlas.FromLayeredImage( processed, true, 1, PixelFormat.B8G8R8A8 );
 				}
 				catch ( System.IO.IOException ex ) {
