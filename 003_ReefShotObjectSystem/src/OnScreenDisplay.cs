@@ -2048,8 +2048,8 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				{
 				// Draw text
 				GeometryLayer layer		= osdGeometry_.Layers[(int)OsdElement.PhotoCounter];
-				string score					= camera.PhotoCount.ToString();
-				scoreFont_.Type(score,
+				string photoCount			= camera.PhotoCount.ToString();
+				scoreFont_.Type(photoCount,
 					layer.Left + (int)photoCounterOffset_.X,
 					layer.Top + (int)photoCounterOffset_.Y,
 					photoCounterColor_);
@@ -2188,10 +2188,10 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				if(!taskVisible)
 					{
 					// Construct full name ID
-					string rating = '[' + Converter.StringTableToInvariantString(names) + ']';
+					string namesText = '[' + Converter.StringTableToInvariantString(names) + ']';
 
 					// Type full name ID
-					textFont_.Type(rating,
+					textFont_.Type(namesText,
 						taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Left - 20,
 						taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Top - 20,
 						Color4.White);
@@ -2259,10 +2259,10 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				if(!taskVisible)
 					{
 					// Construct full name ID
-					string rating = '[' + Converter.StringTableToInvariantString(names) + ']';
+					string namesText = '[' + Converter.StringTableToInvariantString(names) + ']';
 
 					// Type full name ID
-					textFont_.Type(rating,
+					textFont_.Type(namesText,
 						taskGeometry_.Layers[(int)TaskElement.TaskPiece].Left - 20,
 						taskGeometry_.Layers[(int)TaskElement.TaskPiece].Top - 20,
 						Color4.White);
