@@ -67,7 +67,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 	#region Instance Constructor
 	public OnScreenDisplay()
 		{
-		textFont_ = new RenderableFont(textFontPath_, 20f);
+		textFont_ = new RenderableFont(textFontPath_, textFontSize_);
 		textFont_.CoordSystem = FontCoordSystem.Viewport;
 		scoreFont_ = new RenderableFont(scoreFontPath_, scoreFontSize_);
 		scoreFont_.CoordSystem = FontCoordSystem.Viewport;
