@@ -1323,7 +1323,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 
 			// Make it blink if necessary
 			layer.Opacity = pressureEmptyWarning ?
-				Blink((float)oxygenMeterBlinkingOpacityMin_, 1f,
+				Blink(oxygenMeterBlinkingOpacityMin_, 1f,
 				oxygenMeterBlinkingFrequency_, time) : 1f;
 			} // if
 		} // UpdateCylinderPressure
@@ -1404,7 +1404,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 					zoomTransformation;
 
 				// Update focus indicator
-				float focusKnob = (float)(focusIndicatorRange_ * (camera.FocusingProgress + 1) * 0.5f);
+				float focusKnob = focusIndicatorRange_ * (camera.FocusingProgress + 1) * 0.5f;
 				AffineTransform focusTransformation = AffineTransform.Translation(
 					new Vector3(focusKnob, 0f, 0f));
 				viewfinderGeometry_.Layers[(int)ViewfinderElement.FocusIndicator].
@@ -2139,7 +2139,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 					{
 					taskGeometry_.Layers[i].Transformation = transformation;
 					taskGeometry_.Layers[i].Visible = !secretTask &&
-						(int)levelTask.Difficulty >= i - (int)TaskElement.NoStar + 1;
+						levelTask.Difficulty >= i - (int)TaskElement.NoStar + 1;
 					} // for
 				taskGeometry_.Layers[(int)TaskElement.Pointer].Visible = secretTask;
 				taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Visible = false;
