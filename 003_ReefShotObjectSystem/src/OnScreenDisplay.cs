@@ -472,9 +472,9 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				angle %= TwoPi;
 			if(angle < 0f)
 				angle += TwoPi;
-			// Rotation runs opposite to the index: a positive angle shows a lower item, so negate
-			// the angle before using it here. Example with 6 items: index 1 gives angle 2π/6 ≈
-			// 1.047.
+			// The angle grows with the index, so it is used here without negation; only the menu
+			// geometry is turned by the negated angle (UpdatePerkMenu). Example with 6 items: index
+			// 1 gives angle 2π/6 ≈ 1.047.
 			return ((int)Math.Round(angle * nPerkMenuItems_ / TwoPi)) % nPerkMenuItems_;
 			} // get
 		} // PerkMenuItemIndex
@@ -1356,7 +1356,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 						// Check properties
 						scoredItem 			= gameObject.Components.OfType<ScoredItem>();
 						// Only fish and starfish that belong to an active task and are inside the
-						// frame count. Covered items are skipped on line 1347.
+						// frame count. Covered items are skipped below, by the IsCovered check.
 						if(!scoredItem.IsActiveTask(levelManager) || !scoredItem.IsInFrame(camera))
 							continue;
 
@@ -1609,7 +1609,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				int width = (int)CeilPow2((uint)sourceWidth);
 				int height = (int)CeilPow2((uint)sourceHeight);
 				// The texture is reallocated only when it grows. A smaller source reuses the
-				// larger map, so the shader gets the stored size on lines 1600–1601.
+				// larger map, so the shader gets the stored size, copied into width and height below.
 				if(defocusMap_ == null || width > defocusMapWidth_ ||
 					height > defocusMapHeight_)
 					{
