@@ -11,9 +11,6 @@ namespace ReefShot {
 	/// Title screen page
 	/// </summary>
 	public class TitlePage : Page {
-		/// <summary>
-		/// The logo grid below is built with a literal 4, so this constant does not reach it.
-		/// </summary>
 		private const float backgroundSize_ = 40;
 		private const float logoSize_ = 4;
 
@@ -165,7 +162,7 @@ namespace ReefShot {
 			{
 				//Logo
 				GeometricObject logoObject = GeometricObject.CreateGrid("ReefShot.TitlePage.LogoObject", 
-					Axis.Z, 4, 1, false, Color3.White);
+					Axis.Z, logoSize_, 1, false, Color3.White);
 				logoObject.Materials[0].AlphaThreshold = 0.01f;
 				logoObject.Materials[0].BlendMode = BlendMode.Over;
 				logoObject.Materials[0].ColorMap = AssetBuilder.BuildTexture(logoMapPath_);
