@@ -298,7 +298,7 @@ namespace ReefShot
             base.OnUpdate(e);
             // While the hint sits on the selected level it is fully dissolved; otherwise it pulses
             // between 0.5 and 0.7 at 1.5 Hz.
-            hintFlag_.Dissolve = (levelHint_ == selectedLevel_) ? 1 : Blink(0.5f, 0.7f, 1.5f, (float)e.Time);
+            hintFlag_.Dissolve = (levelHint_ == selectedLevel_) ? 1 : Blink(0.5f, 0.7f, 1.5f, e.Time);
         }
 
         /// <summary>

@@ -157,7 +157,7 @@ namespace ReefShot
 			sldSoundGain_.Value = ReefShotOptions.Instance.SoundGain;
 			// The gain, gamma and effect controls write into the options as soon as they change,
 			// so they take effect before Apply; Apply then writes the same values again and saves.
-			sldSoundGain_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.SoundGain = (float)sldSoundGain_.Value; };
+			sldSoundGain_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.SoundGain = sldSoundGain_.Value; };
 			Widgets.Add(sldSoundGain_);
 
 			// Speech Gain
@@ -176,7 +176,7 @@ namespace ReefShot
 			sldSpeechGain_.TextLocation = TextAlignment.Top;
 			sldSpeechGain_.SetRange(0.0f, 1.0f);
 			sldSpeechGain_.Value = ReefShotOptions.Instance.SpeechGain;
-			sldSpeechGain_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.SpeechGain = (float)sldSpeechGain_.Value; };
+			sldSpeechGain_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.SpeechGain = sldSpeechGain_.Value; };
 			Widgets.Add(sldSpeechGain_);
 
 			// Music Gain
@@ -195,7 +195,7 @@ namespace ReefShot
 			sldMusicGain_.TextLocation = TextAlignment.Top;
 			sldMusicGain_.SetRange(0.0f, 1.0f);
 			sldMusicGain_.Value = ReefShotOptions.Instance.MusicGain;
-			sldMusicGain_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.MusicGain = (float)sldMusicGain_.Value; };
+			sldMusicGain_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.MusicGain = sldMusicGain_.Value; };
 			Widgets.Add(sldMusicGain_);
 
 			// Resolution
@@ -295,7 +295,7 @@ namespace ReefShot
 			sldGammaCorrection_.TextLocation = TextAlignment.Top;
 			sldGammaCorrection_.SetRange(0.1f, 3.5f);
 			sldGammaCorrection_.Value = ReefShotOptions.Instance.GammaCorrection;
-			sldGammaCorrection_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.GammaCorrection = (float)sldGammaCorrection_.Value; };
+			sldGammaCorrection_.ValueChanged += delegate(object a, EventArgs b) { ReefShotOptions.Instance.GammaCorrection = sldGammaCorrection_.Value; };
 			Widgets.Add(sldGammaCorrection_);
 
 			// Caustics
@@ -637,9 +637,9 @@ namespace ReefShot
 		private void Apply()
 		{
 			ReefShotOptions options = ReefShotOptions.Instance;
-			options.SoundGain = (float)sldSoundGain_.Value;
-			options.SpeechGain = (float)sldSpeechGain_.Value;
-			options.MusicGain = (float)sldMusicGain_.Value;
+			options.SoundGain = sldSoundGain_.Value;
+			options.SpeechGain = sldSpeechGain_.Value;
+			options.MusicGain = sldMusicGain_.Value;
 			// Size.Empty stores the default resolution when no display mode is selected.
 			options.ScreenSize = (displayModeIndex_ >= 0 ? displayModes_[displayModeIndex_] : Size.Empty);
 			// The cast through int with 0 for the default relies on 0 meaning no antialiasing,
@@ -648,12 +648,12 @@ namespace ReefShot
 			// Index -1 is saved as enum value 0, which the label code shows as "off" through its
 			// default branch.
 			options.DisplaySynchronization = (DisplaySynchronization)(displaySynchronizationIndex_ >= 0 ? (int)displaySynchronizations_[displaySynchronizationIndex_] : 0);
-			options.GammaCorrection = (float)sldGammaCorrection_.Value;
+			options.GammaCorrection = sldGammaCorrection_.Value;
 			options.CausticsVisible = btnCaustics_.ToggleState;
 			options.PlanktonVisible = btnPlankton_.ToggleState;
 			// Inverse of the mapping used when the slider is filled; both places must use the same
 			// constant 2.0 or the setting drifts each time the page is applied.
-			options.RotationSpeedFactor = 2.0f - (float)sldControllerSensitivity_.Value;
+			options.RotationSpeedFactor = 2.0f - sldControllerSensitivity_.Value;
 			options.YAxisInversion = btnReverseYAxis_.ToggleState;
 			options.LanguageCode = (languageIndex_ >= 0 ? languages_[languageIndex_] : Project.Configuration.DefaultLanguageCode);
 			// Saved on every Apply, including through the Done button.

@@ -113,11 +113,11 @@ namespace ReefShot.ObjectSystem
                                     // is added on top of its current animated transform.
                                     if (baseBoneTransforms_[i] == AffineTransform.Zero)
                                     {
-                                        bone.Transformation = AffineTransform.Concat(AffineTransform.Rotation(up, (float)a), bone.Transformation);
+                                        bone.Transformation = AffineTransform.Concat(AffineTransform.Rotation(up, a), bone.Transformation);
                                     }
                                     else
                                     {
-                                        bone.Transformation = AffineTransform.Concat(AffineTransform.Rotation(up, (float)a), baseBoneTransforms_[i]);
+                                        bone.Transformation = AffineTransform.Concat(AffineTransform.Rotation(up, a), baseBoneTransforms_[i]);
                                     }
                                 }
                                 else if (baseBoneTransforms_[i] != AffineTransform.Zero)

@@ -148,7 +148,7 @@ namespace ReefShot.ObjectSystem.ScreenEffects
 				{
 					// A zero fade-out time hides the text as soon as the hold ends instead of
 					// dividing by zero.
-					alpha = ( fadeOutTime_ > 0.0f ) ? (float)Math.Max( 1.0f - ( ( time_ - ( fadeInTime_ + duration_ ) ) / fadeOutTime_ ), 0.0f ) : 0.0f;
+					alpha = ( fadeOutTime_ > 0.0f ) ? Math.Max( 1.0f - ( ( time_ - ( fadeInTime_ + duration_ ) ) / fadeOutTime_ ), 0.0f ) : 0.0f;
 				}
 				font_.Type( renderedText, x_, y_, new Color4( color_.R, color_.G, color_.B, color_.A * alpha ) );
 				if ( cursor != null )
