@@ -819,7 +819,7 @@ namespace ReefShot.ObjectSystem
             if (onScreenDisplay != null && onScreenDisplay.PerkMenuVisible)
                 return;
 
-            // Handle manual focusing mode gracefully. (#9225)
+            // Handle manual focusing mode gracefully.
             if (camera != null && e.Bindings.Contains("TakeShot") && camera.FocusMode == FocusMode.Manual)
                 camera.TakeShot();
         }
