@@ -67,7 +67,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 	#region Instance Constructor
 	public OnScreenDisplay()
 		{
-		textFont_ = new RenderableFont(textFontPath_, 20f);
+		textFont_ = new RenderableFont(textFontPath_, textFontSize_);
 		textFont_.CoordSystem = FontCoordSystem.Viewport;
 		scoreFont_ = new RenderableFont(scoreFontPath_, scoreFontSize_);
 		scoreFont_.CoordSystem = FontCoordSystem.Viewport;
@@ -472,9 +472,9 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				angle %= TwoPi;
 			if(angle < 0f)
 				angle += TwoPi;
-			// Rotation runs opposite to the index: a positive angle shows a lower item, so negate
-			// the angle before using it here. Example with 6 items: index 1 gives angle 2π/6 ≈
-			// 1.047.
+			// The angle grows with the index, so it is used here without negation; only the menu
+			// geometry is turned by the negated angle (UpdatePerkMenu). Example with 6 items: index
+			// 1 gives angle 2π/6 ≈ 1.047.
 			return ((int)Math.Round(angle * nPerkMenuItems_ / TwoPi)) % nPerkMenuItems_;
 			} // get
 		} // PerkMenuItemIndex
@@ -1323,7 +1323,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 
 			// Make it blink if necessary
 			layer.Opacity = pressureEmptyWarning ?
-				Blink((float)oxygenMeterBlinkingOpacityMin_, 1f,
+				Blink(oxygenMeterBlinkingOpacityMin_, 1f,
 				oxygenMeterBlinkingFrequency_, time) : 1f;
 			} // if
 		} // UpdateCylinderPressure
@@ -1356,7 +1356,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 						// Check properties
 						scoredItem 			= gameObject.Components.OfType<ScoredItem>();
 						// Only fish and starfish that belong to an active task and are inside the
-						// frame count. Covered items are skipped on line 1347.
+						// frame count. Covered items are skipped below, by the IsCovered check.
 						if(!scoredItem.IsActiveTask(levelManager) || !scoredItem.IsInFrame(camera))
 							continue;
 
@@ -1404,7 +1404,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 					zoomTransformation;
 
 				// Update focus indicator
-				float focusKnob = (float)(focusIndicatorRange_ * (camera.FocusingProgress + 1) * 0.5f);
+				float focusKnob = focusIndicatorRange_ * (camera.FocusingProgress + 1) * 0.5f;
 				AffineTransform focusTransformation = AffineTransform.Translation(
 					new Vector3(focusKnob, 0f, 0f));
 				viewfinderGeometry_.Layers[(int)ViewfinderElement.FocusIndicator].
@@ -1609,7 +1609,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				int width = (int)CeilPow2((uint)sourceWidth);
 				int height = (int)CeilPow2((uint)sourceHeight);
 				// The texture is reallocated only when it grows. A smaller source reuses the
-				// larger map, so the shader gets the stored size on lines 1600–1601.
+				// larger map, so the shader gets the stored size, copied into width and height below.
 				if(defocusMap_ == null || width > defocusMapWidth_ ||
 					height > defocusMapHeight_)
 					{
@@ -2048,8 +2048,8 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				{
 				// Draw text
 				GeometryLayer layer		= osdGeometry_.Layers[(int)OsdElement.PhotoCounter];
-				string score					= camera.PhotoCount.ToString();
-				scoreFont_.Type(score,
+				string photoCount			= camera.PhotoCount.ToString();
+				scoreFont_.Type(photoCount,
 					layer.Left + (int)photoCounterOffset_.X,
 					layer.Top + (int)photoCounterOffset_.Y,
 					photoCounterColor_);
@@ -2139,7 +2139,7 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 					{
 					taskGeometry_.Layers[i].Transformation = transformation;
 					taskGeometry_.Layers[i].Visible = !secretTask &&
-						(int)levelTask.Difficulty >= i - (int)TaskElement.NoStar + 1;
+						levelTask.Difficulty >= i - (int)TaskElement.NoStar + 1;
 					} // for
 				taskGeometry_.Layers[(int)TaskElement.Pointer].Visible = secretTask;
 				taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Visible = false;
@@ -2188,10 +2188,10 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				if(!taskVisible)
 					{
 					// Construct full name ID
-					string rating = '[' + Converter.StringTableToInvariantString(names) + ']';
+					string namesText = '[' + Converter.StringTableToInvariantString(names) + ']';
 
 					// Type full name ID
-					textFont_.Type(rating,
+					textFont_.Type(namesText,
 						taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Left - 20,
 						taskGeometry_.Layers[(int)TaskElement.TaskUnknown].Top - 20,
 						Color4.White);
@@ -2259,10 +2259,10 @@ public class OnScreenDisplay : Engine.ObjectSystem.Component
 				if(!taskVisible)
 					{
 					// Construct full name ID
-					string rating = '[' + Converter.StringTableToInvariantString(names) + ']';
+					string namesText = '[' + Converter.StringTableToInvariantString(names) + ']';
 
 					// Type full name ID
-					textFont_.Type(rating,
+					textFont_.Type(namesText,
 						taskGeometry_.Layers[(int)TaskElement.TaskPiece].Left - 20,
 						taskGeometry_.Layers[(int)TaskElement.TaskPiece].Top - 20,
 						Color4.White);
