@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows display calls of 002_ReefShot/src/Win32.cs (user32.dll: EnumDisplaySettings,
+ * Stand-in for the Windows display calls of ReefShot/src/Win32.cs (user32.dll: EnumDisplaySettings,
  * ChangeDisplaySettings, GetDC, ReleaseDC; gdi32.dll: SetDeviceGammaRamp), which do not exist under Mono on Linux.
  * ReefShot.exe.config maps both DLL names to this library. It reports the X screen's current size as the
  * only display mode (32 bits per pixel) and accepts mode and gamma changes without applying them.
