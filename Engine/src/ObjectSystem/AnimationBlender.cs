@@ -46,8 +46,8 @@ namespace Engine.ObjectSystem
 			/// <returns>Whether this fading operation is still active.</returns>
 			public bool Update( float time )
 			{
-				// A zero or negative span jumps to the end weight once the end time is reached; e.g. start 2, end 4,
-				// time 3 gives factor 0.5, halfway between the two weights.
+				// A zero or negative span jumps to the end weight once the end time is reached; e.g.,
+				// start 2, end 4, time 3 gives factor 0.5, halfway between the two weights.
 				float factor = ( endTime_ > startTime_ ) ? Functions.Clamp( ( time - startTime_ ) / ( endTime_ - startTime_ ), 0, 1 ) : ( time >= endTime_ ? 1 : 0 );
 				animation_.Weight = Functions.Lerp( startValue_, endValue_, factor );
 				// A zero-length fade stays active until its end time is reached, where it is applied
