@@ -77,11 +77,11 @@ public class AudioEnvironment : IDisposable {
 
   public virtual void Dispose() {
     if(swigCPtr.Handle != IntPtr.Zero) {
+      // The cache entry is dropped before the native delete, so a later native object at the
+      // same address gets a fresh proxy instead of this disposed one.
+      if (proxies != null)
+          proxies.Remove(swigCPtr.Handle);
       if (swigCMemOwn) {
-        // The cache entry is dropped before the native delete, so a later native object at the
-        // same address gets a fresh proxy instead of this disposed one.
-        if (proxies != null)
-            proxies.Remove(swigCPtr.Handle);
         // Ownership is cleared before the delete, so a repeated Dispose, or the finalizer running
         // after Dispose, never deletes twice.
         swigCMemOwn = false;

@@ -71,13 +71,12 @@ public  class Bone : SpatialObject {
 
   public override void Dispose() {
     if (swigCPtr.Handle != IntPtr.Zero) {
-      // Native memory is freed only when this wrapper owns it. Clearing the flag first and zeroing
-      // the handle make a second Dispose a no-op.
+      // The pointer leaves the cache first, so GetProxy never returns this disposed wrapper for
+      // that address. Native memory is freed only when this wrapper owns it. Clearing the flag
+      // first and zeroing the handle make a second Dispose a no-op.
+      if (proxies != null)
+        proxies.Remove(swigCPtr.Handle);
       if (swigCMemOwn) {
-        // The pointer leaves the cache before the native delete, so GetProxy never returns this
-        // disposed wrapper for that address.
-        if (proxies != null)
-          proxies.Remove(swigCPtr.Handle);
         swigCMemOwn = false;
         GraphicsPINVOKE.delete_Bone(swigCPtr);
       }

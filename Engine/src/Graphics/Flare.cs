@@ -91,11 +91,10 @@ namespace Engine.Graphics
 		{
 			if( swigCPtr.Handle != System.IntPtr.Zero )
 			{
+			  // Removed before deletion so a later flare at the same address gets a fresh wrapper.
+			  if( proxies != null ) proxies.Remove( this.swigCPtr.Handle );
 			  if( swigCMemOwn )
 			  {
-				// Removed before deletion so a later flare at the freed address gets a fresh
-				// wrapper.
-				if( proxies != null ) proxies.Remove( this.swigCPtr.Handle );
 				swigCMemOwn = false;
 				GraphicsPINVOKE.delete_Flare( swigCPtr );
 			  }

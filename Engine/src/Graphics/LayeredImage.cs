@@ -72,11 +72,10 @@ public class LayeredImage : IDisposable {
   /// </summary>
   public virtual void Dispose() {
     if(swigCPtr.Handle != IntPtr.Zero) {
+      // Every disposed proxy leaves the cache, so the next lookup of the pointer gets a live one.
+      if(proxies != null)
+        proxies.Remove(swigCPtr.Handle);
       if(swigCMemOwn) {
-        // Only owning proxies are dropped from the cache, so a non-owning proxy for the same
-        // pointer stays cached.
-        if(proxies != null)
-          proxies.Remove(swigCPtr.Handle);
         swigCMemOwn = false;
         GraphicsPINVOKE.delete_LayeredImage(swigCPtr);
       }

@@ -94,17 +94,17 @@ namespace Engine.Graphics
         }
 
         /// <summary>
-        /// Only an owning wrapper deletes the native object and leaves the cache. A non-owning
-        /// wrapper just forgets its pointer. After the handle is zeroed, later calls skip straight
-        /// to the base dispose.
+        /// Every wrapper leaves the cache; only an owning one deletes the native object. A
+        /// non-owning wrapper just forgets its pointer. After the handle is zeroed, later calls
+        /// skip straight to the base dispose.
         /// </summary>
         public override void Dispose() {
             if (swigCPtr.Handle != IntPtr.Zero) {
-                if (swigCMemOwn) {
-                    if (proxies != null) {
-                        proxies.Remove(swigCPtr.Handle);
-                    }
+                if (proxies != null) {
+                    proxies.Remove(swigCPtr.Handle);
+                }
 
+                if (swigCMemOwn) {
                     // Ownership is cleared before the native delete, so this wrapper cannot issue
                     // that delete a second time.
                     swigCMemOwn = false;
