@@ -321,20 +321,12 @@ namespace Engine.Graphics
         }
 
         /// <summary>
-        /// Swaps corners 0↔3 and 1↔2, mirroring top and bottom for the Fullscreen layout. Map
-        /// coordinates swap along with their vertices, so each corner keeps its texel and the image
-        /// turns upside down with the shape. Calling Flip twice restores the original.
+        /// Swaps the map coordinates of corners 0↔3 and 1↔2, so for the Fullscreen layout the image
+        /// turns upside down inside the same quad. The vertices and their winding stay. Calling
+        /// Flip twice restores the original.
         /// </summary>
         public void Flip()
         {
-            Vector4 temp4 = vertex0_;
-            vertex0_ = vertex3_;
-            vertex3_ = temp4;
-
-            temp4 = vertex1_;
-            vertex1_ = vertex2_;
-            vertex2_ = temp4;
-
             Vector2 temp2 = mapCoord0_;
             mapCoord0_ = mapCoord3_;
             mapCoord3_ = temp2;

@@ -1,3 +1,4 @@
+using Engine.Graphics;
 using Engine.Math;
 using Xunit;
 
@@ -54,6 +55,16 @@ namespace ReefShot.Tests.Math
 
             Near(new Vector3(4, 5, 0), Vector3.Transform(new Vector3(4, 5, 0), stretch));
             Near(new Vector3(4, 11, 0), Vector3.Transform(new Vector3(4, 7, 0), stretch));
+        }
+
+        [Fact]
+        public void AFlippedFullscreenQuadShowsItsImageUpsideDownInPlace()
+        {
+            var quad = RenderableQuad.Flip(RenderableQuad.Fullscreen);
+
+            // The top-left corner stays where it was and now shows the image's bottom-left texel.
+            Assert.Equal(new Vector4(-1, 1, 0, 1), quad.Vertex0);
+            Assert.Equal(new Vector2(0, 1), quad.MapCoord0);
         }
     }
 }
