@@ -628,7 +628,7 @@ namespace ReefShot
             
             if (animation_ != null)
             {
-                animation_.PlayMode = AnimationPlayMode.Looping;
+                animation_.PlayMode = AnimationPlayMode.Once;
                 animation_.TimeScaleFactor = animationSpeed_;
                 animation_.TimeOffset = -time + animation_.EndTime;
             }
@@ -681,7 +681,7 @@ namespace ReefShot
             
             if (animation_ != null)
             {
-                animation_.PlayMode = AnimationPlayMode.Looping;
+                animation_.PlayMode = AnimationPlayMode.Once;
                 animation_.TimeScaleFactor = animationSpeed_;
                 // Offsetting by the current time makes the clip start from its beginning at the
                 // moment of the flip.

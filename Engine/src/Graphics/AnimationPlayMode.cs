@@ -5,6 +5,8 @@ namespace Engine.Graphics
 	/// </summary>
 	public enum AnimationPlayMode : int
 	{
+		/// <summary>The animation plays once and holds its last frame.</summary>
+		Once = 0,
 		/// <summary>The animation repeats.</summary>
 		Looping = 1
 	}
